@@ -1,0 +1,23 @@
+using UnityEngine;
+using MonsterLove.StateMachine;
+using GameDataEditor;
+using Common.Enums;
+using Opencoding.Console;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+/// <summary>
+/// Pairs equip table data with the owned item; baseData comes from the item, not the key.
+/// </summary>
+public class EquipObj
+{
+	public GDEEquipRootData baseData;
+	public ObscuredString data_key;
+	public CollectObj itemObj;
+
+	public EquipObj (string key,CollectObj itemObj)
+	{
+		baseData = itemObj.hasEquipBase;
+		data_key = key;
+		this.itemObj = itemObj;
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class V_Change_Cursor : MonoBehaviour {
+
+	public Texture2D cursorTexture;
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using System.Net.Sockets;
+
+
+using System.Runtime.Remoting;
+public static class Version_Update_Check
+{
+	
+    /// <summary>
+    /// Does nothing; callers get no version check from this class.
+    /// </summary>
+    public static void checkNow()
+    {
+    }
+
+    public static void check_version_063_add()
+    {
+    }
+    
+    
+}
