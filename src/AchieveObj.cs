@@ -486,7 +486,7 @@ public class AchieveListObj{
         if(curInfo.curLevel > curInfo.baseData.max_level){
             return;
         }
-        if(SaveUtil.saveAchievePetAbout(item_key)){
+        if(SaveUtil.saveCdDiaryAbout(item_key)){
             getNewAchieve(507, curInfo.curLevel);
         }
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Chronos;
-using Config;
 using UnityEngine;
 
 /// <summary>

@@ -193,7 +193,7 @@ public static class DamageUtil{
 	/// Player hit on a monster. A dodge zeroes damage and skips every bonus, but driving overrides
 	/// even a dodge.
 	/// </summary>
-	public static DamageObj clacPlayerAtkMonster(V_Monster vMonsterJs,bool isShoot){
+	public static DamageObj clacPlayerAtkMonster(V_Monster vMonsterJs,bool isShoot = false){
 		int effectType=1;//1 是普通伤害  2  是暴击伤害  3 闪避伤害
 		int damageNum=0;//伤害数值
 

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using MonsterLove.StateMachine;
 using GameDataEditor;
-using Common.Enums;
-using Opencoding.Console;
 using UnityEngine.SceneManagement;
 using CodeStage.AntiCheat.ObscuredTypes;
 

@@ -1,8 +1,5 @@
 using UnityEngine;
-using MonsterLove.StateMachine;
 using GameDataEditor;
-using Common.Enums;
-using Opencoding.Console;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>

@@ -1,12 +1,8 @@
-using ArppyTool;
 using BehaviorDesigner.Runtime;
 using Chronos;
 using CodeStage.AntiCheat.ObscuredTypes;
-using com.ootii.Cameras;
 using Com.LuisPedroFonseca.ProCamera2D;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
 
 /// <summary>

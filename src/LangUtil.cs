@@ -1,7 +1,6 @@
 using System.Text;
 using System.Collections;
 using UnityEngine;
-using Opencoding.Console;
 
 /// <summary>
 /// 当选择语言后进行本地化转换
@@ -22,7 +21,7 @@ public static class LangUtil
     /// column: 1 is the name, 2 the description, 3 the first name and 4 the extended description.
     /// Any other col_type, or a language other than CN or EN, falls through to string.Empty.
     /// </summary>
-    public static string getTrue(GameDataEditor.IGDEData baseData, int col_type)
+    public static string getTrue(GameDataEditor.IGDEData baseData, int col_type = (int)LangKey.name)
     {
 
         // CN and EN each use their own set of getters, so adding a language needs a new branch

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Chronos;
 using DG.Tweening;
-using Opencoding.Console;
 
 /// <summary>
 /// Moves the player to goToPos, or in mode 2 to a random unused relive area of map 1000, loading a

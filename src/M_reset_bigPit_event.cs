@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Opencoding.Console;
 
 /// <summary>
 /// When the player enters the trigger, the end marker is shown and every linked pit floor is reset

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using System.Runtime.Remoting.Messaging;
 using Chronos;
 using PlayFab.ClientModels;
 using PlayFab;

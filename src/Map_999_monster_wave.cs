@@ -7,7 +7,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using Chronos;
 using UltimatePooling;
 using DG.Tweening;
-using Kakera;
 
 /// <summary>
 /// Runs a recurring monster wave from server time: the battle phase starts

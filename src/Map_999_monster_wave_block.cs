@@ -3,7 +3,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using Chronos;
 using DG.Tweening;
 using UltimatePooling;
-using Kakera;
 
 public class Map_999_monster_wave_block : MonoBehaviour {
 

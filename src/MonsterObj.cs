@@ -39,6 +39,8 @@ public class MonsterObj
 
 		public ObscuredFloat curDefRate = 0f;
 
+		public ObscuredInt curDef = 0;	//固定防御 monster data has no flat defence, so it stays 0; curDefRate is the defence in use
+
 		public List<BuffObj> buffList = new List<BuffObj> ();
 
 		public ObscuredInt curBlockHp;

@@ -2,7 +2,6 @@ using Chronos;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Com.LuisPedroFonseca.ProCamera2D;
 using GameDataEditor;
-using Opencoding.Console;
 using System;
 using System.Collections.Generic;
 using System.Text;

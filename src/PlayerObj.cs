@@ -497,7 +497,7 @@ public class PlayerObj
     /// big boss, raised by the exp bonus. A negative number gives 0. Level 90 and above gains
     /// nothing.
     /// </summary>
-    public int getExp(int number, int monsterLevel, bool isBigBoss = false)
+    public int getExp(int number, int monsterLevel = 0, bool isBigBoss = false)
     {
         if (this.curLevel >= 90)
         {
@@ -1518,7 +1518,7 @@ public class PlayerObj
     /// When isSaveNow is false, the change lives in memory only until some later call saves the
     /// progress record.
     /// </summary>
-    public void setCurAreaId(Player_in_area_id id, bool isSaveNow)
+    public void setCurAreaId(Player_in_area_id id, bool isSaveNow = true)
     {
         this.cur_area_id = id;
         if (isSaveNow)
@@ -1531,7 +1531,7 @@ public class PlayerObj
         return this.cur_area_id;
     }
 
-    public void setCurAreaSavePointId(int id, bool isSaveNow)
+    public void setCurAreaSavePointId(int id, bool isSaveNow = true)
     {
         this.cur_area_save_point_id = id;
         if (isSaveNow)
@@ -1544,7 +1544,7 @@ public class PlayerObj
         return this.cur_area_save_point_id;
     }
 
-    public void setCurMapId(int id, bool isSaveNow)
+    public void setCurMapId(int id, bool isSaveNow = true)
     {
         this.cur_map_id = id;
         if (isSaveNow)
@@ -1557,7 +1557,7 @@ public class PlayerObj
         return this.cur_map_id;
     }
 
-    public void setCurDifficult(int number, bool isSaveNow)
+    public void setCurDifficult(int number, bool isSaveNow = true)
     {
         this.curDifficult = number;
         if (isSaveNow)

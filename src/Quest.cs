@@ -148,7 +148,7 @@ public class QuestListObj
         return null;
     }
 
-    public void check_one_quest_progress(int type, int num, int paramVal = 0)
+    public void check_one_quest_progress(int type, int num = 1, int paramVal = 0)
     {
         // Progress is not counted at blood_level 3 or before the base city is open.
         if (Build_Set.blood_level == 3)

@@ -4,7 +4,6 @@ using PlayFab.ClientModels;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using DG.Tweening;
-using Opencoding.Console;
 using CodeStage.AntiCheat.ObscuredTypes;
 using GameDataEditor;
 using UnityEngine.SceneManagement;

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using DG.Tweening;
-using Assets.Scripts.SquareMap.Monster;
-using Model.Operate.Impl;
 
 public class V_Collect : MonoBehaviour {
 	private bool isWaitDestory;

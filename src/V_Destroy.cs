@@ -3,13 +3,7 @@ using System.Collections.Generic;
 using UltimatePooling;
 using UnityEngine.UI;
 using DG.Tweening;
-using DG.Tweening.Plugins;
-using DG.Tweening.Plugins.Core;
 using System;
-using DG.Tweening.Core;
-using DG.Tweening.Core.Enums;
-using DG.Tweening.Plugins.Options;
-using TypeReferences;
 
 public class V_Destroy : MonoBehaviour {
     public Destroy_All_Pb prefab_Name;

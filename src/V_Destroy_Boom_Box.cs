@@ -1,4 +1,5 @@
 using UnityEngine;
+using UltimatePooling;
 
 
 public class V_Destroy_Boom_Box : MonoBehaviour {

@@ -2,10 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using GameDataEditor;
 using System.Linq;
-using LorbebexCommon;
 using System.Collections.Generic; 
 using DG.Tweening;
-using LorbebexSdk;
 using System.Text;
 
 public partial class V_Gameing_UI_Root : MonoBehaviour
@@ -1243,7 +1241,7 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
     /// <summary>
     /// 设置提示Ui
     /// </summary>
-    public void showAlertTxt(string alertTxt, float times)
+    public void showAlertTxt(string alertTxt, float times = 2)
     {
         this.alertTxt.SetActive(true);
         if(alertOc != null)

@@ -2,9 +2,6 @@ using UnityEngine;
 using DG.Tweening;
 using Chronos;
 using UltimatePooling;
-using CodeBlaze.RTS;
-using PathologicalGames;
-using Assets.Scripts.SquareMap.Monster;
 
 public partial class V_Gameing_UI_Root : MonoBehaviour {
 

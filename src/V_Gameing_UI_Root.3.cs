@@ -1,5 +1,4 @@
 using UnityEngine;
-using Opencoding.CommandHandlerSystem;
 using System.Text;
 using Chronos;
 using GameDataEditor;

@@ -3,13 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
 using CodeStage.AntiCheat.ObscuredTypes;
-using UnionAssets.FLE;
-using UnityStandardAssets.ImageEffects;
 using UnityEngine.UI;
-using ES2 = ES2Core;
 using GameDataEditor;
-using SimpleJSON;
-using TMPro;
 using Chronos;
 
 

@@ -6,7 +6,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using Chronos;
 using PlayFab;
 using PlayFab.ClientModels;
-using Opencoding.CommandHandlerSystem;
 using GameDataEditor;
 
 public partial class V_Gameing_UI_Root : MonoBehaviour

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Opencoding.Shared;
 using GameDataEditor;
 using Chronos;
-using Opencoding.CommandHandlers;
 using PlayFab;
 using PlayFab.ClientModels;
 

@@ -3,7 +3,6 @@ using Chronos;
 using System.Text;
 using CodeStage.AntiCheat.ObscuredTypes;
 using DG.Tweening;
-using Mobzi.AssetEncryption;
 
 //游戏菜单 界面
 public partial class V_Gameing_UI_Root : MonoBehaviour 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Chronos;
-using Opencoding.Console;
 
 public class V_MapService_Main : MonoBehaviour {
     public GameObject[] monsterPbArr;

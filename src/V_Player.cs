@@ -3517,7 +3517,7 @@ public class V_Player : MonoBehaviour
 	#endregion
 
 	#region stone lunch equip
-	public void targetHurtNowByPlayer(Vector3 pos,V_Monster vMonsterJs)
+	public void targetHurtNowByPlayer(Vector3 pos,V_Monster vMonsterJs = null)
     {
 
 

@@ -1,6 +1,4 @@
 using DG.Tweening;
-using Opencoding.Commandline;
-using Opencoding.CommandHandlerSystem;
 using UnityEngine;
 using UnityEngine.UI;
 using GameDataEditor;
@@ -601,7 +599,7 @@ public class V_PlayerInput : MonoBehaviour
 	/// <summary>
 	/// 巠巠巠巠巠巠巠
 	/// </summary>
-	public void playIdleAnim(bool isChangeDir = false)
+	public void playIdleAnim(bool isNeedFaceSet = false)
 	{
 		if (MyGameGolbal.playerViewJs.isShooting || MyGameGolbal.playerViewJs.isNearAtking)
 		{//如果巠巠巠正巠巠巠巠巠巠巠巠巠巠巠only巠巠巠巠20
@@ -612,7 +610,7 @@ public class V_PlayerInput : MonoBehaviour
 		AnimatorStateInfo asi = anim.GetCurrentAnimatorStateInfo(0);//巠巠嚸巠巠態
 		// Idle replaces the clip only when the move clip is playing or when it is forced.
 		// Otherwise it would restart idle from frame 0 every tick.
-		if (asi.IsName(animationNameCheck) || isChangeDir)
+		if (asi.IsName(animationNameCheck) || isNeedFaceSet)
 		{//巠巠態巠巠move持巠巠player巠巠巠巠態坥巠一巠巠徜角度巠動変化
 			string animationName = getAnimStartName() + "idle";
 

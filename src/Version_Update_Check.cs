@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Net.Sockets;
 
 
-using System.Runtime.Remoting;
 public static class Version_Update_Check
 {
 	

@@ -2,7 +2,6 @@ using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UltimatePooling;
 using Chronos;
-using DarkTonic.MasterAudio;
 using DG.Tweening;
 
 /// <summary>

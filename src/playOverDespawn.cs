@@ -2,7 +2,6 @@ using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UltimatePooling;
 using Chronos;
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Ends a one-shot animation: either deactivates the object or returns it to the pool once the clip
