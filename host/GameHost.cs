@@ -48,6 +48,7 @@ public static class GameHost
             SceneManager.onUnloadScene += UnloadScene;
             Application.onQuit += () => quit = true;
             UILabel.onTextChanged += l => { if (!changed.Contains(l)) changed.Add(l); };
+            Resources.onNewPrefab += FurnishPrefab;
         }
         changed.Clear();
         SceneManager.LoadScene(TitleScene);
@@ -108,7 +109,8 @@ public static class GameHost
         if (hash > 0 && int.TryParse(name.Substring(hash + 1), out idx)) name = name.Substring(0, hash);
         List<GameObject> found = Buttons().Where(g => PathOf(g) == name || PathOf(g).EndsWith("/" + name)).ToList();
         if (idx >= found.Count) return false;
-        return UIEventListener.Click(found[idx]);
+        try { return UIEventListener.Click(found[idx]); }
+        catch (Exception e) { Debug.LogException(e); return true; } // as Unity: a handler's exception is logged, the game goes on
     }
 
     static string PathOf(GameObject g)
@@ -116,15 +118,14 @@ public static class GameHost
         return g.transform.parent == null ? g.name : PathOf(g.transform.parent.gameObject) + "/" + g.name;
     }
 
-    /// <summary>Prints what the game showed since the last call: errors and the labels whose text changed.</summary>
+    /// <summary>Prints the labels whose text changed since the last call (once each line).</summary>
     static void Flush()
     {
-        foreach (Exception e in FrameLoop.errors) Console.WriteLine("error: " + e);
-        FrameLoop.errors.Clear();
+        FrameLoop.errors.Clear(); // each was printed when it was logged (Debug.LogException)
         if (echo)
         {
-            foreach (UILabel l in changed)
-                if (l != null && l.gameObject.activeInHierarchy && !string.IsNullOrEmpty(l.text)) Console.WriteLine("  [" + l.name + "] " + l.text);
+            foreach (string s in changed.Where(l => l != null && l.gameObject.activeInHierarchy && !string.IsNullOrEmpty(l.text)).Select(l => "  [" + l.name + "] " + l.text).Distinct())
+                Console.WriteLine(s);
         }
         changed.Clear();
     }
@@ -179,8 +180,8 @@ public static class GameHost
 
     static void BuildBaseArea(string scene)
     {
-        GameObject camera = Make(scene, "Main Camera", typeof(Camera), typeof(ProCamera2D), typeof(ProCamera2DPointerInfluence));
-        GameObject players = Make(scene, "players");
+        GameObject camera = Make(scene, "Main Camera", typeof(Camera), typeof(ProCamera2D), typeof(ProCamera2DPointerInfluence), typeof(CameraShake));
+        GameObject players = Make(scene, "Player_Parent"); // the name restartChapterClick checks
         GameObject player = Make(scene, "player", typeof(V_Player), typeof(V_PlayerInput), typeof(SortLiveUtil));
         player.transform.SetParent(players.transform);
         GameObject ui = Make(scene, "UI Root", typeof(Timeline), typeof(V_Gameing_UI_Root));
@@ -189,11 +190,46 @@ public static class GameHost
         service.player = player;
         service.ui_root = ui;
         service.mainCamera = camera.GetComponent<Camera>();
+        service.number1Arr = new GameObject[Consts.number1WidthArr.Length]; // one glyph per character of NumberUtil.number_dict
         Open(camera);
         Open(players);
         Open(main);
         Open(player);
         Open(ui);
+        // the scene holds its windows closed, and the bag's 5 equipment slots (as the player's equipArr has)
+        V_Gameing_UI_Root uiRoot = ui.GetComponent<V_Gameing_UI_Root>();
+        foreach (GameObject window in new[] { uiRoot.uiBagObj, uiRoot.uiPauseMain, uiRoot.uiPetObj, uiRoot.stone_level_up_Main,
+            uiRoot.uiShopMain, uiRoot.uiTripShopMain, uiRoot.uiMailMain, uiRoot.uiDiaryMain, uiRoot.uiMonsterWaveMain, uiRoot.uiRankMain,
+            uiRoot.uiNormalHelpBg, uiRoot.uiPauseHelpBg, uiRoot.playerInfoMain, uiRoot.storyUiObj, uiRoot.twiceOkBg }) window.SetActive(false);
+        Array.Resize(ref uiRoot.player_equip_rarity_arr, 5);
+        // a list's UIGrid (mailGrid) is the one on its grid object (uiMailGrid), as the scene links them
+        foreach (var f in typeof(V_Gameing_UI_Root).GetFields().Where(f => f.FieldType == typeof(UIGrid)))
+        {
+            var grid = typeof(V_Gameing_UI_Root).GetField("ui" + char.ToUpper(f.Name[0]) + f.Name.Substring(1));
+            if (grid != null && grid.GetValue(uiRoot) is GameObject g) f.SetValue(uiRoot, g.GetComponent<UIGrid>());
+        }
+    }
+
+    /// <summary>What a loaded prefab holds: a dropped item (LoadPrefab/DropItem/item_*) its V_Collect and sorter.</summary>
+    static void FurnishPrefab(string path, GameObject prefab)
+    {
+        if (!path.StartsWith("LoadPrefab/DropItem/")) return;
+        prefab.AddComponent<V_Collect>();
+        prefab.AddComponent<SortLiveUtil>();
+    }
+
+    /// <summary>A monster prefab as a chapter's scene lists it: named after its Monster_All_Pb kind, holding
+    /// its sorter and V_Monster, tagged monster_tag.</summary>
+    public static GameObject MonsterPrefab(string kind)
+    {
+        GameObject pb = Resources.Load<GameObject>("monster/" + kind);
+        if (pb.GetComponents<V_Monster>().Length > 0) return pb;
+        pb.tag = "monster_tag";
+        pb.AddComponent<SortLiveUtil>();
+        V_Monster monster = pb.AddComponent<V_Monster>();
+        monster.prefab_Name = (Monster_All_Pb)Enum.Parse(typeof(Monster_All_Pb), kind);
+        Blank.FillFields(monster);
+        return pb;
     }
 
     /// <summary>A chapter's map: its V_MapService_Main with one respawn area per area id the chapter has.</summary>
@@ -216,5 +252,11 @@ public static class GameHost
             Open(area);
         }
         Open(map);
+        // the shelter's monster wave, and the camp's plots and trip shop, as those scenes hold them
+        if (mapId == 999) Open(Make(scene, "monster_wave", typeof(Map_999_monster_wave)));
+        if (mapId == 998) Open(Make(scene, "camp", typeof(Map_998_Load), typeof(Map_998_trip_shop)));
+        // the opening tutorial (GuideFirst, its zombies and props) is chapter_1's scene content, not built here:
+        // without it nothing ends the guide that loadMainMap began, so the map starts as the tutorial's end leaves it
+        if (mapId == 1 && MyGameGolbal.playerObj.getCurAreaId() == 0 && Object.FindObjectOfType<GuideFirst>() == null) MyGameGolbal.isGuide = -1;
     }
 }

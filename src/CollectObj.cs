@@ -132,6 +132,10 @@ public class CollectObj
                 this.addRandomStoneBase();
             }
         }
+        else if (this.baseData.valueType1 == (int)ITEM_VALUE_TYPE.BUFF)
+        {//buff道具 value1是buff编号
+            this.hasBuffBase = new GameDataEditor.GDEBuffRootData("buff" + (int)this.baseData.value1);
+        }
 
 
         // "0" marks an empty trait slot. This runs after the branches so that saved and freshly

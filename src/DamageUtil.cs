@@ -275,8 +275,6 @@ public static class DamageUtil{
                 damageNum += Mathf.CeilToInt(damageNum * (float)MyGameGolbal.playerObj.curUpToAnimalMonsterDamageRate);
             }
 
-            //暴击判定
-            curCrticalRate = (float)MyGameGolbal.playerObj.curCrticalRate + curRateTmp;
            
             if (Random.Range(0f, 1f) < curCrticalRate)
             {

@@ -230,8 +230,7 @@ public static class DropUtil {
 		}
 		int maxLevel;
 		if (isChapter) {
-			// The cap is still divided by 5 although level_index here counts steps of ten.
-			maxLevel = (int)MyGameGolbal.difficult_drop_equip_max_level_arr [MyGameGolbal.playerObj.getCurDifficult () - 1] / 5;
+			maxLevel = (int)MyGameGolbal.difficult_drop_equip_max_level_arr [MyGameGolbal.playerObj.getCurDifficult () - 1] / 10;
 			if (level_index > maxLevel && MyGameGolbal.playerObj.getCurMapId() <= Consts.const_cur_version_chapter_open_number) {
 				level_index = maxLevel;
 			}

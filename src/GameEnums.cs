@@ -161,8 +161,7 @@ public enum device_sub_type
 }
 
 /// <summary>
-/// 语言 Build_Set.cur_language is never assigned, so the member with value 0 (CN) is the
-/// language the game runs in.
+/// 语言 Build_Set.cur_language, set at the title from the pause menu's saved setting.
 /// </summary>
 public enum LANGUAGE_CHOOSE
 {

@@ -492,7 +492,7 @@ public class PlayerObj
     }
 
     /// <summary>
-    /// Gives experience and returns the amount before the times-three multiplier. A positive number
+    /// Gives experience and returns the amount added. A positive number
     /// is used as it is. A number of 0 means one level's span divided by kill_count, or 1000 for a
     /// big boss, raised by the exp bonus. A negative number gives 0. Level 90 and above gains
     /// nothing.
@@ -537,9 +537,7 @@ public class PlayerObj
             }
         }
 
-        // The total stored is three times the computed gain, while the caller receives the gain
-        // without the multiplier.
-        curExp += (real_exp * 3);
+        curExp += real_exp;
         ObscuredPrefs.SetInt(Consts.const_localstorge_key + "Player_cur_exp", curExp);
 
         // Only one level is gained per call. Any experience left over only counts toward the next
@@ -1114,7 +1112,8 @@ public class PlayerObj
 
     public void updatePowerEffect()
     {
-
+        if (isPowering)
+        {
         if (MyGameGolbal.playerObj.talentListObj.powerUpAddMingZhong != 0)
         {
             this.curMingzhongRate += MyGameGolbal.playerObj.talentListObj.powerUpAddMingZhong;
@@ -1122,6 +1121,7 @@ public class PlayerObj
         if (MyGameGolbal.playerObj.talentListObj.powerUpAddShanBi != 0)
         {
             this.curShanbiRate += MyGameGolbal.playerObj.talentListObj.powerUpAddShanBi;
+        }
         }
     }
 

@@ -56,9 +56,7 @@ public class TalentListObj {
         col_2_arr = SaveUtil.LoadPlayerTalentList(2 , Consts.const_talent_col_count);        
         col_3_arr = SaveUtil.LoadPlayerTalentList(3 , Consts.const_talent_col_count);
 
-		// One point more than the saved value is loaded every time, so this figure does not match
-		// what the save holds.
-		freeTalentPoint = SaveUtil.getTalentFreePoint() + 1;
+		freeTalentPoint = SaveUtil.getTalentFreePoint();
 		updateTalentSkill();
     }
 

@@ -691,11 +691,11 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
         {
             int newSenTime = sendTime;
             // The mail template index runs 1 to 14 and then cycles through the second week.
-            // Example: sendTime 15 gives (15-7)%7 = 1, and 21 gives 0. The stored sendTime itself
-            // keeps growing and is still quoted in the third letter.
+            // Example: sendTime 15 gives 8, 21 gives 14 and 22 gives 8 again. The stored sendTime
+            // itself keeps growing and is still quoted in the third letter.
             if (newSenTime > 14)
             {
-                newSenTime = (newSenTime - 7) % 7;    //从新循环
+                newSenTime = (newSenTime - 8) % 7 + 8;    //从新循环
             }
             GameDataEditor.GDEQuestRootData baseDataTem = new GameDataEditor.GDEQuestRootData("mail_reward_" + newSenTime);
 

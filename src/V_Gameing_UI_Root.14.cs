@@ -210,7 +210,7 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
             }
             
             //使用了物品
-			collectObj.count++;//返回1最理想 返回0是已经没有
+			collectObj.count--;//返回1最理想 返回0是已经没有
 			// Only bag uses start the shared bag tip timer, which the gate at the top of this
 			// method reads.
 			if(!isNoBagUse)

@@ -481,7 +481,33 @@ public partial class V_Gameing_UI_Root : MonoBehaviour {
 		return false;
 	}
 
+	/// <summary>
+	/// Shows a buff item's effect on the first property label of the panel that infoType selects:
+	/// 1 the bag item, 2 crafting, 3 the NPC maker and 4 the reward item. Example: buff "攻击提升"
+	/// with value1 0.2 and times 8 shows "攻击提升 +20.0% 持续8秒".
+	/// </summary>
 	private void showItemBuffP(GameDataEditor.GDEBuffRootData buff , int infoType){
+		UILabel[] propertyLabelArr = this.itemPropertyLabelArr;
+		if (infoType == 2) {
+			propertyLabelArr = this.makePropertyLabelArr;
+		} else if (infoType == 3) {
+			propertyLabelArr = this.npcMakerPropertyLabelArr;
+		} else if (infoType == 4) {
+			propertyLabelArr = this.baseItemPropertyLabelArr;
+		}
+
+        System.Text.StringBuilder gsb = new System.Text.StringBuilder();
+        gsb.Append("[5BC6FB]");
+        gsb.Append(LangUtil.getTrue(buff, 1));
+		if (buff.value1 != 0) {
+            gsb.Append(" +");
+            gsb.Append(valRateTxt(buff.value1));
+		}
+        gsb.Append(" 持续");
+        gsb.Append(buff.times);
+        gsb.Append("秒[-]");
+		propertyLabelArr [0].gameObject.SetActive (true);
+		propertyLabelArr [0].text = gsb.ToString();
 	}
 
 	/// <summary>

@@ -269,7 +269,7 @@ public partial class V_Gameing_UI_Root : MonoBehaviour {
 		baseCityInfoMain.SetActive(true);
 		curOtherPlayerData=data;
 		// Fields split on '|': 0 name, 1 shelter level, 2 player level, 3 achievement points, 4
-		// "difficulty,chapter", 5 science count, 6 abyss floor, 7 survivors.
+		// "difficulty,chapter", 5 science count, 6 guide id, 7 abyss floor, 8 survivors.
 		string[] tempList=data["base_info"].Value.Split('|');
 		string tempName="神秘组织";
 		// Empty or "NULL" names fall back to the default label.
@@ -294,8 +294,8 @@ public partial class V_Gameing_UI_Root : MonoBehaviour {
 		baseCityInfoSciencePointLabel.text="获得科技数量: "+tempList[5];
 		baseCityInfoLabPointLabel.text="实验(未开启):0 ";
 
-		baseCityInfoSurvivorCountLabel.text="幸存者数量: "+tempList[7];
-		baseCityInfoLiveTimeLabel.text="无尽深渊层级: "+tempList[6];
+		baseCityInfoSurvivorCountLabel.text="幸存者数量: "+tempList[8];
+		baseCityInfoLiveTimeLabel.text="无尽深渊层级: "+tempList[7];
 
 		AudioController.Play("ui_open_achieve");
 

@@ -1618,7 +1618,7 @@ public class V_Player : MonoBehaviour
 	public void getPower(float powerValue)
     {
 		var changePower = MyGameGolbal.playerObj.changePower(powerValue);
-		if (changePower == PoewrType.max)
+		if (changePower == PoewrType.hundred)
         {
 
             if (Build_Set.blood_level!=3)

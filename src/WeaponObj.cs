@@ -50,7 +50,7 @@ public class WeaponObj{
 		}
 	}
 	public void shootOneBullet(int wpIdx){	//射击等效果
-		danJiaCount = danJiaCount+1;
+		danJiaCount = danJiaCount-1;
 		MyGameGolbal.vGameingUIRoot.updateOneWeaponBullet(wpIdx,this); 
 	}
 	/// <summary>

@@ -189,7 +189,8 @@ namespace UltimatePooling
                         }
                         catch (TargetInvocationException e)
                         {
-                            ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                            // as Unity's messages: the receiver's exception is logged, and the spawn goes on
+                            Debug.LogException(e.InnerException);
                         }
                         break;
                     }

@@ -30,6 +30,7 @@ namespace UnityEngine
                 copy.transform.SetParent(parent, position.HasValue ? false : worldPositionStays);
                 if (!position.HasValue && worldPositionStays) { copy.transform.position = source.transform.position; copy.transform.rotation = source.transform.rotation; }
             }
+            else if (!position.HasValue) { copy.transform.position = source.transform.position; copy.transform.rotation = source.transform.rotation; }
             if (position.HasValue) copy.transform.position = position.Value;
             if (rotation.HasValue) copy.transform.rotation = rotation.Value;
             if (!(parent != null && parent.gameObject.isAsset))

@@ -14,7 +14,7 @@ namespace UnityEngine
         public GameObject gameObject { get { return go; } }
         /// <summary>Called on a copy made by Instantiate, after its fields were copied: deep state of engine components.</summary>
         internal virtual void AfterClone() { }
-        public Transform transform { get { return go == null ? null : go.transform; } }
+        public Transform transform { get { return ReferenceEquals(go, null) ? null : go.transform; } }
         public override string name { get { return go == null ? base.name : go.name; } set { if (go != null) go.name = value; else base.name = value; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
         public bool CompareTag(string t) { return go.tag == t; }

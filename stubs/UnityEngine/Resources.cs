@@ -28,6 +28,8 @@ namespace UnityEngine
     {
         static readonly string[] textExtensions = { ".json", ".txt", ".bytes" };
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+        /// <summary>Stand-in only: lets the host give a blank prefab what the missing prefab file holds.</summary>
+        public static Action<string, GameObject> onNewPrefab;
 
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path) { return Load(path, typeof(Object)); }
@@ -58,6 +60,7 @@ namespace UnityEngine
             {
                 GameObject prefab = new GameObject(name, true);
                 prefab.isBlank = true;
+                if (onNewPrefab != null) onNewPrefab(path, prefab);
                 return prefab;
             }
             if (typeof(Component).IsAssignableFrom(type))

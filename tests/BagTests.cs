@@ -1,0 +1,306 @@
+// Issue 9: the bag and its items, from the bag button to equipping, stones and pets. Items come in
+// the way a pickup brings them (PlayerItemListObj.pickItem); the bag's rows and the item panel's
+// buttons are clicked as the player would.
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class BagTests : GameTest
+{
+    static V_Gameing_UI_Root Ui { get { return MyGameGolbal.vGameingUIRoot; } }
+    static PlayerObj P { get { return MyGameGolbal.playerObj; } }
+    static List<CollectObj> Items { get { return P.itemListObj.itemList; } }
+
+    static List<UI_BagItem> Rows()
+    {
+        return (List<UI_BagItem>)typeof(V_Gameing_UI_Root).GetField("uiBagItemList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Ui);
+    }
+
+    static CollectObj Pick(string key, int n = 1)
+    {
+        CollectObj c = new CollectObj(key, n);
+        P.itemListObj.pickItem(c, false, true);
+        return c;
+    }
+
+    /// <summary>The eating cooldowns are statics, a deadline on the clock: a new process starts with none.</summary>
+    public BagTests() { FreshStatics(); }
+
+    static void FreshStatics() { MyGameGolbal.canEatHealingCdTime = 0; MyGameGolbal.canEatItemCdTime = 0; }
+
+    static void Reboot() { Restart(); FreshStatics(); EnterGame(); }
+
+    static void Click(GameObject go) { Assert.True(UIEventListener.Click(go)); GameHost.Wait(0.1f); }
+
+    /// <summary>Opens the bag and clicks the row of that item (the n-th of its key).</summary>
+    static UI_BagItem Row(string key, int n = 0)
+    {
+        if (!Ui.uiBagObj.activeSelf) Assert.True(GameHost.Click("UI_B"));
+        GameHost.Wait(0.3f);
+        UI_BagItem row = Rows().Where(r => r.collectObj.data_key == key).ElementAt(n);
+        Click(row.gameObject);
+        return row;
+    }
+
+    /// <summary>One of the item panel's buttons; the scene gives it its script with that use count.</summary>
+    static void Use(int count = 1, string btn = "itemInfoUseBtn")
+    {
+        GameObject go = (GameObject)typeof(V_Gameing_UI_Root).GetField(btn).GetValue(Ui);
+        go.GetComponent<UI_ItemInfoUseBtn>().use_count = count;
+        Click(go);
+        GameHost.Wait(3f);
+    }
+
+    static void EnterWithWeapons()
+    {
+        EnterGame();
+        Pick("near1_1_1");
+        Pick("usp1_1_1");
+    }
+
+    [Fact]
+    public void BagOpensFiltersByTabAndSorts()
+    {
+        EnterGame();
+        Pick("material1"); Pick("hp1", 2); Pick("food1");
+        Assert.True(GameHost.Click("UI_B"));
+        Assert.True(Ui.uiBagObj.activeSelf);
+        Assert.Equal(new[] { "food1", "hp1", "material1" }, Rows().Select(r => (string)r.collectObj.data_key).OrderBy(k => k));
+        Assert.True(GameHost.Click("TAB_ARR_1"));   // tab 2: medicine only
+        Assert.Equal(new[] { "hp1" }, Rows().Where(r => r.gameObject.activeSelf).Select(r => (string)r.collectObj.data_key));
+        GameHost.Wait(0.5f);
+        Assert.True(GameHost.Click("uiBagSortBtn"));
+        Assert.Equal(3, Rows().Count);
+        Assert.Equal(new[] { "hp1" }, Rows().Where(r => r.gameObject.activeSelf).Select(r => (string)r.collectObj.data_key));
+        Assert.True(GameHost.Click("bag_close_btn"));
+        Assert.False(Ui.uiBagObj.activeSelf);
+    }
+
+    [Fact]
+    public void ItemDetailsShowNameCountAndEffect()
+    {
+        EnterGame();
+        Pick("hp1", 3); Pick("hp_buff1");
+        Row("hp1");
+        Assert.True(Ui.itemInfoMain.activeSelf);
+        Assert.Equal("绷带", Ui.itemNameLabel.text);
+        Assert.Equal("x3", Ui.itemCountLabel.text);
+        Assert.Equal("[5BC6FB]恢复20%生命值[-]", Ui.itemPropertyLabelArr[0].text);
+        Row("hp_buff1");
+        Assert.Equal("[5BC6FB]力量药剂 +10.0% 持续60秒[-]", Ui.itemPropertyLabelArr[0].text);
+        Assert.True(Ui.itemPropertyLabelArr[0].gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void UsingPotionFoodAndWaterConsumesThemAndIsSaved()
+    {
+        EnterGame();
+        Pick("hp1", 2); Pick("food1"); Pick("water1");
+        P.changeHp(-50); P.changeFood(-50); P.changeWater(-50);
+        Row("hp1"); Use();
+        Assert.Equal(70, (int)P.curHp);
+        Assert.Equal(1, (int)Items.First(i => i.data_key == "hp1").count);
+        Row("food1"); Use();
+        Row("water1"); Use();
+        Assert.Equal(75, (int)P.curFood);
+        Assert.Equal(75, (int)P.curWater);
+        Assert.DoesNotContain(Items, i => i.data_key == "food1" || i.data_key == "water1");
+        Reboot();
+        Assert.Equal(new[] { "hp1*1" }, Items.Select(i => i.data_key + "*" + i.count));
+    }
+
+    [Fact]
+    public void FullHealthRefusesThePotion()
+    {
+        EnterGame();
+        Pick("hp1", 2);
+        Row("hp1"); Use();
+        Assert.Equal(2, (int)Items[0].count);
+    }
+
+    [Fact]
+    public void GiftBoxOpensIntoAnItemAndTalentBookResetsTalents()
+    {
+        EnterGame();
+        Random.InitState(3);
+        Pick("box3"); Pick("book1");
+        Row("box3"); Use();
+        Assert.DoesNotContain(Items, i => i.data_key == "box3");
+        Assert.Contains(Items, i => i.baseData.type == 12);
+        Row("book1"); Use();
+        Assert.Equal(10, (int)MyGameGolbal.gb_cur_twice_ok_type);
+        Assert.True(GameHost.Click("twiceOkBtn"));
+        Assert.DoesNotContain(Items, i => i.data_key == "book1");
+    }
+
+    [Fact]
+    public void QuickSlotIsSetSavedAndUsed()
+    {
+        EnterGame();
+        Pick("hp1", 3);
+        Row("hp1");
+        Click(Ui.itemInfoSetQuickQBtn);
+        Assert.Same(Items[0], P.Q_item);
+        Reboot();
+        Assert.Equal("hp1", (string)P.Q_item.data_key);
+        P.changeHp(-50);
+        Ui.UI_Q.GetComponent<UI_KEY>().CUR_KEY = "Q";
+        Click(Ui.UI_Q);
+        Assert.Equal(2, (int)P.Q_item.count);
+        Assert.Equal(70, (int)P.curHp);
+    }
+
+    [Fact]
+    public void EquippingSwapsWeaponAndClothesWithTheBag()
+    {
+        EnterWithWeapons();
+        Pick("clothes_1_1");
+        CollectObj gun = Pick("usp1_1_1"), coat = Pick("clothes_1_1"), high = Pick("usp1_10_1");
+        CollectObj oldGun = P.weaponListObj.weaponArr[1].itemObj, oldCoat = P.equipListObj.equipArr[1].itemObj;
+        Row("usp1_1_1"); Use();
+        Assert.Same(gun, P.weaponListObj.weaponArr[1].itemObj);
+        Row("clothes_1_1"); Use();
+        Assert.Same(coat, P.equipListObj.equipArr[1].itemObj);
+        Assert.Contains(Rows(), r => r.collectObj == oldGun);
+        Assert.Contains(Rows(), r => r.collectObj == oldCoat);
+        Row("usp1_10_1");   // level 10 gun at level 1: no use button
+        Assert.False(Ui.itemInfoUseBtn.activeSelf);
+        Assert.Equal("玩家达到10级可使用", Ui.itemUseTipLabel.text);
+    }
+
+    [Fact]
+    public void EquipmentSetSwitchNeedsLevel20AndKeepsEachSet()
+    {
+        EnterGame();
+        Pick("clothes_1_1");
+        Assert.True(GameHost.Click("UI_B"));
+        Assert.True(GameHost.Click("uiBagEquipGroupBtn2"));
+        Assert.Equal(1, (int)P.curUseEquipGroupIdx);
+        while (P.curLevel < 20) P.getExp(1000000);
+        Assert.True(GameHost.Click("uiBagEquipGroupBtn2"));
+        Assert.Equal(2, (int)P.curUseEquipGroupIdx);
+        Assert.Null(P.equipListObj.equipArr[1]);
+        Reboot();
+        Assert.Equal(2, (int)P.curUseEquipGroupIdx);
+        Assert.True(GameHost.Click("UI_B"));
+        Assert.True(GameHost.Click("uiBagEquipGroupBtn1"));
+        Assert.Equal("clothes_1_1", (string)P.equipListObj.equipArr[1].itemObj.data_key);
+    }
+
+    [Fact]
+    public void LockedItemCannotBeDismantledUntilUnlocked()
+    {
+        EnterWithWeapons();
+        CollectObj gun = Pick("usp1_1_4");
+        Row("usp1_1_4");
+        Assert.True(GameHost.Click("itemInfoLockBtn"));
+        Assert.True(gun.isLock);
+        UI_BagItem row = Row("usp1_1_4");
+        Click(Ui.itemInfoDelBtn);
+        Assert.Contains(Items, i => i == gun);
+        Reboot();
+        Assert.True(Items.First(i => i.data_key == "usp1_1_4").isLock);
+        Row("usp1_1_4");
+        Assert.True(GameHost.Click("itemInfoUnLockBtn"));
+        Assert.False(Items.First(i => i.data_key == "usp1_1_4").isLock);
+    }
+
+    [Fact]
+    public void DismantleOneThenAllGivesMaterials()
+    {
+        EnterWithWeapons();
+        Pick("usp1_1_1"); Pick("usp1_1_1"); Pick("usp1_1_1");
+        Row("usp1_1_1");
+        Click(Ui.itemInfoDelBtn);
+        Assert.True(GameHost.Click("twiceOkBtn"));
+        Assert.Equal(3, Items.Count(i => i.data_key == "usp1_1_1"));
+        Assert.Contains(Items, i => i.baseData.type == 5);
+        Assert.True(GameHost.Click("uiBagDelAllBtn"));
+        Assert.True(GameHost.Click("uiBagDelAllOkBtn"));
+        Assert.Equal(1, Items.Count(i => i.data_key == "usp1_1_1"));   // the worn one stays
+        Assert.DoesNotContain(Rows(), r => r.collectObj.data_key == "usp1_1_1");
+    }
+
+    [Fact]
+    public void StoneIsInlaidReplacedAndRemoved()
+    {
+        EnterWithWeapons();
+        CollectObj gun = Pick("usp1_20_1"), s1 = Pick("stone1_0_1"), s2 = Pick("stone2_0_1");
+        Row("usp1_20_1");
+        Click(Ui.curStoneRarity.gameObject);
+        Click(Ui.stoneBtn);   // the first stone is chosen: install
+        CollectObj first = gun.hasStone;
+        Assert.NotNull(first);
+        Assert.True(first.myStoneHasByUse);
+        Reboot();
+        gun = Items.First(i => i.data_key == "usp1_20_1");
+        Assert.Equal((string)first.local_key, (string)gun.hasStone.local_key);
+        Row("usp1_20_1");
+        Click(Ui.curStoneRarity.gameObject);
+        UI_StoneItem other = Object.FindObjectsOfType<UI_StoneItem>().Single(s => s.gameObject.activeInHierarchy);
+        Click(other.gameObject);
+        Click(Ui.stoneBtn);   // replace
+        Assert.Same(other.collectObj, gun.hasStone);
+        Click(Ui.curStoneRarity.gameObject);
+        Click(Ui.stoneBtn);   // remove
+        Assert.Null(gun.hasStone);
+        Assert.False(other.collectObj.myStoneHasByUse);
+    }
+
+    static void TalkStoneLevelUp()
+    {
+        string map = GameHost.scenes.Keys.First(k => k.StartsWith("chapter_"));
+        GameObject go = GameHost.Make(map, "stone_level_up", typeof(CircleCollider2D), typeof(M_Can_Talk));
+        go.GetComponent<M_Can_Talk>().talkType = m_can_talk_type.system_use;
+        go.GetComponent<M_Can_Talk>().systemName = System_Name_All.stone_level_up;
+        GameHost.Open(go);
+        GameHost.Wait(1.1f);
+        GameObject box = MyGameGolbal.playerViewJs.box;
+        box.tag = "player_tag";
+        go.SendMessage("OnTriggerEnter2D", box.GetComponent<Collider2D>() ?? box.AddComponent<BoxCollider2D>());
+        Assert.True(GameHost.Click("btnTalk"));
+        GameHost.Wait(0.3f);
+    }
+
+    [Fact]
+    public void FiveStonesMergeIntoOneOfTheNextRarity()
+    {
+        EnterGame();
+        P.setCurMapId(999, true);   // the stone bench stands in the shelter
+        Reboot();
+        for (int i = 0; i < 4; i++) Pick("stone1_0_1");
+        TalkStoneLevelUp();
+        Assert.True(Ui.stone_level_up_Main.activeSelf);
+        Assert.True(GameHost.Click("stone_level_up_one_key_btn"));
+        Assert.True(GameHost.Click("stone_level_up_btn"));   // four: refused
+        Assert.Equal(4, Items.Count);
+        Pick("stone1_0_1");
+        Assert.True(GameHost.Click("stone_level_up_one_key_btn"));
+        Assert.True(GameHost.Click("stone_level_up_btn"));
+        Assert.Equal(new[] { "stone1_0_2" }, Items.Select(i => (string)i.data_key));
+        Assert.Equal(2, Items[0].baseData.rarity);
+    }
+
+    [Fact]
+    public void PetIsChosenAndSoldForSilver()
+    {
+        EnterGame();
+        CollectObj dog = Pick("pet1_0_1"), dog2 = Pick("pet1_0_1");
+        Assert.True(GameHost.Click("UI_PET_BTN"));
+        UI_PetItem row = Object.FindObjectsOfType<UI_PetItem>().First(r => r.collectObj == dog);
+        Click(row.gameObject);
+        Use(-1, "itemInfoUsePet");
+        Assert.Same(dog, P.curPet);
+        Reboot();
+        Assert.Equal((string)dog.local_key, (string)P.curPet.local_key);
+        Assert.True(GameHost.Click("UI_PET_BTN"));
+        row = Object.FindObjectsOfType<UI_PetItem>().First(r => r.collectObj.local_key == dog2.local_key);
+        Click(row.gameObject);
+        Use(-2, "itemInfoSellPet");
+        Assert.True(GameHost.Click("twiceOkBtn"));
+        Assert.DoesNotContain(Items, i => i.local_key == dog2.local_key);
+        Assert.Equal(100, (int)P.itemListObj.silverCount);
+    }
+}

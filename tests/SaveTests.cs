@@ -1,0 +1,115 @@
+// Issue 3: what one PlayerObj saves is what a new PlayerObj loads after a restart, one test per area.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class SaveTests : GameTest
+{
+    static PlayerObj P { get { return MyGameGolbal.playerObj; } }
+
+    static void RestartAndEnter()
+    {
+        Restart();
+        EnterGame();
+    }
+
+    [Fact]
+    public void PlayerValuesAndProgressComeBack()
+    {
+        EnterGame();
+        P.setCurAreaId(Player_in_area_id.area2); // past the start area, whose entry refills hp
+        P.getExp(150);
+        P.changeHp(-30);
+        P.changeFood(-20);
+        P.changeWater(-10);
+        P.setCurAreaSavePointId(3);
+        int hp = P.curHp, exp = P.curExp;
+        RestartAndEnter();
+        Assert.Equal(new[] { 2, hp, 80, 90, exp, 3 }, new[] { (int)P.curLevel, (int)P.curHp, (int)P.curFood, (int)P.curWater, (int)P.curExp, P.getCurAreaSavePointId() });
+        Assert.Equal(Player_in_area_id.area2, P.getCurAreaId());
+    }
+
+    [Fact]
+    public void BagWithEquippedStoneAndLockedItemComesBack()
+    {
+        EnterGame();
+        PlayerItemListObj bag = P.itemListObj;
+        CollectObj clothes = new CollectObj("clothes_1_1", 1);
+        CollectObj stone = new CollectObj("stone1_0_1", 1);
+        bag.pickItem(clothes); // worn at once
+        bag.pickItem(stone);
+        bag.pickItem(new CollectObj("material1", 7));
+        bag.pickItem(new CollectObj("clothes_11_4", 1)); // above the player's level: stays in the bag
+        clothes.addStone(stone);
+        Assert.True(GameHost.Click("UI_B"));
+        UI_BagItem row = Object.FindObjectsOfType<UI_BagItem>().First(r => (string)r.collectObj.data_key == "clothes_11_4");
+        UIEventListener.Click(row.gameObject);
+        Assert.True(GameHost.Click("itemInfoLockBtn"));
+        RestartAndEnter();
+        CollectObj c = P.itemListObj.itemList.Single(i => (string)i.data_key == "clothes_1_1");
+        CollectObj s = P.itemListObj.itemList.Single(i => (string)i.data_key == "stone1_0_1");
+        CollectObj locked = P.itemListObj.itemList.Single(i => (string)i.data_key == "clothes_11_4");
+        Assert.True(locked.isLock);
+        Assert.Equal(row.collectObj.baseData.epic1, locked.baseData.epic1);
+        Assert.False(c.isLock);
+        Assert.Same(c, P.equipListObj.equipArr[1].itemObj);
+        Assert.Same(s, c.hasStone);
+        Assert.True((bool)s.myStoneHasByUse);
+        Assert.Equal(stone.myStoneBase.Key, s.myStoneBase.Key);
+        Assert.Equal(7, (int)P.itemListObj.itemList.Single(i => (string)i.data_key == "material1").count);
+    }
+
+    [Fact]
+    public void TalentsComeBackWithTheirPointsOnce()
+    {
+        EnterGame();
+        TalentListObj t = P.talentListObj;
+        t.getOnePoint();
+        t.getOnePoint();
+        int free = t.freeTalentPoint;
+        TalentObj one = t.col_2_arr["row_0"][0];
+        one.curLevel++;
+        t.useOnePoint();
+        SaveUtil.SavePlayerTalentList(t.col_2_arr, 2);
+        RestartAndEnter();
+        RestartAndEnter();
+        Assert.Equal(free - 1, (int)P.talentListObj.freeTalentPoint);
+        Assert.Equal(1, (int)P.talentListObj.col_2_arr["row_0"][0].curLevel);
+    }
+
+    [Fact]
+    public void QuestsAndOpenedSystemsComeBack()
+    {
+        EnterGame();
+        P.itemListObj.pickItem(new CollectObj("near1_1_1", 1)); // armed, as the start area leaves the player
+        MyGameGolbal.vGameingUIRoot.goToMap(999); // the first visit opens the shelter
+        GameHost.Wait(3f);
+        Assert.True(P.isOpenBaseCity);
+        P.questListObj.check_one_quest_progress(4, 1, 0);
+        int[] progress = P.questListObj.allQuestList.Select(q => q.curProgress).ToArray();
+        Assert.Contains(1, progress);
+        RestartAndEnter();
+        Assert.True(P.isOpenBaseCity);
+        Assert.Equal(progress, P.questListObj.allQuestList.Select(q => q.curProgress).ToArray());
+        Assert.Equal(999, P.getCurMapId());
+    }
+
+    [Fact]
+    public void ATakenMailStaysTaken()
+    {
+        EnterGame();
+        V_Gameing_UI_Root ui = MyGameGolbal.vGameingUIRoot;
+        ui.uiMailGrid = ui.mailGrid.gameObject; // the scene's mail panel: one grid, closed at start
+        ui.uiMailMain.SetActive(false);
+        SaveUtil.saveOneMail("a", "first", "material2", "4", "0");
+        SaveUtil.saveOneMail("b", "second", "hp1", "2", "0");
+        ui.openMail();
+        UI_MailItem first = ui.mailGrid.GetChildList()[0].GetComponent<UI_MailItem>();
+        UIEventListener.Click(first.getRewardBtn.gameObject);
+        RestartAndEnter();
+        string[] mails = SaveUtil.loadAllMail();
+        Assert.Single(mails);
+        Assert.StartsWith("b#second#hp1#2", mails[0]);
+        Assert.Equal(4, (int)P.itemListObj.itemList.Single(i => (string)i.data_key == "material2").count);
+    }
+}

@@ -1,0 +1,200 @@
+// Issue 10 (second half): the services the player reaches in the shelter and the camp, driven the
+// way Unity would: a talk point (M_Can_Talk) in the loaded map, the player walking in, the talk button.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class ServicesTests : GameTest
+{
+    protected static V_Gameing_UI_Root Ui { get { return MyGameGolbal.vGameingUIRoot; } }
+    protected static PlayerItemListObj Bag { get { return MyGameGolbal.playerObj.itemListObj; } }
+
+    /// <summary>The game started again where the save left the player: the shelter (999) or the camp (998);
+    /// before is what the save holds besides (written through the game's SaveUtil).</summary>
+    protected static void EnterMap(int mapId, Action before = null)
+    {
+        last = null;
+        EnterGame();
+        MyGameGolbal.playerObj.setCurMapId(mapId, true);
+        if (before != null) before();
+        Restart();
+        EnterGame();
+    }
+
+    static GameObject last;
+
+    /// <summary>A talk point as the map would hold it; the player walks in and (press) taps the talk button.</summary>
+    protected static M_Can_Talk Talk(m_can_talk_type type, System_Name_All sys, bool press = true, Action<M_Can_Talk> set = null)
+    {
+        GameObject box = MyGameGolbal.playerViewJs.box;
+        if (last != null) last.SendMessage("OnTriggerExit2D", box.GetComponent<Collider2D>()); // walked away from the last one
+        string map = GameHost.scenes.Keys.First(k => k.StartsWith("chapter_"));
+        GameObject go = GameHost.Make(map, "talk_" + sys, typeof(CircleCollider2D), typeof(M_Can_Talk));
+        M_Can_Talk talk = go.GetComponent<M_Can_Talk>();
+        talk.talkType = type;
+        talk.systemName = sys;
+        if (set != null) set(talk);
+        GameHost.Open(go);
+        GameHost.Wait(0.1f);
+        last = go;
+        go.SendMessage("OnTriggerEnter2D", box.GetComponent<Collider2D>());
+        if (press) UIEventListener.Click(Ui.btnTalk);
+        GameHost.Wait(0.5f);
+        return talk;
+    }
+
+    protected static void Give(string key, int count)
+    {
+        Bag.pickItem(new CollectObj(key, count));
+    }
+
+    protected static T Field<T>(object o, string name)
+    {
+        return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).GetValue(o);
+    }
+
+    [Fact]
+    public void ShopSellsOnceForSilverKeepsThatAndRefreshesWhenItsTimeIsUp()
+    {
+        EnterMap(999);
+        Give("other3", 1000);
+        Talk(m_can_talk_type.system_use, System_Name_All.shop);
+        Assert.True(Ui.uiShopMain.activeSelf);
+        UI_ShopItem row = Object.FindObjectsOfType<UI_ShopItem>().First(r => r.shopItemObj.priceType == 2);
+        string key = row.shopItemObj.keyStr;
+        int had = Bag.getItemCount(key);
+        UIEventListener.Click(row.buyBtn);
+        UIEventListener.Click(row.buyBtn); // the second tap is refused: bought already
+        Assert.Equal(1000 - row.shopItemObj.price, (int)Bag.silverCount);
+        Assert.Equal(had + row.shopItemObj.count, Bag.getItemCount(key));
+
+        Restart();
+        EnterGame();
+        Assert.Contains(MyGameGolbal.sysObj.shopService.curShopList, s => s.keyStr == key && s.hasBuy);
+        // the refresh time passed: the next check (Update, every 0.5 s) makes a new list
+        MyGameGolbal.sysObj.shopService.saveRefreshTime(DateTime.Now.AddSeconds(-1), DateTime.Now.AddSeconds(-1));
+        Restart();
+        EnterGame();
+        Assert.NotEmpty(MyGameGolbal.sysObj.shopService.curShopList);
+        Assert.DoesNotContain(MyGameGolbal.sysObj.shopService.curShopList, s => s.hasBuy);
+    }
+
+    [Fact]
+    public void DailyLettersCycleTheSecondWeekAndMailGivesItsReward()
+    {
+        // day 21 of the letters: the second week's last template (mail_reward_14: hp1 x3, other3 x100)
+        EnterMap(999, () =>
+        {
+            SaveUtil.SetOneSysIsOpen(System_Name_All.quest, 1);
+            SaveUtil.saveEveryDayMailRewardTime(DateTime.Now.AddDays(-1), 21);
+        });
+        Talk(m_can_talk_type.system_use, System_Name_All.quest);
+        Assert.Equal(new[] { "hp1#3", "other3#100" }, SaveUtil.loadAllMail().Take(2).Select(m => string.Join("#", m.Split('#').Skip(2).Take(2))));
+        UIEventListener.Click(Ui.quest_close_btn);
+        GameHost.Wait(0.5f);
+        Assert.EndsWith("|22", SaveUtil.loadEveryDayMailRewardTime());
+
+        Talk(m_can_talk_type.system_use, System_Name_All.mail);
+        Assert.True(Ui.uiMailMain.activeSelf);
+        UI_MailItem first = Object.FindObjectsOfType<UI_MailItem>().First(m => m.idx == 0);
+        UIEventListener.Click(first.getRewardBtn.gameObject);
+        Assert.Equal(3, Bag.getItemCount("hp1"));
+        Assert.Equal(2, SaveUtil.loadAllMail().Length);
+        Assert.Equal(2, Object.FindObjectsOfType<UI_MailItem>().Length);
+    }
+
+    [Fact]
+    public void DiaryFoundOnTheWayIsReadPageByPage()
+    {
+        EnterGame();
+        Talk(m_can_talk_type.get_diary_book, System_Name_All.diary, false, t => { t.story_id = 101; t.lifeCanShowOnceKey = "diary_101"; });
+        Assert.Equal("101", SaveUtil.getUnlockDiary());
+        UIEventListener.Click(Ui.btnDiary);
+        Assert.True(Ui.uiDiaryMain.activeSelf);
+        Assert.Equal("9-1", Ui.diary_papes_txt.text);
+        string page1 = Ui.diary_txt.text;
+        UIEventListener.Click(Ui.diaryNextBtn);
+        Assert.Equal("9-2", Ui.diary_papes_txt.text);
+        Assert.NotEqual(page1, Ui.diary_txt.text);
+    }
+
+    [Fact]
+    public void MonsterWaveRewardIsTakenOnce()
+    {
+        EnterMap(999, () => SaveUtil.saveMonsterWaveInfo(DateTime.Now.AddHours(3), DateTime.Now.AddHours(3), 4, 2));
+        Talk(m_can_talk_type.system_use, System_Name_All.monster_wave);
+        Assert.True(Ui.uiMonsterWaveMain.activeSelf);
+        Assert.Equal("抵御入侵次数: 2", Ui.monsterWaveCanGetRewardTip.text);
+        int exp = (int)MyGameGolbal.playerObj.curExp + (int)MyGameGolbal.playerObj.curLevel * 100000;
+        UIEventListener.Click(Ui.monsterWaveRewardBtn);
+        GameHost.Wait(1f);
+        Assert.True(Ui.uiRushChapterResultMain.activeSelf);
+        Assert.Contains("消灭丧尸 x8", Ui.uiRushChapterResultLabel.text);
+        Assert.True((int)MyGameGolbal.playerObj.curExp + (int)MyGameGolbal.playerObj.curLevel * 100000 > exp);
+        Assert.EndsWith("|0", SaveUtil.getMonsterWaveInfo());
+        UIEventListener.Click(Ui.monsterWaveRewardBtn);
+        Assert.Equal("暂未抵御过丧尸潮", Ui.errTxt.GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void RankListsTheShelterLevelsAndShowsAnotherPlayersShelter()
+    {
+        // another player on the server: his shelter as updateMyData uploads it
+        // (name|shelter lv|lv|achieve|diff,chapter|science|guide id|abyss floor|survivors)
+        var server = new PlayFab.PlayFabClientAPI.ServerState();
+        var bob = new PlayFab.PlayFabClientAPI.ServerPlayer { PlayFabId = "B0B", DisplayName = "Bob" };
+        bob.Statistics[Build_Set.cur_package_rank_key] = 5;
+        bob.PublisherData["base_info"] = new PlayFab.ClientModels.UserDataRecord { Value = "Bob|5|20|70|2,5|4|0|12|9", Permission = PlayFab.ClientModels.UserDataPermission.Public };
+        server.Players.Add(bob);
+        System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(PlayerPrefs.filePath));
+        System.IO.File.WriteAllText(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(PlayerPrefs.filePath), "playfab_server.json"), PlayFab.Json.JsonWrapper.SerializeObject(server));
+
+        EnterMap(999);
+        Talk(m_can_talk_type.system_use, System_Name_All.rank);
+        Assert.True(Ui.uiRankMain.activeSelf);
+        UI_RankItem row = Object.FindObjectsOfType<UI_RankItem>().Single(r => r.name_txt.text == "Bob的避难所");
+        Assert.Equal("1", row.rank_txt.text);
+        UIEventListener.Click(row.viewBtn.gameObject);
+        GameHost.Wait(0.2f);
+        Assert.True(Ui.baseCityInfoMain.activeSelf);
+        Assert.Equal("避难所等级: 5", Ui.baseCityInfoLevelLabel.text);
+        Assert.Equal("幸存者数量: 9", Ui.baseCityInfoSurvivorCountLabel.text);
+        Assert.Equal("无尽深渊层级: 12", Ui.baseCityInfoLiveTimeLabel.text);
+    }
+
+    [Fact]
+    public void PauseSettingsAreKeptAndTheLanguageTakesEffectAtTheNextStart()
+    {
+        EnterGame();
+        Assert.True(GameHost.Click("UI_PAUSE"));
+        Assert.True(Ui.uiPauseMain.activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+        UIEventListener.Click(Ui.uiPauseMusicCloseBtn);
+        UIEventListener.Click(Ui.uiPauseLangBtn); // 中文 -> 英文
+        UIEventListener.Click(Ui.uiPauseHelpBtn);
+        Assert.True(Ui.uiPauseHelpBg.activeSelf);
+        UIEventListener.Click(Ui.uiPauseCloseBtn);
+        Assert.False(Ui.uiPauseMain.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(LANGUAGE_CHOOSE.CN, Build_Set.cur_language);
+
+        Restart();
+        EnterGame();
+        Assert.False(Ui.isOpenMusic);
+        Assert.Equal(2, Ui.curLangSet);
+        Assert.Equal(LANGUAGE_CHOOSE.EN, Build_Set.cur_language);
+        Assert.Equal("Bandage", LangUtil.getTrue(new GameDataEditor.GDEItemRootData("hp1"), 1));
+    }
+
+    [Fact]
+    public void StatsPanelShowsOneValueForEachStat()
+    {
+        EnterGame();
+        UIEventListener.Click(Ui.playerInfoOpenBtn);
+        Assert.True(Ui.playerInfoMain.activeSelf);
+        Assert.Equal(Ui.playerInfoLabel_title.text.Split('\n').Length, Ui.playerInfoLabel_val.text.Split('\n').Length);
+        Assert.Contains("%", Ui.playerInfoLabel_val.text);
+    }
+}
