@@ -200,8 +200,15 @@ public static class GameHost
         V_Gameing_UI_Root uiRoot = ui.GetComponent<V_Gameing_UI_Root>();
         foreach (GameObject window in new[] { uiRoot.uiBagObj, uiRoot.uiPauseMain, uiRoot.uiPetObj, uiRoot.stone_level_up_Main,
             uiRoot.uiShopMain, uiRoot.uiTripShopMain, uiRoot.uiMailMain, uiRoot.uiDiaryMain, uiRoot.uiMonsterWaveMain, uiRoot.uiRankMain,
-            uiRoot.uiNormalHelpBg, uiRoot.uiPauseHelpBg, uiRoot.playerInfoMain, uiRoot.storyUiObj, uiRoot.twiceOkBg }) window.SetActive(false);
+            uiRoot.uiNormalHelpBg, uiRoot.uiPauseHelpBg, uiRoot.playerInfoMain, uiRoot.storyUiObj, uiRoot.twiceOkBg, uiRoot.baseCityInfoMain,
+            uiRoot.uiMakeObj, uiRoot.uiNpcMakerMain, uiRoot.makeSysMain, uiRoot.talentMain, uiRoot.scienceMain, uiRoot.uiTimerItemMain,
+            uiRoot.uiSupplyMain, uiRoot.questMain, uiRoot.surviorQuestMain, uiRoot.achieveMain,
+            uiRoot.btnSearch, uiRoot.btnGrowWater, uiRoot.btnGrowBug }) window.SetActive(false);
         Array.Resize(ref uiRoot.player_equip_rarity_arr, 5);
+        Blank.FillFields(uiRoot.achieveItemPb.AddComponent<UI_AchieveItem>()); // the achievement row prefab holds its chapter markers
+        UI_ScienceItem scienceRow = uiRoot.scienceItemPb.AddComponent<UI_ScienceItem>(); // the science row prefab holds its working icon hidden
+        Blank.FillFields(scienceRow);
+        scienceRow.working_icon.SetActive(false);
         // a list's UIGrid (mailGrid) is the one on its grid object (uiMailGrid), as the scene links them
         foreach (var f in typeof(V_Gameing_UI_Root).GetFields().Where(f => f.FieldType == typeof(UIGrid)))
         {
@@ -232,6 +239,24 @@ public static class GameHost
         return pb;
     }
 
+    /// <summary>The camp's plots as chapter_998 holds them: a Map_998_food group per food type (1 food, 2 water,
+    /// 3 heal, 4 wood), each with one plot (camp_one_food).</summary>
+    static Map_998_food[] CampPlots(string scene)
+    {
+        Map_998_food[] groups = new Map_998_food[4];
+        for (int t = 1; t <= 4; t++)
+        {
+            GameObject plot = Make(scene, "camp_food_" + t, typeof(PolygonCollider2D), typeof(camp_one_food));
+            plot.GetComponent<camp_one_food>().food_type = t;
+            groups[t - 1] = Make(scene, "food_group_" + t, typeof(Map_998_food)).GetComponent<Map_998_food>();
+            groups[t - 1].food_type = t;
+            groups[t - 1].food_arr = new[] { plot };
+            Open(plot);
+            Open(groups[t - 1].gameObject);
+        }
+        return groups;
+    }
+
     /// <summary>A chapter's map: its V_MapService_Main with one respawn area per area id the chapter has.</summary>
     static void BuildChapter(string scene)
     {
@@ -239,7 +264,8 @@ public static class GameHost
         GameObject map = Make(scene, scene, typeof(Timeline), typeof(V_MapService_Main));
         V_MapService_Main service = map.GetComponent<V_MapService_Main>();
         int areas = mapId >= 998 ? 1 : 4;
-        service.monsterPbArr = new GameObject[0];
+        // the camp lists the pests its plots let out (camp_one_food's bug clearing)
+        service.monsterPbArr = mapId == 998 ? new[] { "mouse", "bug1", "bug2", "snake" }.Select(MonsterPrefab).ToArray() : new GameObject[0];
         service.curMainMap = map;
         service.reliveArea = new GameObject[areas];
         Transform parent = Blank.Create("areas", map.transform).transform;
@@ -254,7 +280,12 @@ public static class GameHost
         Open(map);
         // the shelter's monster wave, and the camp's plots and trip shop, as those scenes hold them
         if (mapId == 999) Open(Make(scene, "monster_wave", typeof(Map_999_monster_wave)));
-        if (mapId == 998) Open(Make(scene, "camp", typeof(Map_998_Load), typeof(Map_998_trip_shop)));
+        if (mapId == 998)
+        {
+            GameObject camp = Make(scene, "camp", typeof(Map_998_Load), typeof(Map_998_trip_shop));
+            camp.GetComponent<Map_998_Load>().food_group_arr = CampPlots(scene);
+            Open(camp);
+        }
         // the opening tutorial (GuideFirst, its zombies and props) is chapter_1's scene content, not built here:
         // without it nothing ends the guide that loadMainMap began, so the map starts as the tutorial's end leaves it
         if (mapId == 1 && MyGameGolbal.playerObj.getCurAreaId() == 0 && Object.FindObjectOfType<GuideFirst>() == null) MyGameGolbal.isGuide = -1;

@@ -1124,7 +1124,7 @@ public class SurviorQuestListObj
         else if (surviorQuestObj.doing_type == 4)
         {
             overQuestList.Add(surviorQuestObj);
-            return true;
+            return false;
         }
 
         // doing_type 0 and any other value land in no display list.

@@ -271,6 +271,12 @@ public static class SaveUtil
         setStr("Base_City_Info", MyGameGolbal.sysObj.curBaseCityLevel + "|" + MyGameGolbal.sysObj.curBaseCitySurvivorCount);
     }
 
+    // "local|server", empty while no upgrade runs
+    public static string getBaseCityLevelUpEndTime()
+    {
+        return getStr("Base_City_level_up_end_time");
+    }
+
     public static void saveBaseCityLevelUpEndTime(DateTime local, DateTime server)
     {
         setStr("Base_City_level_up_end_time", twoTimeToStr(local, server));
@@ -475,6 +481,12 @@ public static class SaveUtil
     public static void addMp3Info(string itemKey)
     {
         addToList("Player_mp3_info", itemKey);
+    }
+
+    public static string[] loadMp3Info()
+    {
+        string info = getStr("Player_mp3_info");
+        return info == string.Empty ? new string[0] : info.Split('|');
     }
     #endregion
 
@@ -785,6 +797,11 @@ public static class SaveUtil
             sb.Append(arr[i]);
         }
         setStr("Player_active_quest_about", sb.ToString());
+    }
+
+    public static string loadActiveQuestAbout()
+    {
+        return getStr("Player_active_quest_about");
     }
     #endregion
 

@@ -198,8 +198,7 @@ public class TalentListObj {
 			}
 			if (baseData.type == 12)
 			{
-				// Type 12 is scaled by a further 0.3. With value1 0.1 at level 2 that gives 0.06.
-				powerUpAddMingZhong = (baseData.value1 * talentLevel * 0.3f);   
+				powerUpAddMingZhong = (baseData.value1 * talentLevel);   
 				return;
 			}
 			if (baseData.type == 13)

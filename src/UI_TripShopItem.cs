@@ -88,6 +88,7 @@ public class UI_TripShopItem : MonoBehaviour {
 			// The row refreshes only when the purchase goes through.
 			if(this.shopItemObj.buyThisItem()){
 				this.updateInfo();
+				MyGameGolbal.vGameingUIRoot.updateTripShopMoneyCount();
 			}
 		}
 	}

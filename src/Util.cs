@@ -47,7 +47,7 @@ public static class Util
 		if (Build_Set.is_open_local_push)
 		{
 			// The reminder fires 5 seconds after end_time.
-			int second = Convert.ToInt32(ClacUtil.twoTimeSkipSecond (DateTime.Now, end_time));
+			int second = Convert.ToInt32(ClacUtil.twoTimeSkipSecond (end_time, DateTime.Now));
 			UTNotifications.Manager.Instance.ScheduleNotification (second + 5, LangUtil.getStr ("末日希望"), LangUtil.getStr(txt), 1);
 		}
 

@@ -754,6 +754,15 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
         baseCityInfoMoreMain.SetActive(false);
         renameMain.SetActive(false);
         updateBaseCityLevelUpPro();
+        // 继续重启前开始的升级
+        string endTime = SaveUtil.getBaseCityLevelUpEndTime();
+        if (endTime != string.Empty)
+        {
+            string[] arr = endTime.Split('|');
+            curBaseCityLevelUpOverTime = ClacUtil.strToTime(arr[0]);
+            curBaseCityLevelUpOverTimeServer = ClacUtil.strToTime(arr[1]);
+            is_baseCity_levelUp_ing = true;
+        }
     }
 
     /// <summary>
@@ -995,6 +1004,8 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
         mp3Grid.repositionNow = true;
         mp3Grid.hideInactive = true;
         uiMp3Main.SetActive(false);
+        mp3OwnKeyList.Clear();
+        mp3OwnKeyList.AddRange(SaveUtil.loadMp3Info());
     }
 
     /// <summary>
@@ -1142,9 +1153,12 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
                 }
             }
         }
+        string[] overArr = SaveUtil.loadActiveQuestAbout().Split('|');
         for (int i = 0; i < activeQuestOverArr.Length; i++)
         {
-            activeQuestOverArr[i] = ACTIVE_QUEST_DAY_TIMES;
+            // 已保存的剩余次数
+            int saved;
+            activeQuestOverArr[i] = (i < overArr.Length && int.TryParse(overArr[i], out saved)) ? saved : ACTIVE_QUEST_DAY_TIMES;
         }
     }
 

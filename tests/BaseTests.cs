@@ -19,8 +19,10 @@ public class BaseTests : GameTest
     }
 
     /// <summary>A talk point as the map holds it; the player walks in and presses the talk button.</summary>
-    static void Talk(m_can_talk_type type, System_Name_All sys)
+    static void Talk(m_can_talk_type type, System_Name_All sys, bool press = true)
     {
+        GameObject box = MyGameGolbal.playerViewJs.box;
+        foreach (M_Can_Talk left in Object.FindObjectsOfType<M_Can_Talk>()) left.SendMessage("OnTriggerExit2D", box.GetComponent<Collider2D>()); // walks away from the last one
         string map = GameHost.scenes.Keys.First(k => k.StartsWith("chapter_"));
         GameObject go = GameHost.Make(map, "talk_" + sys, typeof(CircleCollider2D), typeof(M_Can_Talk));
         M_Can_Talk talk = go.GetComponent<M_Can_Talk>();
@@ -28,20 +30,282 @@ public class BaseTests : GameTest
         talk.systemName = sys;
         GameHost.Open(go);
         GameHost.Wait(0.1f);
-        GameObject box = MyGameGolbal.playerViewJs.box;
         go.SendMessage("OnTriggerEnter2D", box.GetComponent<Collider2D>());
-        Click(Ui.btnTalk);
+        if (press) Click(Ui.btnTalk); else GameHost.Wait(0.5f);
     }
 
     static void Click(GameObject go) { Assert.True(UIEventListener.Click(go)); GameHost.Wait(0.5f); }
     static void Give(string key, int count) { P.itemListObj.pickItem(new CollectObj(key, count)); }
     static int Count(string key) { CollectObj c = P.itemListObj.getItem(key); return c == null ? 0 : (int)c.count; }
 
+    /// <summary>A timed work is left to run while the game is off: its saved end time has passed on the next start.</summary>
+    static void TimePassesOffline(System.Action saveEndInThePast) { saveEndInThePast(); Restart(); EnterGame(); GameHost.Wait(2f); }
+
+    static T Row<T>(System.Func<T, bool> which) where T : Component { return Object.FindObjectsOfType<T>().First(which); }
+
     [Fact]
-    public void Explore()
+    public void CraftTakesTheMaterialsAndIsRefusedWithout()
+    {
+        SaveUtil.SetOneSysIsOpen(System_Name_All.make, 1);
+        EnterGame();
+        Give("material2", 3);
+        Assert.True(GameHost.Click("btnM"));
+        Click(Row<UI_MakeItem>(r => r.makeItemBase.Key == "make1").gameObject); // 2 cloth -> 1 bandage
+        Click(Ui.makeUseBtn.gameObject);
+        Assert.Equal(1, Count("hp1"));
+        Assert.Equal(1, Count("material2"));
+        GameHost.Wait(3f); // the craft cooldown
+        Click(Row<UI_MakeItem>(r => r.makeItemBase.Key == "make1").gameObject);
+        Assert.False(Ui.makeUseBtn.isEnabled); // one cloth is too few: the button is off
+        Assert.False(UIEventListener.Click(Ui.makeUseBtn.gameObject));
+        Assert.Equal(1, Count("hp1"));
+    }
+
+    [Fact]
+    public void NpcMakerTakesTheMaterialsAndMailsTheItemWhenDone()
     {
         EnterShelter();
-        System.Console.WriteLine("map " + P.getCurMapId() + " base " + (bool)P.isOpenBaseCity + " lv " + (int)MyGameGolbal.sysObj.curBaseCityLevel);
-        foreach (var e in FrameLoop.errors) System.Console.WriteLine(e);
+        Give("material2", 4); Give("material6", 1);
+        Talk(m_can_talk_type.system_use, System_Name_All.npc_maker);
+        Assert.True(Ui.uiNpcMakerMain.activeSelf);
+        Click(Row<UI_NpcMakerItem>(r => r.makeItemBase.Key == "npcMake101").gameObject);
+        Click(Ui.npcMakerUseBtn);
+        Assert.True(Ui.is_npc_maker_working);
+        Assert.Equal(0, Count("material2"));
+        Assert.Equal(0, Count("material6"));
+        TimePassesOffline(() => SaveUtil.saveWorkNpcMaker("npcMake101", System.DateTime.Now.AddSeconds(-1)));
+        Assert.False(Ui.is_npc_maker_working);
+        Assert.Equal("", SaveUtil.getWorkNpcMaker());
+        Assert.Contains("hp2", string.Join(";", SaveUtil.loadAllMail()));
+    }
+
+    [Fact]
+    public void RepairOpensAFacilityAndTheMotorbikeUpgradesUpToTheShelterLevel()
+    {
+        EnterShelter();
+        Give("material3", 20); Give("material6", 2); Give("material4", 10);
+        Talk(m_can_talk_type.system_repair, System_Name_All.science);
+        Assert.True(Ui.makeSysMain.activeSelf);
+        Click(Ui.makeSysUseBtn);
+        Assert.True(SaveUtil.GetOneSysIsOpen(System_Name_All.science));
+        Assert.Equal(15, Count("material3"));
+        Talk(m_can_talk_type.system_use, System_Name_All.motor);
+        Click(Ui.motorLevelUpBtn);
+        Click(Ui.makeSysUseBtn);
+        Assert.Equal(1, SaveUtil.GetOneSysLevel(System_Name_All.motor));
+        Assert.Equal(10, Count("material3"));
+        Talk(m_can_talk_type.system_use, System_Name_All.motor);
+        Click(Ui.motorLevelUpBtn);
+        Click(Ui.makeSysUseBtn); // level 2 needs a level 2 shelter
+        Assert.Equal(1, SaveUtil.GetOneSysLevel(System_Name_All.motor));
+        Assert.Equal(10, Count("material3"));
+    }
+
+    [Fact]
+    public void TalentPointsAreSpentKeptAcrossRestartsAndGivenBackByTheBook()
+    {
+        EnterGame();
+        for (int i = 0; i < 10; i++) P.getExp(1000000); // level 11: a point for each level from 5
+        Assert.Equal(7, (int)P.talentListObj.freeTalentPoint);
+        Click(Ui.UI_TALENT_BTN_N);
+        UI_TalentItem first = Row<UI_TalentItem>(r => r.talentObj_a.baseData.Key == "talent_1_1_1");
+        Click(first.gameObject);
+        for (int i = 0; i < 5; i++) { Click(Ui.talent_up_btn); Click(Ui.twiceOkBtn); }
+        Click(Row<UI_TalentItem>(r => r.talentObj_b == null && r.talentObj_a.baseData.type == 12).gameObject);
+        Click(Ui.talent_up_btn); Click(Ui.twiceOkBtn);
+        Assert.Equal(0.1f, (float)P.talentListObj.powerUpAddMingZhong, 4); // value1 x level (A8)
+        Restart();
+        EnterGame();
+        Assert.Equal(1, (int)P.talentListObj.freeTalentPoint); // 7 - 6, no extra point on load (A1)
+        Assert.Equal(5, (int)P.talentListObj.col_1_arr["row_0"][0].curLevel);
+        Give("book1", 1);
+        Assert.True(GameHost.Click("UI_B"));
+        GameHost.Wait(0.3f);
+        Click(Row<UI_BagItem>(r => r.collectObj.data_key == "book1").gameObject);
+        Ui.itemInfoUseBtn.GetComponent<UI_ItemInfoUseBtn>().use_count = 1;
+        Click(Ui.itemInfoUseBtn);
+        Click(Ui.twiceOkBtn);
+        Assert.Equal(7, (int)P.talentListObj.freeTalentPoint);
+        Assert.Equal(0, Count("book1"));
+        Assert.Equal("7", SaveUtil.getTalentFreePoint().ToString());
+    }
+
+    /// <summary>The timer item's row in the speed-up window that the button opened: one use.</summary>
+    static void SpeedUp(GameObject btn, int uses = 1)
+    {
+        Click(btn);
+        for (int i = 0; i < uses; i++) Click(Row<UI_TimerItem>(r => r.gameObject.activeInHierarchy).use_one_btn);
+        GameHost.Wait(2f);
+    }
+
+    [Fact]
+    public void ScienceIsResearchedWithItsMaterialsAndSpedUpByATimer()
+    {
+        EnterShelter();
+        SaveUtil.SetOneSysIsOpen(System_Name_All.science, 1);
+        Give("material1", 2); Give("material3", 1); Give("other8", 1);
+        Talk(m_can_talk_type.system_use, System_Name_All.science);
+        Assert.True(Ui.scienceMain.activeSelf);
+        Click(Ui.science_up_btn);
+        Assert.True(Ui.is_science_working);
+        Assert.Equal(0, Count("material1") + Count("material3"));
+        SpeedUp(Ui.science_spped_up_btn); // an hour off a 5 minute research
+        Assert.False(Ui.is_science_working);
+        Assert.Equal(1, (int)P.scienceListObj.col_arr["col0"][0].curLevel);
+        Restart();
+        EnterGame();
+        Assert.Equal(1, (int)P.scienceListObj.col_arr["col0"][0].curLevel);
+        Assert.Equal("", SaveUtil.getWorkScience());
+    }
+
+    [Fact]
+    public void ShelterUpgradeStartsWhenSuppliedGoesOnAfterARestartAndEnds()
+    {
+        EnterShelter();
+        P.playerName = "Tester"; SaveUtil.saveName();
+        Talk(m_can_talk_type.system_use, System_Name_All.baseCiryInfo);
+        Assert.True(Ui.baseCityInfoMain.activeSelf);
+        Click(Ui.baseCityInfoUpBtn);
+        Click(Ui.baseCityLevelUpBtn); // nothing handed in yet
+        Assert.False(Ui.is_baseCity_levelUp_ing);
+        int[][] need = { new[] { 200, 200, 50, 50 }, new[] { 150, 10, 5, 2 } };
+        for (int g = 0; g < 2; g++) for (int n = 0; n < 4; n++) SaveUtil.saveSupplyProgress(g + 1, n, need[g][n], need[g][n]);
+        Click(Ui.baseCityLevelUpBtn);
+        Assert.True(Ui.is_baseCity_levelUp_ing);
+        Restart();
+        EnterGame();
+        Give("other9", 1);
+        Talk(m_can_talk_type.system_use, System_Name_All.baseCiryInfo);
+        Assert.True(Ui.baseCityInfoUpingBg.activeSelf); // the upgrade goes on after the restart
+        SpeedUp(Ui.baseCityInfoSpeedUpBtn); // an hour off half an hour
+        Assert.Equal(2, (int)MyGameGolbal.sysObj.curBaseCityLevel);
+        Assert.Equal(0, SaveUtil.getSupplyGroupPro(1)[0]);
+        Restart();
+        EnterGame();
+        Assert.Equal(2, (int)MyGameGolbal.sysObj.curBaseCityLevel);
+        Assert.False(Ui.is_baseCity_levelUp_ing);
+    }
+
+    [Fact]
+    public void ShelterAsksForANameFirstAndKeepsIt()
+    {
+        EnterShelter();
+        Talk(m_can_talk_type.system_use, System_Name_All.baseCiryInfo);
+        Assert.True(Ui.renameMain.activeSelf);
+        Ui.renameInput.value = "ab";
+        Click(Ui.renameOkBtn); // too short
+        Assert.True(Ui.renameMain.activeSelf);
+        Ui.renameInput.value = "Tester";
+        Click(Ui.renameOkBtn);
+        Assert.False(Ui.renameMain.activeSelf);
+        Assert.Equal("Tester的避难所", Ui.baseCityInfoNameLabel.text);
+        Restart();
+        EnterGame();
+        Assert.Equal("Tester", (string)P.playerName);
+    }
+
+    [Fact]
+    public void SuppliesAreHandedInFromTheBag()
+    {
+        EnterShelter();
+        Give("food1", 3);
+        Talk(m_can_talk_type.system_use, System_Name_All.supply_group_1);
+        Assert.True(Ui.uiSupplyMain.activeSelf);
+        UI_SupplyItem food = Row<UI_SupplyItem>(r => r.itemBase.Key == "food1");
+        Click(food.supply_1_Btn);
+        Assert.Equal(2, Count("food1"));
+        Assert.Equal(25, SaveUtil.getSupplyGroupPro(1)[0]);
+        Click(Row<UI_SupplyItem>(r => r.itemBase.Key == "water1").supply_1_Btn); // none in the bag
+        Assert.Equal(0, SaveUtil.getSupplyGroupPro(1)[1]);
+    }
+
+    [Fact]
+    public void SurvivorMissionRunsIsClaimedAndLeavesNoRewardMark()
+    {
+        EnterGame();
+        MyGameGolbal.sysObj.curBaseCitySurvivorCount = 5; SaveUtil.saveBaseCityInfo();
+        SaveUtil.SetOneSysIsOpen(System_Name_All.survior_quest, 1);
+        EnterShelter();
+        Give("other9", 24);
+        Talk(m_can_talk_type.system_use, System_Name_All.survior_quest);
+        Assert.True(Ui.surviorQuestMain.activeSelf);
+        UI_SurviorQuestItem row = Row<UI_SurviorQuestItem>(r => r.surviorQuestObj.doing_type == SurviorQuestDoingType.NewStart);
+        Click(row.goBtn);
+        Assert.Equal(SurviorQuestDoingType.IsDoing, (int)row.surviorQuestObj.doing_type);
+        SpeedUp(row.speedUpBtn, (int)row.surviorQuestObj.baseData.value2);
+        Assert.Equal(SurviorQuestDoingType.HasFinished, (int)row.surviorQuestObj.doing_type);
+        int before = P.itemListObj.itemList.Count;
+        Click(row.gameObject);
+        Click(Ui.survior_quest_info_get_reward_btn);
+        Assert.True(P.itemListObj.itemList.Count > before);
+        Assert.Equal(SurviorQuestDoingType.HasGot, (int)row.surviorQuestObj.doing_type);
+        Assert.False(MyGameGolbal.Survior_Quest_has_new_over_one); // claimed: no reward waiting (A10)
+    }
+
+    [Fact]
+    public void DailyQuestProgressesByPlayAndPaysOnce()
+    {
+        EnterShelter();
+        SaveUtil.SetOneSysIsOpen(System_Name_All.quest, 1);
+        SaveUtil.SetOneSysIsOpen(System_Name_All.science, 1);
+        Talk(m_can_talk_type.system_use, System_Name_All.quest);
+        Assert.True(Ui.questMain.activeSelf);
+        Click(Ui.quest_close_btn);
+        Give("material1", 2); Give("material3", 1);
+        Talk(m_can_talk_type.system_use, System_Name_All.science);
+        Click(Ui.science_up_btn); // quest_2: start a research
+        Click(Ui.science_close_btn);
+        Talk(m_can_talk_type.system_use, System_Name_All.quest);
+        Click(Row<UI_QuestItem>(r => r.questObj != null && r.questObj.baseData.Key == "quest_2").gameObject);
+        Click(Ui.quest_info_get_reward_btn);
+        Assert.Equal(2, Count("material3"));
+        Restart();
+        EnterGame();
+        Assert.False(P.questListObj.allQuestList.First(q => q.baseData.Key == "quest_2").canGetReward());
+    }
+
+    [Fact]
+    public void ActiveQuestsOpenFromLevel15()
+    {
+        EnterShelter();
+        Talk(m_can_talk_type.system_use, System_Name_All.active_quest, false); // opens on arrival
+        Assert.False(Ui.uiActiveQuestMain.activeSelf);
+        for (int i = 0; i < 14; i++) P.getExp(1000000);
+        Talk(m_can_talk_type.system_use, System_Name_All.active_quest, false); // opens on arrival
+        Assert.True(Ui.uiActiveQuestMain.activeSelf);
+        Assert.Equal(2, Object.FindObjectsOfType<UI_ActiveQuestItem>().Length);
+    }
+
+    [Fact]
+    public void AchievementIsEarnedAndClaimedFromLevel8()
+    {
+        EnterGame();
+        for (int i = 0; i < 4; i++) P.getExp(1000000); // level 5: achieve104_1
+        Click(Ui.UI_ACHIEVE_BTN_J);
+        Click(Ui.ACHIEVE_TAB_ARR[1]); // the earned ones
+        Click(Row<UI_AchieveItem>(r => r.achieveObj != null && r.achieveObj.baseData.type == 104).gameObject);
+        Click(Ui.achieve_info_get_reward_btn); // below level 8
+        Assert.Equal(0, Count("other3"));
+        for (int i = 0; i < 3; i++) P.getExp(1000000);
+        Click(Ui.achieve_info_get_reward_btn);
+        Assert.Equal(50, Count("other3"));
+        Restart();
+        EnterGame();
+        Assert.NotEqual(2, P.achieveListObj.getAchieveCurInfoByType(104).getRewardType(new GameDataEditor.GDEAchieveRootData("achieve104_1")));
+    }
+
+    [Fact]
+    public void DiaryPickupCountsForTheDiaryAchievement()
+    {
+        EnterGame();
+        string map = GameHost.scenes.Keys.First(k => k.StartsWith("chapter_"));
+        GameObject go = GameHost.Make(map, "diary", typeof(CircleCollider2D), typeof(M_Can_Talk));
+        M_Can_Talk talk = go.GetComponent<M_Can_Talk>();
+        talk.talkType = m_can_talk_type.get_diary_book; talk.story_id = 7; talk.lifeCanShowOnceKey = "null";
+        GameHost.Open(go);
+        GameHost.Wait(0.1f);
+        go.SendMessage("OnTriggerEnter2D", MyGameGolbal.playerViewJs.box.GetComponent<Collider2D>());
+        Assert.Equal("7", SaveUtil.loadCdDiaryAbout()); // A12: the diary list, not the pet list
+        Assert.Equal("", SaveUtil.loadAchievePetAbout());
     }
 }

@@ -29,7 +29,7 @@ public class BossTests : GameTest
         arena.SendMessage("OnTriggerEnter2D", box);
         V_Monster boss = Object.FindObjectsOfType<V_Monster>().Single(m => m.isBoss());
         Assert.False(arena.GetComponent<PolygonCollider2D>().enabled);
-        GameHost.Wait(20f);                                           // the intro, until the AI wakes
+        GameHost.Wait(22f);                                           // the intro, until the AI wakes at 21.7 s
         boss.monsterObj.curHp = 1;
         MyGameGolbal.playerViewJs.EnableNearAttackBox();
         Collider2D blade = Object.FindObjectsOfType<PolygonCollider2D>().First(c => c.enabled && c.transform.IsChildOf(MyGameGolbal.playerView.transform));
@@ -41,6 +41,9 @@ public class BossTests : GameTest
         Assert.Equal(2, P.getChapterProcessId());
         Assert.Null(SaveUtil.loadLastChapterProgress());
         Restart();
-        Assert.Equal(new[] { "2", "area0", "0", "2" }, SaveUtil.getDifMapAreaProcesId().Split('|').Skip(1).Take(4));
+        EnterGame();
+        Assert.True(GameHost.scenes.ContainsKey("chapter_2"));
+        Assert.Equal(2, P.getChapterProcessId());
+        Assert.Null(SaveUtil.loadLastChapterProgress());
     }
 }

@@ -6,17 +6,19 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-public class ServicesTests : GameTest
+/// <summary>A game reached in the shelter or camp, and its talk points (shared with MenuTests).</summary>
+public abstract class TalkGameTest : GameTest
 {
     protected static V_Gameing_UI_Root Ui { get { return MyGameGolbal.vGameingUIRoot; } }
     protected static PlayerItemListObj Bag { get { return MyGameGolbal.playerObj.itemListObj; } }
 
     /// <summary>The game started again where the save left the player: the shelter (999) or the camp (998);
-    /// before is what the save holds besides (written through the game's SaveUtil).</summary>
+    /// before is what the save holds besides (written through the game's own classes).</summary>
     protected static void EnterMap(int mapId, Action before = null)
     {
         last = null;
         EnterGame();
+        Give("near1_1_1", 1); // a player who reached the shelter has found weapons
         MyGameGolbal.playerObj.setCurMapId(mapId, true);
         if (before != null) before();
         Restart();
@@ -49,12 +51,10 @@ public class ServicesTests : GameTest
     {
         Bag.pickItem(new CollectObj(key, count));
     }
+}
 
-    protected static T Field<T>(object o, string name)
-    {
-        return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).GetValue(o);
-    }
-
+public class ServicesTests : TalkGameTest
+{
     [Fact]
     public void ShopSellsOnceForSilverKeepsThatAndRefreshesWhenItsTimeIsUp()
     {
@@ -196,5 +196,24 @@ public class ServicesTests : GameTest
         Assert.True(Ui.playerInfoMain.activeSelf);
         Assert.Equal(Ui.playerInfoLabel_title.text.Split('\n').Length, Ui.playerInfoLabel_val.text.Split('\n').Length);
         Assert.Contains("%", Ui.playerInfoLabel_val.text);
+    }
+
+    [Fact]
+    public void CampSleepRestoresHealthAndThePiggyBankPaysOut()
+    {
+        EnterMap(998);
+        MyGameGolbal.cur_player_heal = 20;
+        Talk(m_can_talk_type.system_use, System_Name_All.sleep);
+        UIEventListener.Click(Ui.twiceOkBtn);
+        GameHost.Wait(0.2f);
+        Assert.Equal(70, (int)MyGameGolbal.cur_player_heal);
+        Assert.NotEqual(string.Empty, SaveUtil.loadSleepTime());
+
+        GameHost.Wait(0.5f);
+        Talk(m_can_talk_type.system_use, System_Name_All.piggy_bag);
+        UIEventListener.Click(Ui.twiceOkBtn);
+        GameHost.Wait(0.2f);
+        Assert.Equal(280, (int)Bag.silverCount); // the first opening is free: 280 coins
+        Assert.NotEqual(string.Empty, SaveUtil.loadPiggyTime());
     }
 }

@@ -1,7 +1,10 @@
 // What every test shares: one game at a time (the game keeps its state in statics), a fresh save
 // file per test, and the host's own start.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Runtime.CompilerServices;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +16,7 @@ public abstract class GameTest : IDisposable
     {
         PlayerPrefs.filePath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"), "playerprefs.json");
         FrameLoop.Reset();
+        FreshStatics();
         GameHost.echo = false;
     }
 
@@ -36,7 +40,35 @@ public abstract class GameTest : IDisposable
     {
         string file = PlayerPrefs.filePath;
         FrameLoop.Reset();
+        FreshStatics();
         PlayerPrefs.filePath = file;
+    }
+
+    /// <summary>The game's statics as a new process has them: the values they held before any test ran
+    /// (collections copied anew).</summary>
+    static void FreshStatics()
+    {
+        if (initial == null)
+        {
+            initial = new Dictionary<FieldInfo, object>();
+            foreach (Type t in typeof(MyGameGolbal).Assembly.GetTypes())
+            {
+                if (t.ContainsGenericParameters) continue;
+                RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral && !f.IsInitOnly) initial[f] = Copy(f.GetValue(null));
+            }
+        }
+        foreach (KeyValuePair<FieldInfo, object> kv in initial) kv.Key.SetValue(null, Copy(kv.Value));
+    }
+
+    static Dictionary<FieldInfo, object> initial;
+
+    static object Copy(object v)
+    {
+        if (v is Array a) return a.Clone();
+        if (v != null && v.GetType().Namespace != null && v.GetType().Namespace.StartsWith("System.Collections")) return Activator.CreateInstance(v.GetType(), v);
+        return v;
     }
 
     public void Dispose()

@@ -1,0 +1,165 @@
+// Issue 4: the menus written this session (V_Gameing_UI_Root.16.cs), each opened from its button or
+// talk point and driven through its own buttons.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class MenuTests : TalkGameTest
+{
+    static string Alert { get { return Ui.alertTxt.GetComponent<UILabel>().text; } }
+    static string Err { get { return Ui.errTxt.GetComponent<UILabel>().text; } }
+
+    [Fact]
+    public void ChapterSelectEntersTheChosenChapterForTenHealth()
+    {
+        EnterMap(999);
+        int heal = (int)MyGameGolbal.cur_player_heal;
+        Talk(m_can_talk_type.system_use, System_Name_All.chapter_select, false);
+        Assert.True(Ui.uiChapterMain.activeSelf);
+        Assert.Equal("chapter_1_1", MyGameGolbal.last_click_chapter_item_js.chapterBase.Key);
+        UIEventListener.Click(Ui.chapterEnterBtn);
+        GameHost.Wait(3f);
+        Assert.False(Ui.uiChapterMain.activeSelf);
+        Assert.Equal(heal - 10, (int)MyGameGolbal.cur_player_heal);
+        Assert.Equal(1, MyGameGolbal.playerObj.getCurMapId());
+        Assert.True(GameHost.scenes.ContainsKey("chapter_1"));
+    }
+
+    [Fact]
+    public void QuickExploreIsRefusedUntilTheChapterIsCleared()
+    {
+        EnterMap(999, () => SaveUtil.SetOneSysIsOpen(System_Name_All.motor, 1));
+        Talk(m_can_talk_type.system_use, System_Name_All.motor);
+        Assert.True(Ui.uiChapterMain.activeSelf);
+        Assert.True(Ui.chapterRushBtn.activeSelf);
+        Assert.Equal("通关该章节后才可快速探索", Ui.chapterInfoTip.text);
+        UIEventListener.Click(Ui.chapterRushBtn);
+        Assert.Equal("通关该章节后才可快速探索", Err);
+        Assert.False(Ui.twiceOkBg.activeSelf);
+    }
+
+    [Fact]
+    public void DeepHoleIsLockedBeforeChapterTenThenEntersItsFloor()
+    {
+        EnterMap(999);
+        Talk(m_can_talk_type.system_use, System_Name_All.deep_hole_1000, false);
+        Assert.Equal("通过第10章后解锁无尽深渊", Alert);
+        Assert.False(Ui.uiDeepHole1000Main.activeSelf);
+
+        MyGameGolbal.playerObj.setCurDifficultProcessId(2, true);
+        Talk(m_can_talk_type.system_use, System_Name_All.deep_hole_1000, false);
+        Assert.True(Ui.uiDeepHole1000Main.activeSelf);
+        Assert.Equal("通过第1层后可快速探索", Ui.deepHole1000RushTip.text);
+        UIEventListener.Click(Ui.deepHole1000EnterBtn);
+        GameHost.Wait(3f);
+        Assert.Equal(1000, MyGameGolbal.playerObj.getCurMapId());
+        Assert.True(GameHost.scenes.ContainsKey("chapter_1000"));
+    }
+
+    [Fact]
+    public void ShelterAsksForANameFirstThenItsLevelUpWantsSupplies()
+    {
+        EnterMap(999);
+        Talk(m_can_talk_type.system_use, System_Name_All.baseCiryInfo);
+        Assert.True(Ui.renameMain.activeSelf);
+        Ui.renameInput.value = "ab";
+        UIEventListener.Click(Ui.renameOkBtn);
+        Assert.Equal("名字需要3至12个字，且不能含有特殊字符", Err);
+        Ui.renameInput.value = "Hero";
+        UIEventListener.Click(Ui.renameOkBtn);
+        GameHost.Wait(0.2f);
+        Assert.False(Ui.renameMain.activeSelf);
+        Assert.True(Ui.baseCityInfoMain.activeSelf);
+        Assert.Equal("Hero的避难所", Ui.baseCityInfoNameLabel.text);
+
+        UIEventListener.Click(Ui.baseCityInfoUpBtn);
+        Assert.True(Ui.baseCityLevelUpMain.activeSelf);
+        UIEventListener.Click(Ui.baseCityLevelUpBtn);
+        Assert.Equal("物资不足，请先到补给站上缴物资", Err);
+        Assert.False(Ui.is_baseCity_levelUp_ing);
+        Restart();
+        EnterGame();
+        Assert.Equal("Hero", MyGameGolbal.playerObj.playerName);
+    }
+
+    [Fact]
+    public void Mp3PlayerTakesTheDiscsPlaysThemAndKeepsThem()
+    {
+        EnterMap(998);
+        Give("cd1", 1);
+        Talk(m_can_talk_type.system_use, System_Name_All.mp3_player);
+        Assert.True(Ui.twiceOkBg.activeSelf);
+        UIEventListener.Click(Ui.twiceOkBtn);
+        Assert.Equal(0, Bag.getItemCount("cd1"));
+        Assert.True(Ui.uiMp3Main.activeSelf);
+        UI_Mp3_Item row = Object.FindObjectsOfType<UI_Mp3_Item>().Single();
+        UIEventListener.Click(row.okBtn);
+        Assert.StartsWith("music_", AudioController.currentMusic);
+
+        Restart();
+        EnterGame();
+        Talk(m_can_talk_type.system_use, System_Name_All.mp3_player);
+        Assert.True(Ui.uiMp3Main.activeSelf);
+        Assert.Single(Object.FindObjectsOfType<UI_Mp3_Item>());
+    }
+
+    [Fact]
+    public void ChargeStaysClosed()
+    {
+        // the build keeps the charge closed (Build_Set.is_open_charge): no button in the camp, no window
+        EnterMap(998);
+        Assert.NotEmpty(Ui.uiChargeGrid.GetComponentsInChildren<UI_ChargeItem>(true));
+        Assert.False(Ui.btnCharge.activeSelf);
+        Assert.False(GameHost.Click("btnCharge"));
+        Assert.False(Ui.uiChargeMain.activeSelf);
+    }
+
+    [Fact]
+    public void ActiveQuestsNeedLevelFifteenAndKeepTheirTries()
+    {
+        EnterMap(999);
+        Talk(m_can_talk_type.system_use, System_Name_All.active_quest, false);
+        Assert.Equal("15级开启特殊任务", Alert);
+        Assert.False(Ui.uiActiveQuestMain.activeSelf);
+
+        MyGameGolbal.playerObj.curLevel = 15;
+        Talk(m_can_talk_type.system_use, System_Name_All.active_quest, false);
+        Assert.True(Ui.uiActiveQuestMain.activeSelf);
+        UI_ActiveQuestItem open = Object.FindObjectsOfType<UI_ActiveQuestItem>().First(q => q.list_idx == 0);
+        int heal = (int)MyGameGolbal.cur_player_heal;
+        UIEventListener.Click(open.goBtn);
+        GameHost.Wait(3f);
+        Assert.Equal(heal - 15, (int)MyGameGolbal.cur_player_heal);
+        Assert.True(GameHost.scenes.ContainsKey("chapter_" + open.activeQuestBase.type));
+        Assert.Equal(1, Ui.activeQuestOverArr[0]);
+
+        Restart();
+        EnterGame();
+        Assert.Equal(1, Ui.activeQuestOverArr[0]);
+    }
+
+    [Fact]
+    public void WayArrowPointsAtItsTargetUntilTheClosingPoint()
+    {
+        EnterGame();
+        string map = GameHost.scenes.Keys.First(k => k.StartsWith("chapter_"));
+        GameObject target = Blank.Create("target", null);
+        target.transform.position = MyGameGolbal.playerViewJs.transform.position + new Vector3(0, 5, 0);
+        GameObject point = GameHost.Make(map, "way_point", typeof(BoxCollider2D), typeof(M_Way_Arrow_Point));
+        point.GetComponent<M_Way_Arrow_Point>().tarPoint = target.transform;
+        GameHost.Open(point);
+        point.SendMessage("OnTriggerEnter2D", MyGameGolbal.playerViewJs.box.GetComponent<Collider2D>());
+        GameHost.Wait(0.1f);
+        Assert.True(Ui.way_arrow_img.gameObject.activeSelf);
+        Assert.Equal(90f, Ui.way_arrow_img.localEulerAngles.z, 1);
+
+        GameObject end = GameHost.Make(map, "way_end", typeof(BoxCollider2D), typeof(M_Way_Arrow_Point));
+        end.GetComponent<M_Way_Arrow_Point>().isClose = true;
+        GameHost.Open(end);
+        end.SendMessage("OnTriggerEnter2D", MyGameGolbal.playerViewJs.box.GetComponent<Collider2D>());
+        GameHost.Wait(0.1f);
+        Assert.False(Ui.way_arrow_img.gameObject.activeSelf);
+    }
+}
