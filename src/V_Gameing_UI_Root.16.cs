@@ -310,19 +310,10 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
     {
         isRushNowNeting = false;
         hideUiLoadingAnim();
-        // 以服务器时间为准，改本地时间无法跳过冷却
-        if (DateTime.Compare(request.Time, nextCanRushChapterTimeServer) < 0)
+        if (!payRushHeal(request, nextCanRushChapterTimeServer))
         {
-            showErrTxt("快速探索失败,时间验证错误", 3f);
             return;
         }
-        if (MyGameGolbal.cur_player_heal < RUSH_NEED_HEAL)
-        {
-            showErrTxt("健康值不足，需要至少" + RUSH_NEED_HEAL + "点，请等待恢复.", 2f);
-            return;
-        }
-        MyGameGolbal.cur_player_heal -= RUSH_NEED_HEAL;
-        SaveUtil.savePlayerHeal();
         nextCanRushChapterTime = DateTime.Now.AddSeconds(Consts.const_rush_chapter_can_use_time_long);
         nextCanRushChapterTimeServer = request.Time.AddSeconds(Consts.const_rush_chapter_can_use_time_long);
 
@@ -380,6 +371,26 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
         isRushNowNeting = false;
         hideUiLoadingAnim();
         showErrTxt("快速探索失败,请确保网络通畅", 3f);
+    }
+
+    /// <summary>
+    /// 以服务器时间为准验证冷却（改本地时间无法跳过），再扣除快速探索的健康值；不满足时提示并返回false
+    /// </summary>
+    private bool payRushHeal(GetTimeResult request, DateTime nextCanRushTimeServer)
+    {
+        if (DateTime.Compare(request.Time, nextCanRushTimeServer) < 0)
+        {
+            showErrTxt("快速探索失败,时间验证错误", 3f);
+            return false;
+        }
+        if (MyGameGolbal.cur_player_heal < RUSH_NEED_HEAL)
+        {
+            showErrTxt("健康值不足，需要至少" + RUSH_NEED_HEAL + "点，请等待恢复.", 2f);
+            return false;
+        }
+        MyGameGolbal.cur_player_heal -= RUSH_NEED_HEAL;
+        SaveUtil.savePlayerHeal();
+        return true;
     }
 
     // 第idx个区域分到的数量
@@ -680,18 +691,10 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
     {
         isRushDeepHole1000NowNeting = false;
         hideUiLoadingAnim();
-        if (DateTime.Compare(request.Time, nextCanRushDeepHole1000TimeServer) < 0)
+        if (!payRushHeal(request, nextCanRushDeepHole1000TimeServer))
         {
-            showErrTxt("快速探索失败,时间验证错误", 3f);
             return;
         }
-        if (MyGameGolbal.cur_player_heal < RUSH_NEED_HEAL)
-        {
-            showErrTxt("健康值不足，需要至少" + RUSH_NEED_HEAL + "点，请等待恢复.", 2f);
-            return;
-        }
-        MyGameGolbal.cur_player_heal -= RUSH_NEED_HEAL;
-        SaveUtil.savePlayerHeal();
         nextCanRushDeepHole1000Time = DateTime.Now.AddSeconds(Consts.const_rush_deep_hole_1000_can_use_time_long);
         nextCanRushDeepHole1000TimeServer = request.Time.AddSeconds(Consts.const_rush_deep_hole_1000_can_use_time_long);
 

@@ -9,8 +9,6 @@ using Xunit;
 
 public class BagTests : GameTest
 {
-    static V_Gameing_UI_Root Ui { get { return MyGameGolbal.vGameingUIRoot; } }
-    static PlayerObj P { get { return MyGameGolbal.playerObj; } }
     static List<CollectObj> Items { get { return P.itemListObj.itemList; } }
 
     static List<UI_BagItem> Rows()
@@ -25,22 +23,13 @@ public class BagTests : GameTest
         return c;
     }
 
-    /// <summary>The eating cooldowns are statics, a deadline on the clock: a new process starts with none.</summary>
-    public BagTests() { FreshStatics(); }
-
-    static void FreshStatics() { MyGameGolbal.canEatHealingCdTime = 0; MyGameGolbal.canEatItemCdTime = 0; }
-
-    static void Reboot() { Restart(); FreshStatics(); EnterGame(); }
-
-    static void Click(GameObject go) { Assert.True(UIEventListener.Click(go)); GameHost.Wait(0.1f); }
-
     /// <summary>Opens the bag and clicks the row of that item (the n-th of its key).</summary>
     static UI_BagItem Row(string key, int n = 0)
     {
         if (!Ui.uiBagObj.activeSelf) Assert.True(GameHost.Click("UI_B"));
         GameHost.Wait(0.3f);
         UI_BagItem row = Rows().Where(r => r.collectObj.data_key == key).ElementAt(n);
-        Click(row.gameObject);
+        Click(row.gameObject, 0.1f);
         return row;
     }
 
@@ -49,7 +38,7 @@ public class BagTests : GameTest
     {
         GameObject go = (GameObject)typeof(V_Gameing_UI_Root).GetField(btn).GetValue(Ui);
         go.GetComponent<UI_ItemInfoUseBtn>().use_count = count;
-        Click(go);
+        Click(go, 0.1f);
         GameHost.Wait(3f);
     }
 
@@ -107,7 +96,7 @@ public class BagTests : GameTest
         Assert.Equal(75, (int)P.curFood);
         Assert.Equal(75, (int)P.curWater);
         Assert.DoesNotContain(Items, i => i.data_key == "food1" || i.data_key == "water1");
-        Reboot();
+        RestartAndEnter();
         Assert.Equal(new[] { "hp1*1" }, Items.Select(i => i.data_key + "*" + i.count));
     }
 
@@ -141,13 +130,13 @@ public class BagTests : GameTest
         EnterGame();
         Pick("hp1", 3);
         Row("hp1");
-        Click(Ui.itemInfoSetQuickQBtn);
+        Click(Ui.itemInfoSetQuickQBtn, 0.1f);
         Assert.Same(Items[0], P.Q_item);
-        Reboot();
+        RestartAndEnter();
         Assert.Equal("hp1", (string)P.Q_item.data_key);
         P.changeHp(-50);
         Ui.UI_Q.GetComponent<UI_KEY>().CUR_KEY = "Q";
-        Click(Ui.UI_Q);
+        Click(Ui.UI_Q, 0.1f);
         Assert.Equal(2, (int)P.Q_item.count);
         Assert.Equal(70, (int)P.curHp);
     }
@@ -182,7 +171,7 @@ public class BagTests : GameTest
         Assert.True(GameHost.Click("uiBagEquipGroupBtn2"));
         Assert.Equal(2, (int)P.curUseEquipGroupIdx);
         Assert.Null(P.equipListObj.equipArr[1]);
-        Reboot();
+        RestartAndEnter();
         Assert.Equal(2, (int)P.curUseEquipGroupIdx);
         Assert.True(GameHost.Click("UI_B"));
         Assert.True(GameHost.Click("uiBagEquipGroupBtn1"));
@@ -198,9 +187,9 @@ public class BagTests : GameTest
         Assert.True(GameHost.Click("itemInfoLockBtn"));
         Assert.True(gun.isLock);
         UI_BagItem row = Row("usp1_1_4");
-        Click(Ui.itemInfoDelBtn);
+        Click(Ui.itemInfoDelBtn, 0.1f);
         Assert.Contains(Items, i => i == gun);
-        Reboot();
+        RestartAndEnter();
         Assert.True(Items.First(i => i.data_key == "usp1_1_4").isLock);
         Row("usp1_1_4");
         Assert.True(GameHost.Click("itemInfoUnLockBtn"));
@@ -213,7 +202,7 @@ public class BagTests : GameTest
         EnterWithWeapons();
         Pick("usp1_1_1"); Pick("usp1_1_1"); Pick("usp1_1_1");
         Row("usp1_1_1");
-        Click(Ui.itemInfoDelBtn);
+        Click(Ui.itemInfoDelBtn, 0.1f);
         Assert.True(GameHost.Click("twiceOkBtn"));
         Assert.Equal(3, Items.Count(i => i.data_key == "usp1_1_1"));
         Assert.Contains(Items, i => i.baseData.type == 5);
@@ -229,39 +218,24 @@ public class BagTests : GameTest
         EnterWithWeapons();
         CollectObj gun = Pick("usp1_20_1"), s1 = Pick("stone1_0_1"), s2 = Pick("stone2_0_1");
         Row("usp1_20_1");
-        Click(Ui.curStoneRarity.gameObject);
-        Click(Ui.stoneBtn);   // the first stone is chosen: install
+        Click(Ui.curStoneRarity.gameObject, 0.1f);
+        Click(Ui.stoneBtn, 0.1f);   // the first stone is chosen: install
         CollectObj first = gun.hasStone;
         Assert.NotNull(first);
         Assert.True(first.myStoneHasByUse);
-        Reboot();
+        RestartAndEnter();
         gun = Items.First(i => i.data_key == "usp1_20_1");
         Assert.Equal((string)first.local_key, (string)gun.hasStone.local_key);
         Row("usp1_20_1");
-        Click(Ui.curStoneRarity.gameObject);
+        Click(Ui.curStoneRarity.gameObject, 0.1f);
         UI_StoneItem other = Object.FindObjectsOfType<UI_StoneItem>().Single(s => s.gameObject.activeInHierarchy);
-        Click(other.gameObject);
-        Click(Ui.stoneBtn);   // replace
+        Click(other.gameObject, 0.1f);
+        Click(Ui.stoneBtn, 0.1f);   // replace
         Assert.Same(other.collectObj, gun.hasStone);
-        Click(Ui.curStoneRarity.gameObject);
-        Click(Ui.stoneBtn);   // remove
+        Click(Ui.curStoneRarity.gameObject, 0.1f);
+        Click(Ui.stoneBtn, 0.1f);   // remove
         Assert.Null(gun.hasStone);
         Assert.False(other.collectObj.myStoneHasByUse);
-    }
-
-    static void TalkStoneLevelUp()
-    {
-        string map = GameHost.scenes.Keys.First(k => k.StartsWith("chapter_"));
-        GameObject go = GameHost.Make(map, "stone_level_up", typeof(CircleCollider2D), typeof(M_Can_Talk));
-        go.GetComponent<M_Can_Talk>().talkType = m_can_talk_type.system_use;
-        go.GetComponent<M_Can_Talk>().systemName = System_Name_All.stone_level_up;
-        GameHost.Open(go);
-        GameHost.Wait(1.1f);
-        GameObject box = MyGameGolbal.playerViewJs.box;
-        box.tag = "player_tag";
-        go.SendMessage("OnTriggerEnter2D", box.GetComponent<Collider2D>() ?? box.AddComponent<BoxCollider2D>());
-        Assert.True(GameHost.Click("btnTalk"));
-        GameHost.Wait(0.3f);
     }
 
     [Fact]
@@ -269,9 +243,9 @@ public class BagTests : GameTest
     {
         EnterGame();
         P.setCurMapId(999, true);   // the stone bench stands in the shelter
-        Reboot();
+        RestartAndEnter();
         for (int i = 0; i < 4; i++) Pick("stone1_0_1");
-        TalkStoneLevelUp();
+        Talk(m_can_talk_type.system_use, System_Name_All.stone_level_up);
         Assert.True(Ui.stone_level_up_Main.activeSelf);
         Assert.True(GameHost.Click("stone_level_up_one_key_btn"));
         Assert.True(GameHost.Click("stone_level_up_btn"));   // four: refused
@@ -290,14 +264,14 @@ public class BagTests : GameTest
         CollectObj dog = Pick("pet1_0_1"), dog2 = Pick("pet1_0_1");
         Assert.True(GameHost.Click("UI_PET_BTN"));
         UI_PetItem row = Object.FindObjectsOfType<UI_PetItem>().First(r => r.collectObj == dog);
-        Click(row.gameObject);
+        Click(row.gameObject, 0.1f);
         Use(-1, "itemInfoUsePet");
         Assert.Same(dog, P.curPet);
-        Reboot();
+        RestartAndEnter();
         Assert.Equal((string)dog.local_key, (string)P.curPet.local_key);
         Assert.True(GameHost.Click("UI_PET_BTN"));
         row = Object.FindObjectsOfType<UI_PetItem>().First(r => r.collectObj.local_key == dog2.local_key);
-        Click(row.gameObject);
+        Click(row.gameObject, 0.1f);
         Use(-2, "itemInfoSellPet");
         Assert.True(GameHost.Click("twiceOkBtn"));
         Assert.DoesNotContain(Items, i => i.local_key == dog2.local_key);

@@ -6,40 +6,10 @@ using Xunit;
 
 public class BaseTests : GameTest
 {
-    static V_Gameing_UI_Root Ui { get { return MyGameGolbal.vGameingUIRoot; } }
-    static PlayerObj P { get { return MyGameGolbal.playerObj; } }
-
-    /// <summary>The game started again where the save left the player: the shelter (999) or the camp (998).</summary>
-    static void EnterShelter(int mapId = 999)
-    {
-        EnterGame();
-        P.setCurMapId(mapId, true);
-        Restart();
-        EnterGame();
-    }
-
-    /// <summary>A talk point as the map holds it; the player walks in and presses the talk button.</summary>
-    static void Talk(m_can_talk_type type, System_Name_All sys, bool press = true)
-    {
-        GameObject box = MyGameGolbal.playerViewJs.box;
-        foreach (M_Can_Talk left in Object.FindObjectsOfType<M_Can_Talk>()) left.SendMessage("OnTriggerExit2D", box.GetComponent<Collider2D>()); // walks away from the last one
-        string map = GameHost.scenes.Keys.First(k => k.StartsWith("chapter_"));
-        GameObject go = GameHost.Make(map, "talk_" + sys, typeof(CircleCollider2D), typeof(M_Can_Talk));
-        M_Can_Talk talk = go.GetComponent<M_Can_Talk>();
-        talk.talkType = type;
-        talk.systemName = sys;
-        GameHost.Open(go);
-        GameHost.Wait(0.1f);
-        go.SendMessage("OnTriggerEnter2D", box.GetComponent<Collider2D>());
-        if (press) Click(Ui.btnTalk); else GameHost.Wait(0.5f);
-    }
-
-    static void Click(GameObject go) { Assert.True(UIEventListener.Click(go)); GameHost.Wait(0.5f); }
-    static void Give(string key, int count) { P.itemListObj.pickItem(new CollectObj(key, count)); }
     static int Count(string key) { CollectObj c = P.itemListObj.getItem(key); return c == null ? 0 : (int)c.count; }
 
     /// <summary>A timed work is left to run while the game is off: its saved end time has passed on the next start.</summary>
-    static void TimePassesOffline(System.Action saveEndInThePast) { saveEndInThePast(); Restart(); EnterGame(); GameHost.Wait(2f); }
+    static void TimePassesOffline(System.Action saveEndInThePast) { saveEndInThePast(); RestartAndEnter(); GameHost.Wait(2f); }
 
     static T Row<T>(System.Func<T, bool> which) where T : Component { return Object.FindObjectsOfType<T>().First(which); }
 
@@ -64,7 +34,7 @@ public class BaseTests : GameTest
     [Fact]
     public void NpcMakerTakesTheMaterialsAndMailsTheItemWhenDone()
     {
-        EnterShelter();
+        EnterMap(999);
         Give("material2", 4); Give("material6", 1);
         Talk(m_can_talk_type.system_use, System_Name_All.npc_maker);
         Assert.True(Ui.uiNpcMakerMain.activeSelf);
@@ -82,7 +52,7 @@ public class BaseTests : GameTest
     [Fact]
     public void RepairOpensAFacilityAndTheMotorbikeUpgradesUpToTheShelterLevel()
     {
-        EnterShelter();
+        EnterMap(999);
         Give("material3", 20); Give("material6", 2); Give("material4", 10);
         Talk(m_can_talk_type.system_repair, System_Name_All.science);
         Assert.True(Ui.makeSysMain.activeSelf);
@@ -141,7 +111,7 @@ public class BaseTests : GameTest
     [Fact]
     public void ScienceIsResearchedWithItsMaterialsAndSpedUpByATimer()
     {
-        EnterShelter();
+        EnterMap(999);
         SaveUtil.SetOneSysIsOpen(System_Name_All.science, 1);
         Give("material1", 2); Give("material3", 1); Give("other8", 1);
         Talk(m_can_talk_type.system_use, System_Name_All.science);
@@ -161,7 +131,7 @@ public class BaseTests : GameTest
     [Fact]
     public void ShelterUpgradeStartsWhenSuppliedGoesOnAfterARestartAndEnds()
     {
-        EnterShelter();
+        EnterMap(999);
         P.playerName = "Tester"; SaveUtil.saveName();
         Talk(m_can_talk_type.system_use, System_Name_All.baseCiryInfo);
         Assert.True(Ui.baseCityInfoMain.activeSelf);
@@ -189,7 +159,7 @@ public class BaseTests : GameTest
     [Fact]
     public void ShelterAsksForANameFirstAndKeepsIt()
     {
-        EnterShelter();
+        EnterMap(999);
         Talk(m_can_talk_type.system_use, System_Name_All.baseCiryInfo);
         Assert.True(Ui.renameMain.activeSelf);
         Ui.renameInput.value = "ab";
@@ -207,7 +177,7 @@ public class BaseTests : GameTest
     [Fact]
     public void SuppliesAreHandedInFromTheBag()
     {
-        EnterShelter();
+        EnterMap(999);
         Give("food1", 3);
         Talk(m_can_talk_type.system_use, System_Name_All.supply_group_1);
         Assert.True(Ui.uiSupplyMain.activeSelf);
@@ -225,7 +195,7 @@ public class BaseTests : GameTest
         EnterGame();
         MyGameGolbal.sysObj.curBaseCitySurvivorCount = 5; SaveUtil.saveBaseCityInfo();
         SaveUtil.SetOneSysIsOpen(System_Name_All.survior_quest, 1);
-        EnterShelter();
+        EnterMap(999);
         Give("other9", 24);
         Talk(m_can_talk_type.system_use, System_Name_All.survior_quest);
         Assert.True(Ui.surviorQuestMain.activeSelf);
@@ -245,7 +215,7 @@ public class BaseTests : GameTest
     [Fact]
     public void DailyQuestProgressesByPlayAndPaysOnce()
     {
-        EnterShelter();
+        EnterMap(999);
         SaveUtil.SetOneSysIsOpen(System_Name_All.quest, 1);
         SaveUtil.SetOneSysIsOpen(System_Name_All.science, 1);
         Talk(m_can_talk_type.system_use, System_Name_All.quest);
@@ -267,7 +237,7 @@ public class BaseTests : GameTest
     [Fact]
     public void ActiveQuestsOpenFromLevel15()
     {
-        EnterShelter();
+        EnterMap(999);
         Talk(m_can_talk_type.system_use, System_Name_All.active_quest, false); // opens on arrival
         Assert.False(Ui.uiActiveQuestMain.activeSelf);
         for (int i = 0; i < 14; i++) P.getExp(1000000);
@@ -304,7 +274,7 @@ public class BaseTests : GameTest
         talk.talkType = m_can_talk_type.get_diary_book; talk.story_id = 7; talk.lifeCanShowOnceKey = "null";
         GameHost.Open(go);
         GameHost.Wait(0.1f);
-        go.SendMessage("OnTriggerEnter2D", MyGameGolbal.playerViewJs.box.GetComponent<Collider2D>());
+        go.SendMessage("OnTriggerEnter2D", PlayerBox);
         Assert.Equal("7", SaveUtil.loadCdDiaryAbout()); // A12: the diary list, not the pet list
         Assert.Equal("", SaveUtil.loadAchievePetAbout());
     }

@@ -5,13 +5,11 @@ using Xunit;
 
 public class BossTests : GameTest
 {
-    static PlayerObj P { get { return MyGameGolbal.playerObj; } }
-
     [Fact]
     public void KillingTheChapterBossOpensAndSavesTheNextChapter()
     {
         EnterGame();
-        P.itemListObj.pickItem(new CollectObj("near1_1_1", 1));
+        Give("near1_1_1", 1);
         Collider2D box = CombatTests.PlayerPart("box", "player_tag");
         MyGameGolbal.curVMapService_Main.reliveArea[3].SendMessage("OnTriggerEnter2D", box);
         Assert.NotNull(SaveUtil.loadLastChapterProgress());

@@ -6,11 +6,8 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-public class MenuTests : TalkGameTest
+public class MenuTests : GameTest
 {
-    static string Alert { get { return Ui.alertTxt.GetComponent<UILabel>().text; } }
-    static string Err { get { return Ui.errTxt.GetComponent<UILabel>().text; } }
-
     [Fact]
     public void ChapterSelectEntersTheChosenChapterForTenHealth()
     {
@@ -150,7 +147,7 @@ public class MenuTests : TalkGameTest
         GameObject point = GameHost.Make(map, "way_point", typeof(BoxCollider2D), typeof(M_Way_Arrow_Point));
         point.GetComponent<M_Way_Arrow_Point>().tarPoint = target.transform;
         GameHost.Open(point);
-        point.SendMessage("OnTriggerEnter2D", MyGameGolbal.playerViewJs.box.GetComponent<Collider2D>());
+        point.SendMessage("OnTriggerEnter2D", PlayerBox);
         GameHost.Wait(0.1f);
         Assert.True(Ui.way_arrow_img.gameObject.activeSelf);
         Assert.Equal(90f, Ui.way_arrow_img.localEulerAngles.z, 1);
@@ -158,7 +155,7 @@ public class MenuTests : TalkGameTest
         GameObject end = GameHost.Make(map, "way_end", typeof(BoxCollider2D), typeof(M_Way_Arrow_Point));
         end.GetComponent<M_Way_Arrow_Point>().isClose = true;
         GameHost.Open(end);
-        end.SendMessage("OnTriggerEnter2D", MyGameGolbal.playerViewJs.box.GetComponent<Collider2D>());
+        end.SendMessage("OnTriggerEnter2D", PlayerBox);
         GameHost.Wait(0.1f);
         Assert.False(Ui.way_arrow_img.gameObject.activeSelf);
     }

@@ -5,14 +5,6 @@ using Xunit;
 
 public class SaveTests : GameTest
 {
-    static PlayerObj P { get { return MyGameGolbal.playerObj; } }
-
-    static void RestartAndEnter()
-    {
-        Restart();
-        EnterGame();
-    }
-
     [Fact]
     public void PlayerValuesAndProgressComeBack()
     {
@@ -81,7 +73,7 @@ public class SaveTests : GameTest
     public void QuestsAndOpenedSystemsComeBack()
     {
         EnterGame();
-        P.itemListObj.pickItem(new CollectObj("near1_1_1", 1)); // armed, as the start area leaves the player
+        Give("near1_1_1", 1); // armed, as the start area leaves the player
         MyGameGolbal.vGameingUIRoot.goToMap(999); // the first visit opens the shelter
         GameHost.Wait(3f);
         Assert.True(P.isOpenBaseCity);

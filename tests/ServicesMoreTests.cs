@@ -7,26 +7,8 @@ using Xunit;
 using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
 
-public class ServicesMoreTests : TalkGameTest
+public class ServicesMoreTests : GameTest
 {
-    static string Alert { get { return Ui.alertTxt.GetComponent<UILabel>().text; } }
-    static Collider2D PlayerBox { get { return MyGameGolbal.playerViewJs.box.GetComponent<Collider2D>(); } }
-
-    /// <summary>The player's swing (the clip's event) hits target until dead says so.</summary>
-    static void Hit(GameObject target, Func<bool> dead)
-    {
-        for (int i = 0; i < 60 && !dead(); i++)
-        {
-            MyGameGolbal.playerViewJs.EnableNearAttackBox();
-            Collider2D blade = Object.FindObjectsOfType<PolygonCollider2D>().First(c => c.enabled && c.transform.IsChildOf(MyGameGolbal.playerView.transform));
-            blade.tag = "player_near_tag";
-            target.SendMessage("OnTriggerEnter2D", blade);
-            MyGameGolbal.playerViewJs.NearAttackEnd();
-            GameHost.Wait(0.3f);
-        }
-        Assert.True(dead());
-    }
-
     [Fact]
     public void TripShopRestocksWhenItsHourIsUpAndSellsEachRowOnce()
     {

@@ -6,54 +6,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>A game reached in the shelter or camp, and its talk points (shared with MenuTests).</summary>
-public abstract class TalkGameTest : GameTest
-{
-    protected static V_Gameing_UI_Root Ui { get { return MyGameGolbal.vGameingUIRoot; } }
-    protected static PlayerItemListObj Bag { get { return MyGameGolbal.playerObj.itemListObj; } }
-
-    /// <summary>The game started again where the save left the player: the shelter (999) or the camp (998);
-    /// before is what the save holds besides (written through the game's own classes).</summary>
-    protected static void EnterMap(int mapId, Action before = null)
-    {
-        last = null;
-        EnterGame();
-        Give("near1_1_1", 1); // a player who reached the shelter has found weapons
-        MyGameGolbal.playerObj.setCurMapId(mapId, true);
-        if (before != null) before();
-        Restart();
-        EnterGame();
-    }
-
-    static GameObject last;
-
-    /// <summary>A talk point as the map would hold it; the player walks in and (press) taps the talk button.</summary>
-    protected static M_Can_Talk Talk(m_can_talk_type type, System_Name_All sys, bool press = true, Action<M_Can_Talk> set = null)
-    {
-        GameObject box = MyGameGolbal.playerViewJs.box;
-        if (last != null) last.SendMessage("OnTriggerExit2D", box.GetComponent<Collider2D>()); // walked away from the last one
-        string map = GameHost.scenes.Keys.First(k => k.StartsWith("chapter_"));
-        GameObject go = GameHost.Make(map, "talk_" + sys, typeof(CircleCollider2D), typeof(M_Can_Talk));
-        M_Can_Talk talk = go.GetComponent<M_Can_Talk>();
-        talk.talkType = type;
-        talk.systemName = sys;
-        if (set != null) set(talk);
-        GameHost.Open(go);
-        GameHost.Wait(0.1f);
-        last = go;
-        go.SendMessage("OnTriggerEnter2D", box.GetComponent<Collider2D>());
-        if (press) UIEventListener.Click(Ui.btnTalk);
-        GameHost.Wait(0.5f);
-        return talk;
-    }
-
-    protected static void Give(string key, int count)
-    {
-        Bag.pickItem(new CollectObj(key, count));
-    }
-}
-
-public class ServicesTests : TalkGameTest
+public class ServicesTests : GameTest
 {
     [Fact]
     public void ShopSellsOnceForSilverKeepsThatAndRefreshesWhenItsTimeIsUp()
@@ -135,7 +88,7 @@ public class ServicesTests : TalkGameTest
         Assert.True((int)MyGameGolbal.playerObj.curExp + (int)MyGameGolbal.playerObj.curLevel * 100000 > exp);
         Assert.EndsWith("|0", SaveUtil.getMonsterWaveInfo());
         UIEventListener.Click(Ui.monsterWaveRewardBtn);
-        Assert.Equal("暂未抵御过丧尸潮", Ui.errTxt.GetComponent<UILabel>().text);
+        Assert.Equal("暂未抵御过丧尸潮", Err);
     }
 
     [Fact]

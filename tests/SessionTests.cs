@@ -7,9 +7,6 @@ using Object = UnityEngine.Object;
 
 public class SessionTests : GameTest
 {
-    static PlayerObj P { get { return MyGameGolbal.playerObj; } }
-    static V_Gameing_UI_Root Ui { get { return MyGameGolbal.vGameingUIRoot; } }
-
     static string Label(string name)
     {
         return Object.FindObjectsOfType<UILabel>().Last(l => l.name == name).text;
@@ -34,7 +31,7 @@ public class SessionTests : GameTest
     static void EnterArmed()
     {
         EnterGame();
-        P.itemListObj.pickItem(new CollectObj("near1_1_1", 1)); // the start area hands the player a knife
+        Give("near1_1_1", 1); // the start area hands the player a knife
     }
 
     static void Go(string scene, int wait = 3)

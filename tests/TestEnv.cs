@@ -1,8 +1,9 @@
 // What every test shares: one game at a time (the game keeps its state in statics), a fresh save
-// file per test, and the host's own start.
+// file per test, the host's own start, and the helpers the test classes share (talk points, clicks, items).
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Reflection;
 using UnityEngine;
@@ -42,6 +43,78 @@ public abstract class GameTest : IDisposable
         FrameLoop.Reset();
         FreshStatics();
         PlayerPrefs.filePath = file;
+    }
+
+    /// <summary>A restart of the game, then the title and enter as the player does.</summary>
+    protected static void RestartAndEnter()
+    {
+        Restart();
+        EnterGame();
+    }
+
+    protected static V_Gameing_UI_Root Ui { get { return MyGameGolbal.vGameingUIRoot; } }
+    protected static PlayerObj P { get { return MyGameGolbal.playerObj; } }
+    protected static PlayerItemListObj Bag { get { return MyGameGolbal.playerObj.itemListObj; } }
+    /// <summary>The player's own trigger collider, as talk points and other triggers meet it.</summary>
+    protected static Collider2D PlayerBox { get { return MyGameGolbal.playerViewJs.box.GetComponent<Collider2D>(); } }
+    protected static string Alert { get { return Ui.alertTxt.GetComponent<UILabel>().text; } }
+    protected static string Err { get { return Ui.errTxt.GetComponent<UILabel>().text; } }
+
+    /// <summary>Items come in as a pickup brings them.</summary>
+    protected static void Give(string key, int count)
+    {
+        Bag.pickItem(new CollectObj(key, count));
+    }
+
+    /// <summary>A tap on the button (it must take it), then time for the game to answer.</summary>
+    protected static void Click(GameObject go, float wait = 0.5f)
+    {
+        Assert.True(UIEventListener.Click(go));
+        GameHost.Wait(wait);
+    }
+
+    /// <summary>The game started again where the save left the player: the shelter (999) or the camp (998);
+    /// before is what the save holds besides (written through the game's own classes).</summary>
+    protected static void EnterMap(int mapId, Action before = null)
+    {
+        EnterGame();
+        Give("near1_1_1", 1); // a player who reached the shelter has found weapons
+        P.setCurMapId(mapId, true);
+        if (before != null) before();
+        RestartAndEnter();
+    }
+
+    /// <summary>A talk point as the map would hold it; the player walks away from the others, walks in and
+    /// (press) taps the talk button.</summary>
+    protected static M_Can_Talk Talk(m_can_talk_type type, System_Name_All sys, bool press = true, Action<M_Can_Talk> set = null)
+    {
+        foreach (M_Can_Talk left in UnityEngine.Object.FindObjectsOfType<M_Can_Talk>()) left.SendMessage("OnTriggerExit2D", PlayerBox); // walks away from the last one
+        string map = GameHost.scenes.Keys.First(k => k.StartsWith("chapter_"));
+        GameObject go = GameHost.Make(map, "talk_" + sys, typeof(CircleCollider2D), typeof(M_Can_Talk));
+        M_Can_Talk talk = go.GetComponent<M_Can_Talk>();
+        talk.talkType = type;
+        talk.systemName = sys;
+        if (set != null) set(talk);
+        GameHost.Open(go);
+        GameHost.Wait(0.1f);
+        go.SendMessage("OnTriggerEnter2D", PlayerBox);
+        if (press) Click(Ui.btnTalk); else GameHost.Wait(0.5f);
+        return talk;
+    }
+
+    /// <summary>The player's swing (the clip's event) hits target until dead says so, in at most tries swings.</summary>
+    protected static void Hit(GameObject target, Func<bool> dead, int tries = 60)
+    {
+        for (int i = 0; i < tries && !dead(); i++)
+        {
+            MyGameGolbal.playerViewJs.EnableNearAttackBox();
+            Collider2D blade = UnityEngine.Object.FindObjectsOfType<PolygonCollider2D>().First(c => c.enabled && c.transform.IsChildOf(MyGameGolbal.playerView.transform));
+            blade.tag = "player_near_tag";
+            target.SendMessage("OnTriggerEnter2D", blade);
+            MyGameGolbal.playerViewJs.NearAttackEnd();
+            GameHost.Wait(0.3f);
+        }
+        Assert.True(dead());
     }
 
     /// <summary>The game's statics as a new process has them: the values they held before any test ran

@@ -47,16 +47,7 @@ public class WorldTests : GameTest
         EnterGame();
         V_Destroy box = Place<V_Destroy>("woodBox_1", d => { d.prefab_Name = Destroy_All_Pb.woodBox; d.destroyKey = "woodBox_a"; });
         CombatTests.PickUp("near1_1_1");
-        for (int i = 0; i < 40 && !box.isDead; i++)
-        {
-            MyGameGolbal.playerViewJs.EnableNearAttackBox();          // the swing clip's event
-            Collider2D blade = Object.FindObjectsOfType<PolygonCollider2D>().First(c => c.enabled && c.transform.IsChildOf(MyGameGolbal.playerView.transform));
-            blade.tag = "player_near_tag";
-            box.gameObject.SendMessage("OnTriggerEnter2D", blade);
-            MyGameGolbal.playerViewJs.NearAttackEnd();
-            GameHost.Wait(0.3f);
-        }
-        Assert.True(box.isDead);
+        Hit(box.gameObject, () => box.isDead, 40);
         GameHost.Wait(2f);
         Assert.Equal(box.destroyObj.dropSerObj.dropList.Count, MyGameGolbal.dropItemInFloorArr.Count);
         Assert.NotEmpty(MyGameGolbal.dropItemInFloorArr);
