@@ -21,6 +21,16 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void WeaponDropsStayUnderTheDifficultysLevelCap()
+    {
+        EnterGame();
+        MyGameGolbal.playerObj.curLevel = 25;                         // difficulty 1 caps drops at level 8 (hard2's monsters)
+        Random.InitState(3);
+        for (int i = 0; i < 50; i++)
+            Assert.DoesNotContain("_20_", DropUtil.dropOneWeapon(1)); // slip A6 capped at twice the level
+    }
+
+    [Fact]
     public void MonsterHitIsAttackLessDefence()
     {
         EnterGame();
