@@ -38,6 +38,49 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void QuickExplorePaysTwentyHealthFillsTheBagAndWaitsItsCooldown()
+    {
+        UnityEngine.Random.InitState(7);
+        EnterMap(999, () => { SaveUtil.SetOneSysIsOpen(System_Name_All.motor, 1); P.setChapterProcessId(2); SaveUtil.saveDifMapAreaProcesId(); });
+        Talk(m_can_talk_type.system_use, System_Name_All.motor);
+        UIEventListener.Click(Object.FindObjectsOfType<UI_ChapterItem>().Single(r => r.chapterBase.Key == "chapter_1_1").gameObject);
+        Assert.Equal("快速探索消耗20点健康值", Ui.chapterInfoTip.text);
+        RushAndRead(Ui.chapterRushBtn, "快速探索报告");
+        Click(Ui.chapter_close_btn);
+
+        P.setCurDifficultProcessId(2, true);
+        P.setCurDeepHole1000ProcessId();
+        Talk(m_can_talk_type.system_use, System_Name_All.deep_hole_1000, false);
+        Assert.Equal("快速探索1至1层 (消耗20点健康值)", Ui.deepHole1000RushTip.text);
+        RushAndRead(Ui.deepHole1000RushBtn, "无尽深渊探索报告");
+    }
+
+    // rush, confirm, the server's answer: 20 health paid, every reported item in the bag, all lines shown; then the cooldown refuses
+    static void RushAndRead(GameObject rushBtn, string title)
+    {
+        int heal = (int)MyGameGolbal.cur_player_heal;
+        var before = Bag.itemList.Select(i => (string)i.data_key).Distinct().ToDictionary(k => k, k => Bag.getItemCount(k));
+        UIEventListener.Click(rushBtn);
+        Assert.True(Ui.twiceOkBg.activeSelf);
+        UIEventListener.Click(Ui.twiceOkBtn);
+        GameHost.Wait(2f);
+        Assert.Equal(heal - 20, (int)MyGameGolbal.cur_player_heal);
+        Assert.True(Ui.uiRushChapterResultMain.activeSelf);
+        Assert.Equal(title, Ui.uiRushResulTitleLabel.text);
+        string text = Ui.uiRushChapterResultLabel.text;
+        Assert.Contains("消耗健康值: 20", text);
+        var gained = Bag.itemList.Select(i => (string)i.data_key).Distinct().Where(k => Bag.getItemCount(k) > (before.TryGetValue(k, out int n) ? n : 0)).ToList();
+        Assert.NotEmpty(gained);
+        foreach (string k in gained)
+            Assert.Contains(LangUtil.getTrue(new GameDataEditor.GDEItemRootData(k), 1) + " x" + (Bag.getItemCount(k) - (before.TryGetValue(k, out int n) ? n : 0)) + "[-]", text);
+        Assert.Equal(gained.Count, text.Split('\n').Count(l => l.StartsWith("获得: ")));
+        UIEventListener.Click(Ui.rush_chapter_result_close_btn);
+        UIEventListener.Click(rushBtn);
+        Assert.EndsWith("后才可再次快速探索", Err);
+        Assert.Equal(heal - 20, (int)MyGameGolbal.cur_player_heal);
+    }
+
+    [Fact]
     public void DeepHoleIsLockedBeforeChapterTenThenEntersItsFloor()
     {
         EnterMap(999);
