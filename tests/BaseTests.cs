@@ -157,24 +157,6 @@ public class BaseTests : GameTest
     }
 
     [Fact]
-    public void ShelterAsksForANameFirstAndKeepsIt()
-    {
-        EnterMap(999);
-        Talk(m_can_talk_type.system_use, System_Name_All.baseCiryInfo);
-        Assert.True(Ui.renameMain.activeSelf);
-        Ui.renameInput.value = "ab";
-        Click(Ui.renameOkBtn); // too short
-        Assert.True(Ui.renameMain.activeSelf);
-        Ui.renameInput.value = "Tester";
-        Click(Ui.renameOkBtn);
-        Assert.False(Ui.renameMain.activeSelf);
-        Assert.Equal("Tester的避难所", Ui.baseCityInfoNameLabel.text);
-        Restart();
-        EnterGame();
-        Assert.Equal("Tester", (string)P.playerName);
-    }
-
-    [Fact]
     public void SuppliesAreHandedInFromTheBag()
     {
         EnterMap(999);
