@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Chronos;
 using Com.LuisPedroFonseca.ProCamera2D;
+using GameDataEditor;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Object = UnityEngine.Object;
@@ -121,9 +122,9 @@ public static class GameHost
     /// <summary>Prints the labels whose text changed since the last call (once each line).</summary>
     static void Flush()
     {
-        FrameLoop.errors.Clear(); // each was printed when it was logged (Debug.LogException)
         if (echo)
         {
+            FrameLoop.errors.Clear(); // each was printed when it was logged (Debug.LogException)
             foreach (string s in changed.Where(l => l != null && l.gameObject.activeInHierarchy && !string.IsNullOrEmpty(l.text)).Select(l => "  [" + l.name + "] " + l.text).Distinct())
                 Console.WriteLine(s);
         }
@@ -196,14 +197,15 @@ public static class GameHost
         Open(main);
         Open(player);
         Open(ui);
-        // the scene holds its windows closed, and the bag's 5 equipment slots (as the player's equipArr has)
+        // the scene holds its windows closed (each with what stands inside it), the HUD buttons that the game
+        // shows when they apply, and the bag's 5 equipment slots (as the player's equipArr has)
         V_Gameing_UI_Root uiRoot = ui.GetComponent<V_Gameing_UI_Root>();
-        foreach (GameObject window in new[] { uiRoot.uiBagObj, uiRoot.uiPauseMain, uiRoot.uiPetObj, uiRoot.stone_level_up_Main,
-            uiRoot.uiShopMain, uiRoot.uiTripShopMain, uiRoot.uiMailMain, uiRoot.uiDiaryMain, uiRoot.uiMonsterWaveMain, uiRoot.uiRankMain,
-            uiRoot.uiNormalHelpBg, uiRoot.uiPauseHelpBg, uiRoot.playerInfoMain, uiRoot.storyUiObj, uiRoot.twiceOkBg, uiRoot.baseCityInfoMain,
-            uiRoot.uiMakeObj, uiRoot.uiNpcMakerMain, uiRoot.makeSysMain, uiRoot.talentMain, uiRoot.scienceMain, uiRoot.uiTimerItemMain,
-            uiRoot.uiSupplyMain, uiRoot.questMain, uiRoot.surviorQuestMain, uiRoot.achieveMain,
-            uiRoot.btnSearch, uiRoot.btnGrowWater, uiRoot.btnGrowBug }) window.SetActive(false);
+        CloseWindows(uiRoot);
+        foreach (GameObject hidden in new[] { uiRoot.btnSearch, uiRoot.btnGrowWater, uiRoot.btnGrowBug, uiRoot.btnTalk, uiRoot.btnDriveCar,
+            uiRoot.btnBoom, uiRoot.btnMusic, uiRoot.btnBarBg, uiRoot.btnBarClose, uiRoot.btnM.transform.parent.gameObject,
+            uiRoot.btnDiary.transform.parent.gameObject, uiRoot.UI_PET_BTN.transform.parent.gameObject }) hidden.SetActive(false);
+        uiRoot.uiBagDelAllRarityTxt.text = "白"; // the dismantle-all filters as the scene sets them
+        uiRoot.uiBagDelAllLevelTxt.text = "关";
         Array.Resize(ref uiRoot.player_equip_rarity_arr, 5);
         Blank.FillFields(uiRoot.achieveItemPb.AddComponent<UI_AchieveItem>()); // the achievement row prefab holds its chapter markers
         UI_ScienceItem scienceRow = uiRoot.scienceItemPb.AddComponent<UI_ScienceItem>(); // the science row prefab holds its working icon hidden
@@ -215,6 +217,53 @@ public static class GameHost
             var grid = typeof(V_Gameing_UI_Root).GetField("ui" + char.ToUpper(f.Name[0]) + f.Name.Substring(1));
             if (grid != null && grid.GetValue(uiRoot) is GameObject g) f.SetValue(uiRoot, g.GetComponent<UIGrid>());
         }
+    }
+
+    // The windows of the UI root that the scene holds closed, each with the name prefixes (case and '_' aside) of the
+    // fields that stand inside it; the longest prefix decides. Hud names the fields that stand outside though their
+    // names are like a window's.
+    static readonly string[] Windows =
+    {
+        "uiMakeObj make uimake", "makeSysMain makesys", "uiPetObj pet uipet", "uiDeepHole1000Main deephole uideephole",
+        "uiMonsterWaveMain monsterwave uimonsterwave", "uiActiveQuestMain activequest uiactivequest", "uiChargeMain charge uicharge",
+        "uiMp3Main mp3 uimp3", "uiTimerItemMain timer uitimer", "uiChapterMain chapter uichapter motorlevelup",
+        "uiRushChapterResultMain uirush rushchapter", "uiShopMain shop uishop", "uiTripShopMain tripshop uitripshop",
+        "uiSupplyMain supply uisupply", "uiDiaryMain diary uidiary", "uiPauseMain uipause uipausehelpbtn", "uiPauseHelpBg uipausehelp",
+        "uiNormalHelpBg uinormalhelp", "uiNpcMakerMain npcmaker uinpcmaker", "uiBagObj bag uibag tab player equip uibagdelallbtn",
+        "uiBagDelAllTwiceAlert uibagdelall", "playerInfoMain playerinfo", "storyUiObj storyui",
+        "baseCityInfoMain basecityinfo basecitymoreinfo otherplayerinfo", "baseCityLevelUpMain basecitylevelup",
+        "baseCityInfoMoreMain basecityinfomore", "renameMain rename", "uiRankMain rank uirank closerank",
+        "uiMailMain mail uimail closemail uinomail", "itemInfoMain item curstone", "stoneListMain stone uistone",
+        "stone_level_up_Main stonelevelup", "baseItemInfoMain baseitem", "other_player_main otherplayer", "twiceOkBg twice",
+        "chooseBg choose", "useMoreMain usemore", "talentMain talent uitalent", "scienceMain science uiscience",
+        "questMain quest uiquest", "surviorQuestMain survior uisurvior", "achieveMain achieve uiachieve",
+        "UI_PAPER_MSG uipapermsg papermsg uipaperclosebtn", "UI_PAPER_MSG_2 papermsgtxt2 papermsgtween2 uipaperclosebtn2",
+    };
+
+    static readonly string Hud = "uipause uipetbtn uitalentbtnn uiachievebtnj makepoint petnewicon diarynewpoint bagpoint playerinfoopenbtn " +
+        "basecitylevelupbg basecityleveluptxt talentnewicon questmainbtntipicon surviorquestmainbtntipicon achievemainbtntipicon";
+
+    /// <summary>Puts each field's blank (its holder) inside its window, as the scene nests them, and closes the windows.</summary>
+    static void CloseWindows(V_Gameing_UI_Root root)
+    {
+        Dictionary<string, string> windowOf = new Dictionary<string, string>();
+        foreach (string[] w in Windows.Select(w => w.Split(' ')))
+            foreach (string prefix in w.Skip(1)) windowOf[prefix] = w[0];
+        foreach (var f in typeof(V_Gameing_UI_Root).GetFields())
+        {
+            string name = f.Name.Replace("_", "").ToLower();
+            string prefix = windowOf.Keys.Where(name.StartsWith).OrderBy(k => k.Length).LastOrDefault();
+            if (prefix == null || Hud.Split(' ').Contains(name) || f.Name.Contains("Pb") || windowOf.ContainsValue(f.Name)) continue;
+            Transform window = ((GameObject)typeof(V_Gameing_UI_Root).GetField(windowOf[prefix]).GetValue(root)).transform;
+            object value = f.GetValue(root);
+            foreach (object o in value is Array a ? a.Cast<object>() : new[] { value })
+            {
+                Transform t = o is GameObject g ? g.transform : (o as Component)?.transform;
+                if (t != null && t.parent != null && t.parent.name == t.name + "_holder") t.parent.SetParent(window, false);
+            }
+        }
+        foreach (string w in windowOf.Values.Distinct())
+            ((GameObject)typeof(V_Gameing_UI_Root).GetField(w).GetValue(root)).SetActive(false);
     }
 
     /// <summary>What a loaded prefab holds: a dropped item (LoadPrefab/DropItem/item_*) its V_Collect and sorter.</summary>
@@ -263,9 +312,13 @@ public static class GameHost
         int mapId = int.Parse(scene.Substring("chapter_".Length));
         GameObject map = Make(scene, scene, typeof(Timeline), typeof(V_MapService_Main));
         V_MapService_Main service = map.GetComponent<V_MapService_Main>();
-        int areas = mapId >= 998 ? 1 : 4;
-        // the camp lists the pests its plots let out (camp_one_food's bug clearing)
-        service.monsterPbArr = mapId == 998 ? new[] { "mouse", "bug1", "bug2", "snake" }.Select(MonsterPrefab).ToArray() : new GameObject[0];
+        // the areas its data sets up (the deep hole draws its floor from areas 0-4, M_goto_map_point)
+        int areas = mapId == 1000 ? 5 : 0;
+        while (GDEDataManager.Get("hard1_map" + mapId + "_area" + areas + "_area_set", out _)) areas++;
+        // the camp lists the pests its plots let out (camp_one_food's bug clearing), the shelter the raiders of
+        // its wave (its area set's monsters)
+        service.monsterPbArr = (mapId == 998 ? new[] { "mouse", "bug1", "bug2", "snake" } : mapId == 999 ? new[] { "normal", "worker" } : new string[0])
+            .Select(MonsterPrefab).ToArray();
         service.curMainMap = map;
         service.reliveArea = new GameObject[areas];
         Transform parent = Blank.Create("areas", map.transform).transform;
@@ -286,8 +339,22 @@ public static class GameHost
             camp.GetComponent<Map_998_Load>().food_group_arr = CampPlots(scene);
             Open(camp);
         }
-        // the opening tutorial (GuideFirst, its zombies and props) is chapter_1's scene content, not built here:
-        // without it nothing ends the guide that loadMainMap began, so the map starts as the tutorial's end leaves it
-        if (mapId == 1 && MyGameGolbal.playerObj.getCurAreaId() == 0 && Object.FindObjectOfType<GuideFirst>() == null) MyGameGolbal.isGuide = -1;
+        if (mapId == 1 && MyGameGolbal.playerObj.getCurAreaId() == 0 && Object.FindObjectOfType<GuideFirst>() == null) TutorialEnd();
+    }
+
+    /// <summary>The opening tutorial (GuideFirst, its zombies and props) is chapter_1's scene content, not built here:
+    /// the player (whom initEquip leaves unarmed in map 1 area 0) starts as its end leaves him, holding the club he
+    /// took up (the pickup V_Collect makes, equipped and saved), at 80% health, and the guide ended as moviePlayEnd
+    /// ends it.</summary>
+    static void TutorialEnd()
+    {
+        PlayerObj player = MyGameGolbal.playerObj;
+        player.itemListObj.pickItem(new CollectObj("near1_1_1", 1), false, true);
+        player.curHp = Mathf.CeilToInt(player.maxHp * 0.8f);
+        player.changePower(-100);
+        MyGameGolbal.vGameingUIRoot.updateBar(0, 0, false);
+        MyGameGolbal.isGuide = -1;
+        MyGameGolbal.vGameingUIRoot.checkGuideShowUI();
+        MyGameGolbal.vGameingUIRoot.showWayArrow();
     }
 }

@@ -161,7 +161,7 @@ public enum device_sub_type
 }
 
 /// <summary>
-/// 语言 Build_Set.cur_language, set at the title from the pause menu's saved setting.
+/// 语言 Build_Set.cur_language; it stays CN (the pause menu's language setting is saved and shown only).
 /// </summary>
 public enum LANGUAGE_CHOOSE
 {
@@ -192,8 +192,7 @@ public enum PoewrType
 {
     other,
     zero,
-    hundred,
-    max
+    hundred
 }
 
 /// <summary>
@@ -430,13 +429,13 @@ public enum LangKey
 }
 
 /// <summary>
-/// 宝石窗口状态
+/// 宝石窗口状态；STATUS_STONE_OVER is the show type showStoneInfo offers the level-up list (选择)
 /// </summary>
 public enum StoneWindowStatus
 {
     STATUS_STONE = 1,
     STATUS_STONE_LEVEL_UP_M = 2,
-    STATUS_STONE_OVER = 3
+    STATUS_STONE_OVER = 4
 }
 
 /// <summary>

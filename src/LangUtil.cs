@@ -110,8 +110,8 @@ public static class LangUtil
 
         if (Build_Set.cur_language == LANGUAGE_CHOOSE.EN)
         {
-            Lang_All_EN["获得:"] = "Get:";
-            Lang_All_EN["背包"] = "Package";
+            Lang_All_EN.Add("获得:", "Get:");
+            Lang_All_EN.Add("背包", "Package");
         }
         else if (Build_Set.cur_language == LANGUAGE_CHOOSE.CN)
         {

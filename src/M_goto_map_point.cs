@@ -36,6 +36,34 @@ public class M_goto_map_point : MonoBehaviour
     }
     #endregion
     #region 前往目的地
+    /// <summary>
+    /// Refills the pool with areas 0 to 4, draws one and reloads map 1000 there.
+    /// </summary>
+    public static void loadDeepHole1000NewMap()
+    {
+        MyGameGolbal.playerObj.setCurDifficult(1, false);
+        MyGameGolbal.playerObj.setCurMapId(1000, false);
+        //新战斗区域
+        List<int> cur_rooms = new List<int>();
+        cur_rooms.Add(0); cur_rooms.Add(1); cur_rooms.Add(2); cur_rooms.Add(3); cur_rooms.Add(4);
+
+        MyGameGolbal.deepHole100HasBattleAreaIdArr = cur_rooms;
+        // Random.Range with ints excludes the upper bound, so curI is always a valid
+        // index.
+        int curI = UnityEngine.Random.Range(0, MyGameGolbal.deepHole100HasBattleAreaIdArr.Count);
+        int curRandomAreaId = MyGameGolbal.deepHole100HasBattleAreaIdArr[curI];
+        // Remove drops the first equal value; because the ids are unique, each area is
+        // visited once per refill.
+        MyGameGolbal.deepHole100HasBattleAreaIdArr.Remove(curRandomAreaId);
+        // The area enum name is built as "area" plus the id, so every id in the pool needs
+        // a matching Player_in_area_id member, or Enum.Parse throws.
+        MyGameGolbal.playerObj.setCurAreaId((Player_in_area_id)System.Enum.Parse(typeof(Player_in_area_id), "area" + curRandomAreaId), false);
+        MyGameGolbal.playerObj.setCurAreaSavePointId(0, true);
+        MyGameGolbal.isChangeMapIng = true;
+        MyGameGolbal.playerViewJs.loadNewMapReset();
+        MyGameGolbal.mainService.GetComponent<V_GameingMainService>().loadMainMap(1000);
+    }
+
     void go_to_now()
     {
         // In mode 2, goToPos from the inspector is replaced, so it only matters for the other
@@ -47,27 +75,7 @@ public class M_goto_map_point : MonoBehaviour
             // at once, and map 1000 is reloaded; the rest of this method is skipped.
             if (MyGameGolbal.deepHole100HasBattleAreaIdArr.Count == 0)//这层地图没有区域了 加载下一层地图
             {
-                MyGameGolbal.playerObj.setCurDifficult(1, false);
-                MyGameGolbal.playerObj.setCurMapId(1000, false);
-                //新战斗区域
-                List<int> cur_rooms = new List<int>();
-                cur_rooms.Add(0); cur_rooms.Add(1); cur_rooms.Add(2); cur_rooms.Add(3); cur_rooms.Add(4);
-
-                MyGameGolbal.deepHole100HasBattleAreaIdArr = cur_rooms;
-                // Random.Range with ints excludes the upper bound, so curI is always a valid
-                // index.
-                int curI = UnityEngine.Random.Range(0, MyGameGolbal.deepHole100HasBattleAreaIdArr.Count);
-                int curRandomAreaId = MyGameGolbal.deepHole100HasBattleAreaIdArr[curI];
-                // Remove drops the first equal value; because the ids are unique, each area is
-                // visited once per refill.
-                MyGameGolbal.deepHole100HasBattleAreaIdArr.Remove(curRandomAreaId);
-                // The area enum name is built as "area" plus the id, so every id in the pool needs
-                // a matching Player_in_area_id member, or Enum.Parse throws.
-                MyGameGolbal.playerObj.setCurAreaId((Player_in_area_id)System.Enum.Parse(typeof(Player_in_area_id), "area" + curRandomAreaId), false);
-                MyGameGolbal.playerObj.setCurAreaSavePointId(0, true);
-                MyGameGolbal.isChangeMapIng = true;
-                MyGameGolbal.playerViewJs.loadNewMapReset();
-                MyGameGolbal.mainService.GetComponent<V_GameingMainService>().loadMainMap(1000);
+                loadDeepHole1000NewMap();
                 return;
             }
             else

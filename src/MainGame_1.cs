@@ -50,8 +50,6 @@ internal class MainGame_1 : MonoBehaviour
         timeline = GetComponent<Timeline>();
         GDEDataManager.Init("gde_data", needTest: false);
         DOTween.Init(false, true, LogBehaviour.ErrorsOnly);
-        // 暂停菜单保存的语言 (1 中文 2 英文 3 德文，德文未实装)
-        Build_Set.cur_language = SaveUtil.loadGameSet()[3] == "2" ? LANGUAGE_CHOOSE.EN : LANGUAGE_CHOOSE.CN;
         LangUtil.initLang();
 
         Aries_GameDataStatisticalAnalysis._Instince.Login();

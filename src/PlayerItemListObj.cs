@@ -274,15 +274,14 @@ public class PlayerItemListObj
 		}
 
 		/// <summary>
-		/// Returns true for any gold or silver price without checking the balance; only an unknown
-		/// price type returns false.
+		/// Returns false and takes nothing when the balance is short or the price type is unknown.
 		/// </summary>
 		public bool useMoney (int price, int priceType)
 		{
-				if (priceType == (int)Money.GOLD) {
+				if (priceType == (int)Money.GOLD && this.goldCount >= price) {
 						this.useGold (price);
 						return true;
-				} else if (priceType == (int)Money.SILVER) {
+				} else if (priceType == (int)Money.SILVER && this.silverCount >= price) {
 						this.useSilver (price);
 						return true;
 				} else {

@@ -131,9 +131,9 @@ public class UI_SupplyItem : MonoBehaviour {
 			if (cityData.need_food != 0) {
 				if (System.Array.IndexOf (Consts.supplyFoodDict,this.itemBase.Key) >= 0) {
 					int saveResult = SaveUtil.saveSupplyProgress(groupType,curkey,fillPoint,(int)cityData.need_food);
-					// saveResult is divided by the item's point value to turn it back into an item
-					// count, so only the items actually used get removed.
-					delItem(saveResult > 0,curCount,saveResult / this.itemBase.point);
+					// saveResult is turned back into an item count rounded up, so the item that
+					// completes the need is used and taken (points count in whole items).
+					delItem(saveResult > 0,curCount,Mathf.CeilToInt((float)saveResult / this.itemBase.point));
 					isNeed = true;
 				}
 				curkey++;
@@ -141,7 +141,7 @@ public class UI_SupplyItem : MonoBehaviour {
 			if(cityData.need_water != 0 && !isNeed){
 				if (System.Array.IndexOf (Consts.supplyWaterDict,this.itemBase.Key) >= 0) {
 					int saveResult = SaveUtil.saveSupplyProgress(groupType,curkey,fillPoint,(int)cityData.need_water);
-					delItem(saveResult > 0,curCount,saveResult / this.itemBase.point);
+					delItem(saveResult > 0,curCount,Mathf.CeilToInt((float)saveResult / this.itemBase.point));
 					isNeed = true;
 				}
 				curkey++;
@@ -155,11 +155,11 @@ public class UI_SupplyItem : MonoBehaviour {
 						WeaponObj pre_Main_Weapon_Obj = MyGameGolbal.playerObj.weaponListObj.weaponArr[1];
 						if(pre_Main_Weapon_Obj != null){
 							if(pre_Main_Weapon_Obj.itemObj.baseData.subType == this.itemBase.subType){
-								pre_Main_Weapon_Obj.supplyBullet(saveResult / this.itemBase.point,1);
+								pre_Main_Weapon_Obj.supplyBullet(Mathf.CeilToInt((float)saveResult / this.itemBase.point),1);
 							}
 						}
 					}
-					delItem(saveResult > 0,curCount,saveResult / this.itemBase.point);
+					delItem(saveResult > 0,curCount,Mathf.CeilToInt((float)saveResult / this.itemBase.point));
 					isNeed = true;
 				}
 				curkey++;
@@ -172,11 +172,11 @@ public class UI_SupplyItem : MonoBehaviour {
 						WeaponObj pre_Sub_Weapon_Obj = MyGameGolbal.playerObj.weaponListObj.weaponArr[2];
 						if(pre_Sub_Weapon_Obj != null){
 							if(pre_Sub_Weapon_Obj.itemObj.baseData.subType == this.itemBase.subType){
-								pre_Sub_Weapon_Obj.supplyBullet(saveResult / this.itemBase.point,2);
+								pre_Sub_Weapon_Obj.supplyBullet(Mathf.CeilToInt((float)saveResult / this.itemBase.point),2);
 							}
 						}
 					}
-					delItem(saveResult > 0,curCount,saveResult / this.itemBase.point);
+					delItem(saveResult > 0,curCount,Mathf.CeilToInt((float)saveResult / this.itemBase.point));
 					isNeed = true;
 				}
 				curkey++;
@@ -185,7 +185,7 @@ public class UI_SupplyItem : MonoBehaviour {
 			if(cityData.need_hp != 0){
 				if (System.Array.IndexOf (Consts.supplyHpDict,this.itemBase.Key) >= 0) {
 					int saveResult = SaveUtil.saveSupplyProgress(groupType,curkey,fillPoint,(int)cityData.need_hp);
-					delItem(saveResult > 0,curCount,saveResult / this.itemBase.point);
+					delItem(saveResult > 0,curCount,Mathf.CeilToInt((float)saveResult / this.itemBase.point));
 					isNeed = true;
 				}
 				curkey++;
@@ -193,7 +193,7 @@ public class UI_SupplyItem : MonoBehaviour {
 			if(cityData.need_m1 != 0 && !isNeed){
 				if(cityData.m1_key == this.itemBase.Key){
 					int saveResult = SaveUtil.saveSupplyProgress(groupType,curkey,fillPoint,(int)cityData.need_m1);
-					delItem(saveResult > 0,curCount,saveResult / this.itemBase.point);
+					delItem(saveResult > 0,curCount,Mathf.CeilToInt((float)saveResult / this.itemBase.point));
 					isNeed = true;
 				}
 				curkey++;
@@ -201,7 +201,7 @@ public class UI_SupplyItem : MonoBehaviour {
 			if(cityData.need_m2 != 0 && !isNeed){
 				if(cityData.m2_key == this.itemBase.Key){
 					int saveResult = SaveUtil.saveSupplyProgress(groupType,curkey,fillPoint,(int)cityData.need_m2);
-					delItem(saveResult > 0,curCount,saveResult / this.itemBase.point);
+					delItem(saveResult > 0,curCount,Mathf.CeilToInt((float)saveResult / this.itemBase.point));
 					isNeed = true;
 				}
 				curkey++;
@@ -209,7 +209,7 @@ public class UI_SupplyItem : MonoBehaviour {
 			if(cityData.need_m3 != 0 && !isNeed){
 				if(cityData.m3_key == this.itemBase.Key){
 					int saveResult = SaveUtil.saveSupplyProgress(groupType,curkey,fillPoint,(int)cityData.need_m3);
-					delItem(saveResult > 0,curCount,saveResult / this.itemBase.point);
+					delItem(saveResult > 0,curCount,Mathf.CeilToInt((float)saveResult / this.itemBase.point));
 					isNeed = true;
 				}
 				curkey++;

@@ -534,7 +534,6 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
             SaveUtil.SavePlayerScienceList(
                 MyGameGolbal.playerObj.scienceListObj.col_arr);
             MyGameGolbal.playerObj.updateAllCur();
-            MyGameGolbal.playerObj.scienceListObj.updateScienceSkill();
             //更新其他科技其他
             for (int ii = 0; ii < MyGameGolbal.playerObj.scienceListObj.col_arr.Count; ii++)
             {

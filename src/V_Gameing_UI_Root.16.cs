@@ -247,16 +247,9 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
             return;
         }
 
-        // 与重新开始章节相同：第1章从区域1开始（区域0为新手引导）
-        MyGameGolbal.playerObj.setCurDifficult(difficult, false);
-        MyGameGolbal.playerObj.setCurMapId(mapId, false);
-        MyGameGolbal.playerObj.setCurAreaId(mapId == 1 ? Player_in_area_id.area1 : Player_in_area_id.area0, false);
-        MyGameGolbal.playerObj.setCurAreaSavePointId(0, true);
-        chapterCloseBtnClick(null);
-        AudioController.Stop("playerMove1");
-        MyGameGolbal.isChangeMapIng = true;
-        MyGameGolbal.playerViewJs.loadNewMapReset();
-        MyGameGolbal.mainService.GetComponent<V_GameingMainService>().loadMainMap(mapId);
+        // 没有进度时与选择“重头开始”相同
+        MyGameGolbal.gb_cur_choose_type = 2;
+        chooseBtn1Click(null);
     }
 
     public void chapterRushBtnClick(GameObject btn)
@@ -283,11 +276,7 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
             showErrTxt(ClacUtil.getTimeStrBySecond(Math.Abs(skip)) + "后才可再次快速探索", 2f);
             return;
         }
-        if (MyGameGolbal.cur_player_heal < RUSH_NEED_HEAL)
-        {
-            showErrTxt("健康值不足，需要至少" + RUSH_NEED_HEAL + "点，请等待恢复.", 2f);
-            return;
-        }
+        // 健康值在二次确认时检查
         openTwiceOk(4, chapterJs.chapterBase.chapter_id);
     }
 
@@ -303,19 +292,15 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
         curRushChapterBase = MyGameGolbal.last_click_chapter_item_js.chapterBase;
         isRushNowNeting = true;
         showUiLoadingAnim();
-        MyPlayFabUtil.getServerTime(rushNowSucc, rushNowErr);
+        MyPlayFabUtil.getServerTime(rushNowSucc, rushErr);
     }
 
     private void rushNowSucc(GetTimeResult request)
     {
-        isRushNowNeting = false;
-        hideUiLoadingAnim();
-        if (!payRushHeal(request, nextCanRushChapterTimeServer))
+        if (!payRushHeal(request, ref nextCanRushChapterTime, ref nextCanRushChapterTimeServer, Consts.const_rush_chapter_can_use_time_long))
         {
             return;
         }
-        nextCanRushChapterTime = DateTime.Now.AddSeconds(Consts.const_rush_chapter_can_use_time_long);
-        nextCanRushChapterTimeServer = request.Time.AddSeconds(Consts.const_rush_chapter_can_use_time_long);
 
         GDEChapterRootData chapterBase = curRushChapterBase;
         int difficult = chapterBase.difficult;
@@ -366,30 +351,33 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
         openRushResult(1);
     }
 
-    private void rushNowErr(PlayFabError error)
+    // 章节和无尽深渊的快速探索共用：服务器时间获取失败
+    private void rushErr(PlayFabError error)
     {
         isRushNowNeting = false;
+        isRushDeepHole1000NowNeting = false;
         hideUiLoadingAnim();
         showErrTxt("快速探索失败,请确保网络通畅", 3f);
     }
 
     /// <summary>
-    /// 以服务器时间为准验证冷却（改本地时间无法跳过），再扣除快速探索的健康值；不满足时提示并返回false
+    /// 章节和无尽深渊的快速探索共用：以服务器时间为准验证冷却（改本地时间无法跳过），再扣除快速探索的健康值
+    /// （健康值已在快速探索前检查）并开始cdTime秒的冷却；冷却未到时提示并返回false
     /// </summary>
-    private bool payRushHeal(GetTimeResult request, DateTime nextCanRushTimeServer)
+    private bool payRushHeal(GetTimeResult request, ref DateTime nextCanRushTime, ref DateTime nextCanRushTimeServer, int cdTime)
     {
+        isRushNowNeting = false;
+        isRushDeepHole1000NowNeting = false;
+        hideUiLoadingAnim();
         if (DateTime.Compare(request.Time, nextCanRushTimeServer) < 0)
         {
             showErrTxt("快速探索失败,时间验证错误", 3f);
             return false;
         }
-        if (MyGameGolbal.cur_player_heal < RUSH_NEED_HEAL)
-        {
-            showErrTxt("健康值不足，需要至少" + RUSH_NEED_HEAL + "点，请等待恢复.", 2f);
-            return false;
-        }
         MyGameGolbal.cur_player_heal -= RUSH_NEED_HEAL;
         SaveUtil.savePlayerHeal();
+        nextCanRushTime = DateTime.Now.AddSeconds(cdTime);
+        nextCanRushTimeServer = request.Time.AddSeconds(cdTime);
         return true;
     }
 
@@ -442,7 +430,7 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
         }
         for (int i = 0; i < keyList.Count; i++)
         {
-            GDEItemRootData itemBase = new GDEItemRootData(keyList[i]);
+            GDEItemRootData itemBase = ClacUtil.ClacTrueItemBaseData(keyList[i]);
             StringBuilder line = new StringBuilder();
             line.Append("获得: ");
             line.Append(Util.getColorByRarity(itemBase.rarity));
@@ -553,18 +541,23 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
     /// </summary>
     private void checkRushCanUseCD()
     {
-        if (!uiChapterMain.activeSelf || chapter_window_type != 2)
+        if (uiChapterMain.activeSelf && chapter_window_type == 2)
         {
-            return;
+            showRushCD(chapterTimeTxt, nextCanRushChapterTime);
         }
-        double skip = ClacUtil.twoTimeSkipSecond(DateTime.Now, nextCanRushChapterTime);
+    }
+
+    // 章节和无尽深渊的快速探索共用的冷却显示
+    private void showRushCD(UILabel timeTxt, DateTime nextCanRushTime)
+    {
+        double skip = ClacUtil.twoTimeSkipSecond(DateTime.Now, nextCanRushTime);
         if (skip >= 0)
         {
-            chapterTimeTxt.text = "可快速探索";
+            timeTxt.text = "可快速探索";
         }
         else
         {
-            chapterTimeTxt.text = ClacUtil.getTimeStrBySecond(Math.Abs(skip)) + "后可快速探索";
+            timeTxt.text = ClacUtil.getTimeStrBySecond(Math.Abs(skip)) + "后可快速探索";
         }
     }
 
@@ -636,19 +629,7 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
         MyGameGolbal.cur_player_heal -= ENTER_NEED_HEAL;
         SaveUtil.savePlayerHeal();
         deepHole1000CloseBtnClick(null);
-
-        MyGameGolbal.deepHole100HasBattleAreaIdArr = new List<int>() { 0, 1, 2, 3, 4 };
-        int curI = UnityEngine.Random.Range(0, MyGameGolbal.deepHole100HasBattleAreaIdArr.Count);
-        int curRandomAreaId = MyGameGolbal.deepHole100HasBattleAreaIdArr[curI];
-        MyGameGolbal.deepHole100HasBattleAreaIdArr.Remove(curRandomAreaId);
-        MyGameGolbal.playerObj.setCurDifficult(1, false);
-        MyGameGolbal.playerObj.setCurMapId(1000, false);
-        MyGameGolbal.playerObj.setCurAreaId((Player_in_area_id)Enum.Parse(typeof(Player_in_area_id), "area" + curRandomAreaId), false);
-        MyGameGolbal.playerObj.setCurAreaSavePointId(0, true);
-        AudioController.Stop("playerMove1");
-        MyGameGolbal.isChangeMapIng = true;
-        MyGameGolbal.playerViewJs.loadNewMapReset();
-        MyGameGolbal.mainService.GetComponent<V_GameingMainService>().loadMainMap(1000);
+        M_goto_map_point.loadDeepHole1000NewMap();
     }
 
     private void deepHole1000RushBtnClick(GameObject btn)
@@ -681,7 +662,7 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
         }
         isRushDeepHole1000NowNeting = true;
         showUiLoadingAnim();
-        MyPlayFabUtil.getServerTime(rushDeepHole1000Succ, rushDeepHole1000Err);
+        MyPlayFabUtil.getServerTime(rushDeepHole1000Succ, rushErr);
     }
 
     /// <summary>
@@ -689,14 +670,10 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
     /// </summary>
     private void rushDeepHole1000Succ(GetTimeResult request)
     {
-        isRushDeepHole1000NowNeting = false;
-        hideUiLoadingAnim();
-        if (!payRushHeal(request, nextCanRushDeepHole1000TimeServer))
+        if (!payRushHeal(request, ref nextCanRushDeepHole1000Time, ref nextCanRushDeepHole1000TimeServer, Consts.const_rush_deep_hole_1000_can_use_time_long))
         {
             return;
         }
-        nextCanRushDeepHole1000Time = DateTime.Now.AddSeconds(Consts.const_rush_deep_hole_1000_can_use_time_long);
-        nextCanRushDeepHole1000TimeServer = request.Time.AddSeconds(Consts.const_rush_deep_hole_1000_can_use_time_long);
 
         int floorCount = MyGameGolbal.playerObj.getCurDeepHole1000ProcessId() - 1;
         GDECurAreaSetRootData areaSet = new GDECurAreaSetRootData("deep_hole_1000_area_set");
@@ -722,30 +699,14 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
         checkDeepHole1000RushCanUseCD();
     }
 
-    private void rushDeepHole1000Err(PlayFabError error)
-    {
-        isRushDeepHole1000NowNeting = false;
-        hideUiLoadingAnim();
-        showErrTxt("快速探索失败,请确保网络通畅", 3f);
-    }
-
     /// <summary>
     /// 无尽深渊快速探索冷却显示（每0.5秒）；服务器时间在快速探索时再验证
     /// </summary>
     private void checkDeepHole1000RushCanUseCD()
     {
-        if (!uiDeepHole1000Main.activeSelf)
+        if (uiDeepHole1000Main.activeSelf)
         {
-            return;
-        }
-        double skip = ClacUtil.twoTimeSkipSecond(DateTime.Now, nextCanRushDeepHole1000Time);
-        if (skip >= 0)
-        {
-            deepHole1000TimeTxt.text = "可快速探索";
-        }
-        else
-        {
-            deepHole1000TimeTxt.text = ClacUtil.getTimeStrBySecond(Math.Abs(skip)) + "后可快速探索";
+            showRushCD(deepHole1000TimeTxt, nextCanRushDeepHole1000Time);
         }
     }
     #endregion
@@ -985,15 +946,6 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
             return;
         }
         AudioController.Play("ui_click");
-        if (MyPlayFabUtil.isTest)
-        {
-            // 测试模式不连接服务器，不会有回调，直接保存
-            MyGameGolbal.playerObj.playerName = newName;
-            SaveUtil.saveName();
-            closeRename(null);
-            openMyBaseCityInfo(true);
-            return;
-        }
         // 服务器确认名字可用后（updateDisplayNameSucc）才保存名字并关闭窗口
         showUiLoadingAnim();
         MyPlayFabUtil.updateDisplayName(newName);

@@ -10,6 +10,7 @@ using Xunit;
 public class BagTests : GameTest
 {
     static List<CollectObj> Items { get { return P.itemListObj.itemList; } }
+    static List<CollectObj> Stones { get { return Items.Where(i => i.baseData.type == (int)BagItemType.STONE).ToList(); } }
 
     static List<UI_BagItem> Rows()
     {
@@ -87,7 +88,7 @@ public class BagTests : GameTest
     {
         EnterGame();
         Pick("hp1", 2); Pick("food1"); Pick("water1");
-        P.changeHp(-50); P.changeFood(-50); P.changeWater(-50);
+        P.changeHp(-30); P.changeFood(-50); P.changeWater(-50); // hp from the 80 the tutorial leaves
         Row("hp1"); Use();
         Assert.Equal(70, (int)P.curHp);
         Assert.Equal(1, (int)Items.First(i => i.data_key == "hp1").count);
@@ -97,7 +98,7 @@ public class BagTests : GameTest
         Assert.Equal(75, (int)P.curWater);
         Assert.DoesNotContain(Items, i => i.data_key == "food1" || i.data_key == "water1");
         RestartAndEnter();
-        Assert.Equal(new[] { "hp1*1" }, Items.Select(i => i.data_key + "*" + i.count));
+        Assert.Equal(new[] { "hp1*1" }, Items.Where(i => i.baseData.type != (int)ItemType.WEAPON).Select(i => i.data_key + "*" + i.count));
     }
 
     [Fact]
@@ -105,6 +106,7 @@ public class BagTests : GameTest
     {
         EnterGame();
         Pick("hp1", 2);
+        P.changeHp((int)P.maxHp);
         Row("hp1"); Use();
         Assert.Equal(2, (int)Items[0].count);
     }
@@ -134,7 +136,7 @@ public class BagTests : GameTest
         Assert.Same(Items[0], P.Q_item);
         RestartAndEnter();
         Assert.Equal("hp1", (string)P.Q_item.data_key);
-        P.changeHp(-50);
+        P.changeHp(-30);
         Ui.UI_Q.GetComponent<UI_KEY>().CUR_KEY = "Q";
         Click(Ui.UI_Q, 0.1f);
         Assert.Equal(2, (int)P.Q_item.count);
@@ -249,18 +251,40 @@ public class BagTests : GameTest
         Assert.True(Ui.stone_level_up_Main.activeSelf);
         Assert.True(GameHost.Click("stone_level_up_one_key_btn"));
         Assert.True(GameHost.Click("stone_level_up_btn"));   // four: refused
-        Assert.Equal(4, Items.Count);
+        Assert.Equal(4, Stones.Count);
         Pick("stone1_0_1");
         Assert.True(GameHost.Click("stone_level_up_one_key_btn"));
         Assert.True(GameHost.Click("stone_level_up_btn"));
-        Assert.Equal(new[] { "stone1_0_2" }, Items.Select(i => (string)i.data_key));
-        Assert.Equal(2, Items[0].baseData.rarity);
+        Assert.Equal(new[] { "stone1_0_2" }, Stones.Select(i => (string)i.data_key));
+        Assert.Equal(2, Stones[0].baseData.rarity);
+    }
+
+    [Fact]
+    public void FiveMixedModsMergeIntoAStoneThatOutlivesARestart()
+    {
+        EnterGame();
+        P.setCurMapId(999, true);
+        RestartAndEnter();
+        Talk(m_can_talk_type.system_use, System_Name_All.stone_level_up);
+        for (int round = 1; round <= 3; round++)   // no kind three times: the merge rolls any of its 16 kinds
+        {
+            foreach (string key in new[] { "stone1_0_1", "stone1_0_1", "stone2_0_1", "stone2_0_1", "stone3_0_1" }) Pick(key);
+            Assert.True(GameHost.Click("stone_level_up_one_key_btn"));
+            Assert.True(GameHost.Click("stone_level_up_btn"));
+            Assert.Equal(round, Stones.Count);
+        }
+        Assert.All(Stones, s => Assert.Equal(new[] { 2, 2 }, new[] { s.baseData.rarity, s.myStoneBase.level }));
+        string[] merged = Stones.Select(s => (string)s.data_key + "/" + s.myStoneBase.Key).ToArray();
+        RestartAndEnter();
+        Assert.Equal(merged, Stones.Select(s => (string)s.data_key + "/" + s.myStoneBase.Key));
     }
 
     [Fact]
     public void PetIsChosenAndSoldForSilver()
     {
         EnterGame();
+        SaveUtil.SetOneSysIsOpen(System_Name_All.pet, 1); // the pets that story 2's dog opened
+        RestartAndEnter();
         CollectObj dog = Pick("pet1_0_1"), dog2 = Pick("pet1_0_1");
         Assert.True(GameHost.Click("UI_PET_BTN"));
         UI_PetItem row = Object.FindObjectsOfType<UI_PetItem>().First(r => r.collectObj == dog);

@@ -53,22 +53,21 @@ public class BaseTests : GameTest
     public void RepairOpensAFacilityAndTheMotorbikeUpgradesUpToTheShelterLevel()
     {
         EnterMap(999);
-        Give("material3", 20); Give("material6", 2); Give("material4", 10);
+        Give("material3", 25); Give("material6", 2); Give("material4", 10);
         Talk(m_can_talk_type.system_repair, System_Name_All.science);
         Assert.True(Ui.makeSysMain.activeSelf);
         Click(Ui.makeSysUseBtn);
         Assert.True(SaveUtil.GetOneSysIsOpen(System_Name_All.science));
-        Assert.Equal(15, Count("material3"));
-        Talk(m_can_talk_type.system_use, System_Name_All.motor);
-        Click(Ui.motorLevelUpBtn);
+        Assert.Equal(20, Count("material3"));
+        Talk(m_can_talk_type.system_repair, System_Name_All.motor);
         Click(Ui.makeSysUseBtn);
         Assert.Equal(1, SaveUtil.GetOneSysLevel(System_Name_All.motor));
-        Assert.Equal(10, Count("material3"));
+        Assert.Equal(12, Count("material3"));
         Talk(m_can_talk_type.system_use, System_Name_All.motor);
         Click(Ui.motorLevelUpBtn);
         Click(Ui.makeSysUseBtn); // level 2 needs a level 2 shelter
         Assert.Equal(1, SaveUtil.GetOneSysLevel(System_Name_All.motor));
-        Assert.Equal(10, Count("material3"));
+        Assert.Equal(12, Count("material3"));
     }
 
     [Fact]
@@ -128,18 +127,41 @@ public class BaseTests : GameTest
         Assert.Equal("", SaveUtil.getWorkScience());
     }
 
+    /// <summary>A supply window: on each of its two tabs, every row whose item is in the bag gets its batch
+    /// button clicked five times (more than any need here takes); then the window is closed.</summary>
+    static void HandIn(System_Name_All window, int otherTab)
+    {
+        Talk(m_can_talk_type.system_use, window);
+        for (int tab = 0; tab < 2; tab++)
+        {
+            foreach (UI_SupplyItem row in Object.FindObjectsOfType<UI_SupplyItem>().Where(r => Count(r.itemBase.Key) > 0))
+                for (int i = 0; i < 5; i++) Click(row.supply_5_Btn, 0.1f);
+            if (tab == 0) Click(Ui.SUPPLY_TAB_ARR[otherTab], 0.1f);
+        }
+        Click(Ui.supply_close_btn);
+    }
+
     [Fact]
     public void ShelterUpgradeStartsWhenSuppliedGoesOnAfterARestartAndEnds()
     {
         EnterMap(999);
         P.playerName = "Tester"; SaveUtil.saveName();
+        // level 1 needs 200 food, 200 water, 50 of each ammo; 150 medicine, 10 wood, 5 iron, 2 parts
+        Give("food1", 8); Give("water1", 8); Give("bullet1", 50); Give("bullet2", 50);
+        Give("hp1", 8); Give("material1", 10); Give("material3", 5); Give("material4", 2);
+        HandIn(System_Name_All.supply_group_1, 3); // food and water, then the ammo tab
+        Assert.Equal(new[] { 200, 200, 50, 50 }, SaveUtil.getSupplyGroupPro(1));
         Talk(m_can_talk_type.system_use, System_Name_All.baseCiryInfo);
         Assert.True(Ui.baseCityInfoMain.activeSelf);
         Click(Ui.baseCityInfoUpBtn);
-        Click(Ui.baseCityLevelUpBtn); // nothing handed in yet
+        Click(Ui.baseCityLevelUpBtn); // the medicine and materials are not in yet
         Assert.False(Ui.is_baseCity_levelUp_ing);
-        int[][] need = { new[] { 200, 200, 50, 50 }, new[] { 150, 10, 5, 2 } };
-        for (int g = 0; g < 2; g++) for (int n = 0; n < 4; n++) SaveUtil.saveSupplyProgress(g + 1, n, need[g][n], need[g][n]);
+        Click(Ui.baseCityLevelUpCloseBtn); Click(Ui.baseCityInfoCloseBtn);
+        HandIn(System_Name_All.supply_group_2, 1); // medicine, then the materials tab
+        Assert.Equal(new[] { 150, 10, 5, 2 }, SaveUtil.getSupplyGroupPro(2));
+        Assert.Equal(0, new[] { "bullet1", "bullet2", "material1", "material3", "material4" }.Sum(Count));
+        Talk(m_can_talk_type.system_use, System_Name_All.baseCiryInfo);
+        Click(Ui.baseCityInfoUpBtn);
         Click(Ui.baseCityLevelUpBtn);
         Assert.True(Ui.is_baseCity_levelUp_ing);
         Restart();

@@ -1,6 +1,7 @@
 // Issue 4: the menus written this session (V_Gameing_UI_Root.16.cs), each opened from its button or
 // talk point and driven through its own buttons.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -45,7 +46,8 @@ public class MenuTests : GameTest
         Talk(m_can_talk_type.system_use, System_Name_All.motor);
         UIEventListener.Click(Object.FindObjectsOfType<UI_ChapterItem>().Single(r => r.chapterBase.Key == "chapter_1_1").gameObject);
         Assert.Equal("快速探索消耗20点健康值", Ui.chapterInfoTip.text);
-        RushAndRead(Ui.chapterRushBtn, "快速探索报告");
+        List<string> gained = RushAndRead(Ui.chapterRushBtn, "快速探索报告");
+        Assert.Contains(gained, k => new GameDataEditor.GDEItemRootData(k).pb_key == null); // rarity-derived keys (pants_3_2, shose_2_2) are named too
         Click(Ui.chapter_close_btn);
 
         P.setCurDifficultProcessId(2, true);
@@ -56,10 +58,11 @@ public class MenuTests : GameTest
     }
 
     // rush, confirm, the server's answer: 20 health paid, every reported item in the bag, all lines shown; then the cooldown refuses
-    static void RushAndRead(GameObject rushBtn, string title)
+    static List<string> RushAndRead(GameObject rushBtn, string title)
     {
         int heal = (int)MyGameGolbal.cur_player_heal;
-        var before = Bag.itemList.Select(i => (string)i.data_key).Distinct().ToDictionary(k => k, k => Bag.getItemCount(k));
+        Func<string, int> count = k => Bag.itemList.Where(i => i.data_key == k).Sum(i => (int)i.count); // equipment is not stacked
+        var before = Bag.itemList.Select(i => (string)i.data_key).Distinct().ToDictionary(k => k, count);
         UIEventListener.Click(rushBtn);
         Assert.True(Ui.twiceOkBg.activeSelf);
         UIEventListener.Click(Ui.twiceOkBtn);
@@ -69,15 +72,20 @@ public class MenuTests : GameTest
         Assert.Equal(title, Ui.uiRushResulTitleLabel.text);
         string text = Ui.uiRushChapterResultLabel.text;
         Assert.Contains("消耗健康值: 20", text);
-        var gained = Bag.itemList.Select(i => (string)i.data_key).Distinct().Where(k => Bag.getItemCount(k) > (before.TryGetValue(k, out int n) ? n : 0)).ToList();
+        var gained = Bag.itemList.Select(i => (string)i.data_key).Distinct().Where(k => count(k) > (before.TryGetValue(k, out int n) ? n : 0)).ToList();
         Assert.NotEmpty(gained);
         foreach (string k in gained)
-            Assert.Contains(LangUtil.getTrue(new GameDataEditor.GDEItemRootData(k), 1) + " x" + (Bag.getItemCount(k) - (before.TryGetValue(k, out int n) ? n : 0)) + "[-]", text);
+        {
+            string name = LangUtil.getTrue(Bag.getItem(k).baseData, 1); // as the bag names it (clothes_1_2: 上衣)
+            Assert.NotEmpty(name);
+            Assert.Contains("获得: " + Util.getColorByRarity(Bag.getItem(k).baseData.rarity) + name + " x" + (count(k) - (before.TryGetValue(k, out int n) ? n : 0)) + "[-]", text);
+        }
         Assert.Equal(gained.Count, text.Split('\n').Count(l => l.StartsWith("获得: ")));
         UIEventListener.Click(Ui.rush_chapter_result_close_btn);
         UIEventListener.Click(rushBtn);
         Assert.EndsWith("后才可再次快速探索", Err);
         Assert.Equal(heal - 20, (int)MyGameGolbal.cur_player_heal);
+        return gained;
     }
 
     [Fact]

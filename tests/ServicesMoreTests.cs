@@ -34,6 +34,15 @@ public class ServicesMoreTests : GameTest
         Assert.Equal((1000 - row.shopItemObj.price) + "硬币", Ui.tripShopSilverCountLbl.text);
         Assert.True(row.hasBuyLbl.activeSelf);
         Assert.False(row.buyBtn.activeSelf);
+
+        UI_TripShopItem goldRow = Object.FindObjectsOfType<UI_TripShopItem>().First(r => r.shopItemObj.priceType == 1);
+        had = Bag.getItemCount(goldRow.shopItemObj.keyStr);
+        Give("other2", goldRow.shopItemObj.price - 2);
+        UIEventListener.Click(goldRow.buyBtn); // 2 gold short: refused, nothing changes
+        Assert.Equal(goldRow.shopItemObj.price - 2, (int)Bag.goldCount);
+        Assert.Equal(had, Bag.getItemCount(goldRow.shopItemObj.keyStr));
+        Assert.False(goldRow.shopItemObj.hasBuy);
+        Assert.True(goldRow.buyBtn.activeSelf);
     }
 
     [Fact]

@@ -12,12 +12,18 @@ public class ServicesTests : GameTest
     public void ShopSellsOnceForSilverKeepsThatAndRefreshesWhenItsTimeIsUp()
     {
         EnterMap(999);
-        Give("other3", 1000);
         Talk(m_can_talk_type.system_use, System_Name_All.shop);
         Assert.True(Ui.uiShopMain.activeSelf);
         UI_ShopItem row = Object.FindObjectsOfType<UI_ShopItem>().First(r => r.shopItemObj.priceType == 2);
         string key = row.shopItemObj.keyStr;
         int had = Bag.getItemCount(key);
+        Give("other3", row.shopItemObj.price - 5);
+        UIEventListener.Click(row.buyBtn); // 5 short: refused, nothing changes
+        Assert.Equal(row.shopItemObj.price - 5, (int)Bag.silverCount);
+        Assert.Equal(had, Bag.getItemCount(key));
+        Assert.False(row.shopItemObj.hasBuy);
+        Assert.NotEqual("购买成功", Alert);
+        Give("other3", 1005 - row.shopItemObj.price);
         UIEventListener.Click(row.buyBtn);
         UIEventListener.Click(row.buyBtn); // the second tap is refused: bought already
         Assert.Equal(1000 - row.shopItemObj.price, (int)Bag.silverCount);
@@ -32,6 +38,60 @@ public class ServicesTests : GameTest
         EnterGame();
         Assert.NotEmpty(MyGameGolbal.sysObj.shopService.curShopList);
         Assert.DoesNotContain(MyGameGolbal.sysObj.shopService.curShopList, s => s.hasBuy);
+    }
+
+    [Fact]
+    public void FinishedResearchCountsItsBonusOnce()
+    {
+        EnterMap(999);
+        SaveUtil.SetOneSysIsOpen(System_Name_All.science, 1);
+        Give("material1", 4); Give("material3", 2); Give("other8", 1);
+        Talk(m_can_talk_type.system_use, System_Name_All.science);
+        Click(P.scienceListObj.col_arr["col2"][0].scienceItemJs.gameObject); // 高效实验: research time -0.02 a level
+        Click(Ui.science_up_btn);
+        Click(Ui.science_spped_up_btn);
+        Click(Object.FindObjectsOfType<UI_TimerItem>().First(r => r.gameObject.activeInHierarchy).use_one_btn); // an hour off
+        GameHost.Wait(2f);
+        Assert.Equal(1, (int)P.scienceListObj.col_arr["col2"][0].curLevel);
+        Assert.Equal(0.02f, (float)P.curDownScienceWorkTimeRate, 4);
+        Click(P.scienceListObj.col_arr["col0"][0].scienceItemJs.gameObject); // a 300 s research
+        Assert.Equal("研发用时:   00:04:54", Ui.science_info_time_txt.text);
+        Click(Ui.science_up_btn);
+        double left = (ClacUtil.strToTime(SaveUtil.getWorkScience().Split('|')[1]) - DateTime.Now).TotalSeconds;
+        Assert.InRange(left, 290, 294);
+    }
+
+    [Fact]
+    public void SupplyThatCompletesANeedTakesTheLastItemWhole()
+    {
+        EnterMap(999);
+        Give("hp2", 4); // 急救包, 45 points each; the medicine need is 150
+        Talk(m_can_talk_type.system_use, System_Name_All.supply_group_2);
+        UI_SupplyItem kit = Object.FindObjectsOfType<UI_SupplyItem>().First(r => r.itemBase.Key == "hp2");
+        for (int i = 0; i < 3; i++) Click(kit.supply_1_Btn);
+        Assert.Equal(135, SaveUtil.getSupplyGroupPro(2)[0]);
+        Assert.Equal(1, Bag.getItemCount("hp2"));
+        Click(kit.supply_1_Btn); // 15 points fill the need: the kit is used
+        Assert.Equal(150, SaveUtil.getSupplyGroupPro(2)[0]);
+        Assert.Equal(0, Bag.getItemCount("hp2"));
+        Assert.Equal("拥有: 0", kit.item_count.text);
+    }
+
+    [Fact]
+    public void StoneBenchSlotChoosesTheGemItsListPreselects()
+    {
+        EnterMap(999);
+        Give("stone1_0_1", 1);
+        Talk(m_can_talk_type.system_use, System_Name_All.stone_level_up);
+        Assert.True(Ui.stone_level_up_Main.activeSelf);
+        UIEventListener.Click(Ui.stoneListCloseBtn); // a gem list still open is closed first
+        Click(Ui.stone_level_up_rarity_arr[0].gameObject, 0.1f); // the empty first slot opens the gem list
+        Assert.True(Ui.stoneListMain.activeSelf);
+        Assert.Equal("选择", Ui.stoneBtnTxt.text);
+        Click(Ui.stoneBtn, 0.1f);
+        Assert.Equal("攻击配件", Ui.stone_level_up_name_arr[0].text);
+        Assert.True(Ui.stone_level_up_icon_arr[0].gameObject.activeSelf);
+        Assert.False(Ui.stoneListMain.activeSelf);
     }
 
     [Fact]
@@ -62,9 +122,11 @@ public class ServicesTests : GameTest
     public void DiaryFoundOnTheWayIsReadPageByPage()
     {
         EnterGame();
+        SaveUtil.SetOneSysIsOpen(System_Name_All.diary, 1); // the diary that story 21 gave
+        RestartAndEnter();
         Talk(m_can_talk_type.get_diary_book, System_Name_All.diary, false, t => { t.story_id = 101; t.lifeCanShowOnceKey = "diary_101"; });
         Assert.Equal("101", SaveUtil.getUnlockDiary());
-        UIEventListener.Click(Ui.btnDiary);
+        Assert.True(UIEventListener.Click(Ui.btnDiary));
         Assert.True(Ui.uiDiaryMain.activeSelf);
         Assert.Equal("9-1", Ui.diary_papes_txt.text);
         string page1 = Ui.diary_txt.text;
@@ -118,7 +180,7 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void PauseSettingsAreKeptAndTheLanguageTakesEffectAtTheNextStart()
+    public void PauseSettingsAreKeptAndTheLanguageIsSavedButNotBuilt()
     {
         EnterGame();
         Assert.True(GameHost.Click("UI_PAUSE"));
@@ -126,6 +188,8 @@ public class ServicesTests : GameTest
         Assert.Equal(0f, Time.timeScale);
         UIEventListener.Click(Ui.uiPauseMusicCloseBtn);
         UIEventListener.Click(Ui.uiPauseLangBtn); // 中文 -> 英文
+        Assert.Equal("已切换至英文版（未实装）", Alert);
+        Assert.True(Ui.uiPauseLangVal2.activeSelf);
         UIEventListener.Click(Ui.uiPauseHelpBtn);
         Assert.True(Ui.uiPauseHelpBg.activeSelf);
         UIEventListener.Click(Ui.uiPauseCloseBtn);
@@ -137,8 +201,16 @@ public class ServicesTests : GameTest
         EnterGame();
         Assert.False(Ui.isOpenMusic);
         Assert.Equal(2, Ui.curLangSet);
-        Assert.Equal(LANGUAGE_CHOOSE.EN, Build_Set.cur_language);
-        Assert.Equal("Bandage", LangUtil.getTrue(new GameDataEditor.GDEItemRootData("hp1"), 1));
+        Assert.True(Ui.uiPauseLangVal2.activeSelf);
+        Assert.Equal(LANGUAGE_CHOOSE.CN, Build_Set.cur_language); // not built: the game stays Chinese
+        Assert.Equal("绷带", LangUtil.getTrue(new GameDataEditor.GDEItemRootData("hp1"), 1));
+        Assert.Equal("购买成功", LangUtil.getStr("购买成功"));
+        Assert.True(GameHost.Click("UI_PAUSE"));
+        UIEventListener.Click(Ui.uiPauseLangBtn); // 英文 -> 德文
+        Assert.Equal("已切换至德文版（未实装）", Alert);
+        UIEventListener.Click(Ui.uiPauseLangBtn); // 德文 -> 中文
+        Assert.Equal("已切换至中文版", Alert);
+        Assert.Equal(LANGUAGE_CHOOSE.CN, Build_Set.cur_language);
     }
 
     [Fact]

@@ -28,10 +28,11 @@ public class SessionTests : GameTest
         GameHost.Wait(GameHost.FrameTime);
     }
 
-    static void EnterArmed()
+    /// <summary>A button of the pause menu, opened first if it is closed.</summary>
+    static bool Pause(string button)
     {
-        EnterGame();
-        Give("near1_1_1", 1); // the start area hands the player a knife
+        if (!Ui.uiPauseMain.activeSelf) Assert.True(GameHost.Click("UI_PAUSE"));
+        return GameHost.Click(button);
     }
 
     static void Go(string scene, int wait = 3)
@@ -44,7 +45,7 @@ public class SessionTests : GameTest
     [Fact]
     public void TitleLogsInAndEntersWithTheSavedPlayer()
     {
-        EnterArmed();
+        EnterGame();
         P.setCurAreaId(Player_in_area_id.area1);
         P.getExp(150);
         Restart();
@@ -77,7 +78,7 @@ public class SessionTests : GameTest
     [Fact]
     public void NextMapOrShelterCostsHealth()
     {
-        EnterArmed();
+        EnterGame();
         Ui.goToMap(999); // the first visit opens the shelter; from then on chapters cost health
         Go("chapter_999");
         Assert.True(P.isOpenBaseCity);
@@ -110,7 +111,7 @@ public class SessionTests : GameTest
     [Fact]
     public void AreaEntryAndSavePointAreSaved()
     {
-        EnterArmed();
+        EnterGame();
         Touch(MyGameGolbal.curVMapService_Main.reliveArea[2]);
         Assert.Equal(Player_in_area_id.area2, P.getCurAreaId());
         GameObject point = InChapter("savePoint", typeof(BoxCollider2D), typeof(SavePoint));
@@ -129,11 +130,11 @@ public class SessionTests : GameTest
     [Fact]
     public void PauseMenuRestartsGoesToShelterOrCampAndExits()
     {
-        EnterArmed();
+        EnterGame();
         Touch(MyGameGolbal.curVMapService_Main.reliveArea[3]);
-        Assert.True(GameHost.Click("uiPauseGoToBaseCityBtn"));
+        Assert.True(Pause("uiPauseGoToBaseCityBtn"));
         Assert.Equal("你还未抵达避难所，无法前往(通过第7章抵达)。", Label("alertTxt"));
-        Assert.True(GameHost.Click("uiPauseRestartChapterBtn2"));
+        Assert.True(Pause("uiPauseRestartChapterBtn2"));
         Assert.True(GameHost.Click("twiceOkBtn"));
         Go("chapter_1");
         Assert.Equal(Player_in_area_id.area2, P.getCurAreaId());
@@ -142,14 +143,14 @@ public class SessionTests : GameTest
         Go("chapter_998");
         Ui.goToMap(999); // opens the shelter
         Go("chapter_999");
-        Assert.True(GameHost.Click("uiPauseGoToCampBtn"));
+        Assert.True(Pause("uiPauseGoToCampBtn"));
         Assert.True(GameHost.Click("twiceOkBtn"));
         Go("chapter_998");
-        Assert.True(GameHost.Click("uiPauseGoToBaseCityBtn"));
+        Assert.True(Pause("uiPauseGoToBaseCityBtn"));
         Assert.True(GameHost.Click("twiceOkBtn"));
         Go("chapter_999");
         Assert.Equal(999, P.getCurMapId());
-        Assert.True(GameHost.Click("uiPauseExitGameBtn"));
+        Assert.True(Pause("uiPauseExitGameBtn"));
         Assert.False(GameHost.quit);
         Assert.True(GameHost.Click("twiceOkBtn"));
         Assert.True(GameHost.quit);
@@ -158,7 +159,7 @@ public class SessionTests : GameTest
     [Fact]
     public void StarvingToDeathRevivesAtTheAreaReached()
     {
-        EnterArmed();
+        EnterGame();
         Touch(MyGameGolbal.curVMapService_Main.reliveArea[2]);
         GameObject area2 = MyGameGolbal.curVMapService_Main.reliveArea[2];
         Vector3 relive = area2.transform.Find("relivePoint").position = new Vector3(40f, -12f, 0f);

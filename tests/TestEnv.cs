@@ -40,6 +40,7 @@ public abstract class GameTest : IDisposable
     protected static void Restart()
     {
         string file = PlayerPrefs.filePath;
+        NoErrors();
         FrameLoop.Reset();
         FreshStatics();
         PlayerPrefs.filePath = file;
@@ -98,7 +99,7 @@ public abstract class GameTest : IDisposable
         GameHost.Open(go);
         GameHost.Wait(0.1f);
         go.SendMessage("OnTriggerEnter2D", PlayerBox);
-        if (press) Click(Ui.btnTalk); else GameHost.Wait(0.5f);
+        if (press) Click(sys == System_Name_All.mp3_player ? Ui.btnMusic : Ui.btnTalk); else GameHost.Wait(0.5f);
         return talk;
     }
 
@@ -144,8 +145,15 @@ public abstract class GameTest : IDisposable
         return v;
     }
 
+    /// <summary>The game logged no exception while it ran.</summary>
+    static void NoErrors()
+    {
+        Assert.True(FrameLoop.errors.Count == 0, string.Join("\n", FrameLoop.errors));
+    }
+
     public void Dispose()
     {
-        FrameLoop.Reset();
+        try { NoErrors(); }
+        finally { FrameLoop.Reset(); }
     }
 }

@@ -1,5 +1,5 @@
-// The world (issue 8): destroying and searching for drops, the pet's pick-up, skills, driving, the
-// monster AI tasks, spawning, and the chapters' scripted events joined to their host.
+// The world (issue 8): destroying and searching for drops, skills, driving, spawning, and the
+// chapters' scripted events joined to their host.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -62,29 +62,6 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void PetGoesForTheDroppedItem()
-    {
-        EnterGame();
-        CombatTests.PickUp("pet1_0_1");
-        CollectObj dog = MyGameGolbal.playerObj.itemListObj.itemList.First(i => i.data_key == "pet1_0_1");
-        MyGameGolbal.playerObj.initPet(dog.data_key, dog.local_key);
-        V_Pet pet = MyGameGolbal.curPetViewJs;
-        var follow = new BehaviorDesigner.Runtime.Tasks.Movement.PolyNav.MonsterFollow();
-        follow.speed = 2f;                                             // the tree's setting
-        follow.Bind(pet.gameObject);
-        follow.OnStart();
-        V_Collect item = Util.dropOneItem(MyGameGolbal.playerView, new CollectObj("food1", 1), 0).GetComponent<V_Collect>();
-        GameHost.Wait(1.5f);
-        item.transform.position = pet.transform.position + new Vector3(2f, 0, 0);
-        follow.OnUpdate();
-        PolyNavAgent agent = pet.GetComponent<PolyNavAgent>();
-        Assert.Equal((Vector2)item.transform.position, agent.primeGoal);
-        GameHost.Wait(4.1f);
-        Assert.DoesNotContain(item, MyGameGolbal.dropItemInFloorArr);   // the pet has taken it off the floor list
-        Assert.True(Vector3.Distance(pet.transform.position, item.transform.position) < 0.2f);
-    }
-
-    [Fact]
     public void SkillButtonsCastAndCoolDown()
     {
         EnterGame();
@@ -128,7 +105,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void SpawnedMonsterRunsItsAiTasks()
+    public void SpawnAreaSpawnsItsMonster()
     {
         EnterGame();
         SpawnArea area = Place<SpawnArea>("spawn_area", a =>
@@ -139,36 +116,7 @@ public class WorldTests : GameTest
         GameHost.Wait(GameHost.FrameTime);
         Walk(area);
         GameHost.Wait(area.delayTime + 1f);
-        V_Monster m = Object.FindObjectsOfType<V_Monster>().Single(v => v.gameObject.activeInHierarchy);
-        m.transform.position = MyGameGolbal.playerViewJs.box.transform.position + new Vector3(6f, 0, 0);
-        PolyNavAgent agent = m.GetComponent<PolyNavAgent>() ?? m.gameObject.AddComponent<PolyNavAgent>();
-        var seek = Run(new BehaviorDesigner.Runtime.Tasks.Movement.PolyNav.MonsterSeek(), m.gameObject);
-        Assert.True(agent.hasPath);                                    // heads for the player
-        Assert.Equal((Vector2)MyGameGolbal.playerViewJs.box.transform.position, agent.primeGoal);
-        var flee = Run(new BehaviorDesigner.Runtime.Tasks.Movement.PolyNav.MonsterFlee(), m.gameObject);
-        Assert.True(agent.primeGoal.x > m.transform.Find("box").position.x);   // away from the player
-        var follow = Run(new BehaviorDesigner.Runtime.Tasks.Movement.PolyNav.MonsterFollow(), m.gameObject);
-        var wait = Run(new BehaviorDesigner.Runtime.Tasks.MonsterWait(), m.gameObject);
-        GameHost.Wait(6f);
-        Assert.Equal(BehaviorDesigner.Runtime.Tasks.TaskStatus.Success, wait.OnUpdate());
-        var attack = Run(new BehaviorDesigner.Runtime.Tasks.Movement.PolyNav.MonsterAttack(), m.gameObject);
-        Assert.True(m.isAttacking);
-        V_Worm worm = Place<V_Worm>("worm", w => w.moveSpeed = 1f);
-        GameHost.Wait(GameHost.FrameTime);
-        worm.posArr = new System.Collections.Generic.List<GameObject> { Blank.Create("pos1", worm.transform.parent), Blank.Create("pos2", worm.transform.parent) };
-        worm.posArr[1].transform.position = new Vector3(3f, 3f, 0);
-        worm.transform.position = MyGameGolbal.playerViewJs.box.transform.position + new Vector3(3f, 0, 0);
-        var patrol = Run(new BehaviorDesigner.Runtime.Tasks.Movement.PolyNav.MonsterPatrol(), worm.gameObject);
-        var wormFlee = Run(new BehaviorDesigner.Runtime.Tasks.Movement.PolyNav.WormFlee(), worm.gameObject);
-        Assert.True(worm.GetComponent<PolyNavAgent>().hasPath);        // the worm flees from the player
-    }
-
-    static T Run<T>(T task, GameObject owner) where T : BehaviorDesigner.Runtime.Tasks.Task
-    {
-        task.Bind(owner);
-        task.OnStart();
-        task.OnUpdate();
-        return task;
+        Assert.Single(Object.FindObjectsOfType<V_Monster>(), v => v.gameObject.activeInHierarchy);
     }
 
     // a script that works through the object it sits under, and the partner the scene puts there

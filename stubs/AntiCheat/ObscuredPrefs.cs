@@ -14,7 +14,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         public static void SetString(string key, string value) { PlayerPrefs.SetString(key, value); }
         public static string GetString(string key) { return PlayerPrefs.GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { return PlayerPrefs.GetString(key, defaultValue); }
 
         public static void SetLong(string key, long value)
         {

@@ -58,7 +58,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public int CompareTo(ObscuredInt other) { return Decrypt().CompareTo(other.Decrypt()); }
 
         public override string ToString() { return Decrypt().ToString(); }
-        public string ToString(string format) { return Decrypt().ToString(format); }
         public string ToString(string format, IFormatProvider provider) { return Decrypt().ToString(format, provider); }
     }
 
@@ -82,9 +81,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static implicit operator ObscuredFloat(float value) { return new ObscuredFloat(value); }
         public static implicit operator float(ObscuredFloat value) { return value.Decrypt(); }
 
-        public static ObscuredFloat operator ++(ObscuredFloat value) { return new ObscuredFloat(value.Decrypt() + 1f); }
-        public static ObscuredFloat operator --(ObscuredFloat value) { return new ObscuredFloat(value.Decrypt() - 1f); }
-
         public static bool operator ==(ObscuredFloat a, ObscuredFloat b) { return a.Decrypt() == b.Decrypt(); }
         public static bool operator !=(ObscuredFloat a, ObscuredFloat b) { return a.Decrypt() != b.Decrypt(); }
 
@@ -99,7 +95,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public int CompareTo(ObscuredFloat other) { return Decrypt().CompareTo(other.Decrypt()); }
 
         public override string ToString() { return Decrypt().ToString(); }
-        public string ToString(string format) { return Decrypt().ToString(format); }
         public string ToString(string format, IFormatProvider provider) { return Decrypt().ToString(format, provider); }
     }
 

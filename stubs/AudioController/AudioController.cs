@@ -1,36 +1,20 @@
 // Stand-in for Audio Toolkit's AudioController (global static class). Nothing is heard: it keeps
-// which audio IDs are playing, the current music and ambience, the recent sounds and the
-// pause/mute/enable switches, as the game's calls change them. A played sound counts as playing
-// until it is stopped, since there are no clip lengths here.
+// which audio IDs are playing and the current music and ambience, as the game's calls change them
+// (pausing, muting and enabling change nothing here). A played sound counts as playing until it is
+// stopped, since there are no clip lengths here.
 using System.Collections.Generic;
 using UnityEngine;
 
 public static class AudioController
 {
     private static readonly HashSet<string> playing = new HashSet<string>();
-    private static readonly List<string> recent = new List<string>();
-    private const int recentMax = 20;
 
     public static string currentMusic { get; private set; }
     public static string currentAmbience { get; private set; }
-    public static bool musicPaused { get; private set; }
-    public static bool ambiencePaused { get; private set; }
-    public static bool musicMuted { get; private set; }
-    public static bool soundMuted { get; private set; }
-    public static bool musicEnabled { get; private set; } = true;
-    public static bool ambienceEnabled { get; private set; } = true;
-
-    /// <summary>The last sounds played, oldest first.</summary>
-    public static IList<string> lastSounds { get { return recent.AsReadOnly(); } }
 
     public static void Play(string audioID)
     {
         playing.Add(audioID);
-        recent.Add(audioID);
-        if (recent.Count > recentMax)
-        {
-            recent.RemoveAt(0);
-        }
     }
 
     public static void Play(string audioID, Transform parentObj)
@@ -80,7 +64,6 @@ public static class AudioController
             playing.Remove(currentMusic);
         }
         currentMusic = audioID;
-        musicPaused = false;
         playing.Add(audioID);
     }
 
@@ -110,17 +93,14 @@ public static class AudioController
 
     public static void PauseMusic(float fadeOut)
     {
-        musicPaused = true;
     }
 
     public static void MuteMusic(bool mute)
     {
-        musicMuted = mute;
     }
 
     public static void EnableMusic(bool enable)
     {
-        musicEnabled = enable;
     }
 
     public static void PlayAmbienceSound(string audioID)
@@ -130,7 +110,6 @@ public static class AudioController
             playing.Remove(currentAmbience);
         }
         currentAmbience = audioID;
-        ambiencePaused = false;
         playing.Add(audioID);
     }
 
@@ -155,22 +134,17 @@ public static class AudioController
 
     public static void PauseAmbienceSound(float fadeOut)
     {
-        ambiencePaused = true;
     }
 
     public static void EnableAmbienceSound(bool enable)
     {
-        ambienceEnabled = enable;
     }
 
     public static void MuteSound(bool mute)
     {
-        soundMuted = mute;
     }
 
     public static void UnpauseAll(float fadeIn)
     {
-        musicPaused = false;
-        ambiencePaused = false;
     }
 }

@@ -7,9 +7,6 @@ namespace BehaviorDesigner.Runtime
 {
     public abstract class SharedVariable
     {
-        public string Name { get; set; }
-        public abstract object GetValue();
-        public abstract void SetValue(object value);
     }
 
     public abstract class SharedVariable<T> : SharedVariable
@@ -22,8 +19,6 @@ namespace BehaviorDesigner.Runtime
             set { mValue = value; }
         }
 
-        public override object GetValue() { return mValue; }
-        public override void SetValue(object value) { mValue = (T)value; }
         public override string ToString() { return mValue == null ? "(null)" : mValue.ToString(); }
     }
 

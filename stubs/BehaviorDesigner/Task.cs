@@ -1,7 +1,6 @@
 // Stand-in for Behavior Designer's runtime (BehaviorDesigner.Runtime.Tasks): the task base classes,
 // the task status and the editor attributes that the game's tasks carry.
-// No tree graph runs here; whoever runs a task binds it to its owner object with Bind (stand-in
-// only), then calls OnStart, OnUpdate ... OnEnd itself.
+// No tree graph runs here, so no task is given its owner object or run.
 using System;
 using UnityEngine;
 
@@ -9,8 +8,6 @@ namespace BehaviorDesigner.Runtime.Tasks
 {
     public enum TaskStatus
     {
-        Inactive,
-        Failure,
         Success,
         Running
     }
@@ -20,23 +17,13 @@ namespace BehaviorDesigner.Runtime.Tasks
         public GameObject gameObject { get; private set; }
         public Transform transform { get; private set; }
 
-        /// <summary>Stand-in only: gives the task its owner object and calls OnAwake, as a tree does once.</summary>
-        public void Bind(GameObject owner)
-        {
-            gameObject = owner;
-            transform = owner != null ? owner.transform : null;
-            OnAwake();
-        }
-
         public T GetComponent<T>() where T : Component
         {
             return gameObject.GetComponent<T>();
         }
 
-        public virtual void OnAwake() { }
         public virtual void OnStart() { }
         public virtual TaskStatus OnUpdate() { return TaskStatus.Success; }
-        public virtual void OnEnd() { }
         public virtual void OnPause(bool paused) { }
         public virtual void OnReset() { }
     }
@@ -48,30 +35,26 @@ namespace BehaviorDesigner.Runtime.Tasks
     [AttributeUsage(AttributeTargets.Class, Inherited = true)]
     public class TaskCategoryAttribute : Attribute
     {
-        public readonly string Category;
-        public TaskCategoryAttribute(string category) { Category = category; }
+        public TaskCategoryAttribute(string category) { }
     }
 
     [AttributeUsage(AttributeTargets.Class, Inherited = true)]
     public class TaskDescriptionAttribute : Attribute
     {
-        public readonly string Description;
-        public TaskDescriptionAttribute(string description) { Description = description; }
+        public TaskDescriptionAttribute(string description) { }
     }
 
     [AttributeUsage(AttributeTargets.Class, Inherited = true)]
     public class TaskIconAttribute : Attribute
     {
-        public readonly string IconPath;
-        public TaskIconAttribute(string iconPath) { IconPath = iconPath; }
+        public TaskIconAttribute(string iconPath) { }
     }
 
     // The tasks sit in this namespace (or use it inside their namespace), so this one is found
-    // before UnityEngine's whichever the UnityEngine stand-in offers.
+    // before any UnityEngine one.
     [AttributeUsage(AttributeTargets.Class, Inherited = true)]
     public class HelpURLAttribute : Attribute
     {
-        public readonly string URL;
-        public HelpURLAttribute(string url) { URL = url; }
+        public HelpURLAttribute(string url) { }
     }
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum LogBehaviour { Default, Verbose, ErrorsOnly }
+    public enum LogBehaviour { ErrorsOnly }
 
     public enum LoopType { Restart, Yoyo }
 
@@ -18,20 +18,11 @@ namespace DG.Tweening
 
     public static class DOTween
     {
-        public static bool initialized;
-        public static bool defaultRecyclable;
-        public static bool useSafeMode = true;
-        public static LogBehaviour logBehaviour = LogBehaviour.ErrorsOnly;
-
         static readonly List<Tween> running = new List<Tween>();
         static float lastTime;
 
         public static void Init(bool recycleAllByDefault = false, bool useSafeMode = true, LogBehaviour logBehaviour = LogBehaviour.ErrorsOnly)
         {
-            initialized = true;
-            defaultRecyclable = recycleAllByDefault;
-            DOTween.useSafeMode = useSafeMode;
-            DOTween.logBehaviour = logBehaviour;
         }
 
         // begin() reads the start value when the tween starts and returns the setter for an eased 0..1 position.

@@ -117,11 +117,6 @@ namespace DG.Tweening
         {
             return DOTween.Kill(target, complete);
         }
-
-        public static int DOKill(this Material target, bool complete = false)
-        {
-            return DOTween.Kill(target, complete);
-        }
     }
 
     public static class ShortcutExtensions43

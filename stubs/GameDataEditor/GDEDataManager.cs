@@ -17,8 +17,6 @@ namespace GameDataEditor
     {
         static readonly Dictionary<string, Dictionary<string, object>> records = new Dictionary<string, Dictionary<string, object>>();
         static readonly List<string> recordOrder = new List<string>();
-        // Keys registered at run time, by schema (records built in code, e.g. clones with Guid keys).
-        static readonly Dictionary<string, HashSet<string>> registeredKeys = new Dictionary<string, HashSet<string>>();
 
         public static bool Init(string dataFile, bool needTest = false)
         {
@@ -30,7 +28,6 @@ namespace GameDataEditor
             }
             records.Clear();
             recordOrder.Clear();
-            registeredKeys.Clear();
             using (JsonDocument doc = JsonDocument.Parse(asset.text))
             {
                 foreach (JsonProperty record in doc.RootElement.EnumerateObject())
@@ -131,17 +128,6 @@ namespace GameDataEditor
 
         public static void RegisterItem(string schema, string key)
         {
-            if (key == null || records.ContainsKey(key))
-            {
-                return;
-            }
-            HashSet<string> keys;
-            if (!registeredKeys.TryGetValue(schema ?? "", out keys))
-            {
-                keys = new HashSet<string>();
-                registeredKeys[schema ?? ""] = keys;
-            }
-            keys.Add(key);
         }
 
         static string SavedKey(string key, string field)

@@ -7,11 +7,8 @@ public abstract class UIRect : MonoBehaviour
 {
     public class AnchorPoint
     {
-        public Transform target;
         public float relative;
         public float absolute;
-
-        public AnchorPoint() { }
 
         public AnchorPoint(float relative) { this.relative = relative; }
 

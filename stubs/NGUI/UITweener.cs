@@ -13,11 +13,6 @@ public abstract class UITweener : MonoBehaviour
     float mDelayLeft;
 
     // 0 = from, 1 = to.
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); Sample(mFactor); }
-    }
 
     void OnEnable()
     {

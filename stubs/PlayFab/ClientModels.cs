@@ -21,10 +21,6 @@ namespace PlayFab.ClientModels
 
     public class LoginResult
     {
-        public string PlayFabId;
-        public string SessionTicket;
-        public bool NewlyCreated;
-        public DateTime? LastLoginTime;
     }
 
     public class GetTimeRequest
@@ -39,8 +35,6 @@ namespace PlayFab.ClientModels
 
     public class GetTitleDataRequest
     {
-        /// <summary>The keys to return; null returns all of them.</summary>
-        public List<string> Keys;
     }
 
     public class GetTitleDataResult
@@ -50,12 +44,10 @@ namespace PlayFab.ClientModels
 
     public class GetTitleNewsRequest
     {
-        public int? Count;
     }
 
     public class TitleNewsItem
     {
-        public string NewsId;
         public string Title;
         public string Body;
         public DateTime Timestamp;
@@ -118,26 +110,22 @@ namespace PlayFab.ClientModels
     public class UpdateUserDataRequest
     {
         public Dictionary<string, string> Data;
-        public List<string> KeysToRemove;
         public UserDataPermission? Permission;
     }
 
     public class UpdateUserDataResult
     {
-        public uint DataVersion;
     }
 
     public class GetUserDataRequest
     {
         /// <summary>Whose data to read; null reads the signed-in player's.</summary>
         public string PlayFabId;
-        public List<string> Keys;
     }
 
     public class GetUserDataResult
     {
         public Dictionary<string, UserDataRecord> Data;
-        public uint DataVersion;
     }
 
     public class UpdateUserTitleDisplayNameRequest

@@ -4,7 +4,7 @@
 //   UnityEngine.PlayerPrefs' file and written after each change; login creates the player, whose
 //   PlayFabId is derived from the custom id / device id.
 // - Title data and title news are what stubs/PlayFab/title_data.json holds (copied to the output as
-//   PlayFab/title_data.json): {"Data": {key: value}, "News": [{"NewsId", "Title", "Body", "Timestamp"}]}.
+//   PlayFab/title_data.json): {"Data": {key: value}, "News": [{"Title", "Body", "Timestamp"}]}.
 // - GetTime answers DateTime.UtcNow.
 // - The answer is worked out when the call is made; its callback runs on the next frame
 //   (UnityEngine.FrameLoop.onFrame), as a network answer would come later.
@@ -30,7 +30,6 @@ namespace PlayFab
             public string DisplayName;
             public Dictionary<string, int> Statistics = new Dictionary<string, int>();
             public Dictionary<string, UserDataRecord> PublisherData = new Dictionary<string, UserDataRecord>();
-            public uint DataVersion;
         }
 
         public class ServerState
@@ -96,14 +95,14 @@ namespace PlayFab
             return State().Players.FirstOrDefault(p => p.PlayFabId == playFabId);
         }
 
-        static PlayFabError Error(PlayFabErrorCode code, int httpCode, string message, object customData)
+        static PlayFabError Error(string message)
         {
-            return new PlayFabError { Error = code, HttpCode = httpCode, HttpStatus = httpCode == 401 ? "Unauthorized" : "BadRequest", ErrorMessage = message, CustomData = customData };
+            return new PlayFabError { ErrorMessage = message };
         }
 
-        static PlayFabError NotLoggedIn(object customData)
+        static PlayFabError NotLoggedIn()
         {
-            return Error(PlayFabErrorCode.NotAuthenticated, 401, "Must be logged in to call this method", customData);
+            return Error("Must be logged in to call this method");
         }
 
         /// <summary>Hands the answer over on the next frame.</summary>
@@ -169,38 +168,29 @@ namespace PlayFab
         {
             if (string.IsNullOrEmpty(PlayFabSettings.TitleId))
             {
-                Answer<LoginResult>(null, Error(PlayFabErrorCode.InvalidTitleId, 400, "PlayFabSettings.TitleId is not set", customData), resultCallback, errorCallback);
+                Answer<LoginResult>(null, Error("PlayFabSettings.TitleId is not set"), resultCallback, errorCallback);
                 return;
             }
             if (string.IsNullOrEmpty(id))
             {
-                Answer<LoginResult>(null, Error(PlayFabErrorCode.InvalidParams, 400, "Invalid input parameters", customData), resultCallback, errorCallback);
+                Answer<LoginResult>(null, Error("Invalid input parameters"), resultCallback, errorCallback);
                 return;
             }
             string playFabId = IdFor(kind, id);
             ServerPlayer player = Find(playFabId);
-            bool created = false;
             if (player == null)
             {
                 if (createAccount != true)
                 {
-                    Answer<LoginResult>(null, Error(PlayFabErrorCode.AccountNotFound, 400, "User not found", customData), resultCallback, errorCallback);
+                    Answer<LoginResult>(null, Error("User not found"), resultCallback, errorCallback);
                     return;
                 }
                 player = new ServerPlayer { PlayFabId = playFabId };
                 State().Players.Add(player);
                 SaveState();
-                created = true;
             }
             loggedInId = playFabId;
-            LoginResult result = new LoginResult
-            {
-                PlayFabId = playFabId,
-                SessionTicket = playFabId + "-" + Guid.NewGuid().ToString("N"),
-                NewlyCreated = created,
-                LastLoginTime = DateTime.UtcNow
-            };
-            Answer(result, null, resultCallback, errorCallback);
+            Answer(new LoginResult(), null, resultCallback, errorCallback);
         }
 
         public static void LoginWithCustomID(LoginWithCustomIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null)
@@ -223,18 +213,14 @@ namespace PlayFab
             Dictionary<string, string> data = new Dictionary<string, string>();
             foreach (KeyValuePair<string, string> pair in Title().Data)
             {
-                if (request == null || request.Keys == null || request.Keys.Contains(pair.Key))
-                {
-                    data[pair.Key] = pair.Value;
-                }
+                data[pair.Key] = pair.Value;
             }
             Answer(new GetTitleDataResult { Data = data }, null, resultCallback, errorCallback);
         }
 
         public static void GetTitleNews(GetTitleNewsRequest request, Action<GetTitleNewsResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null)
         {
-            int count = request != null && request.Count.HasValue ? request.Count.Value : 10;
-            List<TitleNewsItem> news = Title().News.OrderByDescending(n => n.Timestamp).Take(count).ToList();
+            List<TitleNewsItem> news = Title().News.OrderByDescending(n => n.Timestamp).Take(10).ToList();
             Answer(new GetTitleNewsResult { News = news }, null, resultCallback, errorCallback);
         }
 
@@ -242,7 +228,7 @@ namespace PlayFab
         {
             if (!IsClientLoggedIn())
             {
-                Answer<GetLeaderboardResult>(null, NotLoggedIn(customData), resultCallback, errorCallback);
+                Answer<GetLeaderboardResult>(null, NotLoggedIn(), resultCallback, errorCallback);
                 return;
             }
             int max = request.MaxResultsCount.HasValue ? request.MaxResultsCount.Value : 10;
@@ -269,7 +255,7 @@ namespace PlayFab
             ServerPlayer player = loggedInId == null ? null : Find(loggedInId);
             if (player == null)
             {
-                Answer<UpdatePlayerStatisticsResult>(null, NotLoggedIn(customData), resultCallback, errorCallback);
+                Answer<UpdatePlayerStatisticsResult>(null, NotLoggedIn(), resultCallback, errorCallback);
                 return;
             }
             foreach (StatisticUpdate update in request.Statistics)
@@ -285,7 +271,7 @@ namespace PlayFab
             ServerPlayer player = loggedInId == null ? null : Find(loggedInId);
             if (player == null)
             {
-                Answer<UpdateUserDataResult>(null, NotLoggedIn(customData), resultCallback, errorCallback);
+                Answer<UpdateUserDataResult>(null, NotLoggedIn(), resultCallback, errorCallback);
                 return;
             }
             DateTime now = DateTime.UtcNow;
@@ -296,16 +282,8 @@ namespace PlayFab
                     player.PublisherData[pair.Key] = new UserDataRecord { Value = pair.Value, LastUpdated = now, Permission = request.Permission ?? UserDataPermission.Private };
                 }
             }
-            if (request.KeysToRemove != null)
-            {
-                foreach (string key in request.KeysToRemove)
-                {
-                    player.PublisherData.Remove(key);
-                }
-            }
-            player.DataVersion++;
             SaveState();
-            Answer(new UpdateUserDataResult { DataVersion = player.DataVersion }, null, resultCallback, errorCallback);
+            Answer(new UpdateUserDataResult(), null, resultCallback, errorCallback);
         }
 
         /// <summary>Another player's data holds only the records they marked Public.</summary>
@@ -313,26 +291,26 @@ namespace PlayFab
         {
             if (!IsClientLoggedIn())
             {
-                Answer<GetUserDataResult>(null, NotLoggedIn(customData), resultCallback, errorCallback);
+                Answer<GetUserDataResult>(null, NotLoggedIn(), resultCallback, errorCallback);
                 return;
             }
             string id = request.PlayFabId ?? loggedInId;
             ServerPlayer player = Find(id);
             if (player == null)
             {
-                Answer<GetUserDataResult>(null, Error(PlayFabErrorCode.AccountNotFound, 400, "User not found", customData), resultCallback, errorCallback);
+                Answer<GetUserDataResult>(null, Error("User not found"), resultCallback, errorCallback);
                 return;
             }
             bool own = id == loggedInId;
             Dictionary<string, UserDataRecord> data = new Dictionary<string, UserDataRecord>();
             foreach (KeyValuePair<string, UserDataRecord> pair in player.PublisherData)
             {
-                if ((own || pair.Value.Permission == UserDataPermission.Public) && (request.Keys == null || request.Keys.Contains(pair.Key)))
+                if (own || pair.Value.Permission == UserDataPermission.Public)
                 {
                     data[pair.Key] = new UserDataRecord { Value = pair.Value.Value, LastUpdated = pair.Value.LastUpdated, Permission = pair.Value.Permission };
                 }
             }
-            Answer(new GetUserDataResult { Data = data, DataVersion = player.DataVersion }, null, resultCallback, errorCallback);
+            Answer(new GetUserDataResult { Data = data }, null, resultCallback, errorCallback);
         }
 
         /// <summary>A name must be 3 to 25 characters and not taken by another player.</summary>
@@ -341,18 +319,18 @@ namespace PlayFab
             ServerPlayer player = loggedInId == null ? null : Find(loggedInId);
             if (player == null)
             {
-                Answer<UpdateUserTitleDisplayNameResult>(null, NotLoggedIn(customData), resultCallback, errorCallback);
+                Answer<UpdateUserTitleDisplayNameResult>(null, NotLoggedIn(), resultCallback, errorCallback);
                 return;
             }
             string name = request.DisplayName;
             if (name == null || name.Length < 3 || name.Length > 25)
             {
-                Answer<UpdateUserTitleDisplayNameResult>(null, Error(PlayFabErrorCode.InvalidParams, 400, "DisplayName must be between 3 and 25 characters", customData), resultCallback, errorCallback);
+                Answer<UpdateUserTitleDisplayNameResult>(null, Error("DisplayName must be between 3 and 25 characters"), resultCallback, errorCallback);
                 return;
             }
             if (State().Players.Any(p => p != player && p.DisplayName == name))
             {
-                Answer<UpdateUserTitleDisplayNameResult>(null, Error(PlayFabErrorCode.NameNotAvailable, 400, "Name not available", customData), resultCallback, errorCallback);
+                Answer<UpdateUserTitleDisplayNameResult>(null, Error("Name not available"), resultCallback, errorCallback);
                 return;
             }
             player.DisplayName = name;

@@ -6,7 +6,6 @@ using UnityEngine;
 public class PolyNavAgent : MonoBehaviour
 {
     public float maxSpeed = 3.5f;
-    public float maxTurnSpeed = 0f;
     public float stoppingDistance = 0.1f;
     public float avoidRadius = 0f;
     public float lookAheadDistance = 1f;
@@ -16,18 +15,12 @@ public class PolyNavAgent : MonoBehaviour
     private Vector2 _currentVelocity;
 
     public bool hasPath { get { return _hasPath; } }
-    public Vector2 primeGoal { get { return _primeGoal; } }
     public Vector2 currentVelocity { get { return _currentVelocity; } }
     public Vector2 position { get { return new Vector2(transform.position.x, transform.position.y); } }
 
     public float remainingDistance
     {
         get { return _hasPath ? Vector2.Distance(position, _primeGoal) : 0f; }
-    }
-
-    public Vector2 movingDirection
-    {
-        get { return _currentVelocity == Vector2.zero ? Vector2.zero : _currentVelocity.normalized; }
     }
 
     public bool SetDestination(Vector2 goal)

@@ -14,16 +14,10 @@ namespace BehaviorDesigner.Runtime.Tasks.Movement.PolyNav
 
         protected PolyNavAgent agent;
 
-        public override void OnAwake()
-        {
-            findAgent();
-        }
-
         public override void OnStart()
         {
             findAgent();
             agent.maxSpeed = speed.Value;
-            agent.maxTurnSpeed = angularSpeed.Value;
         }
 
         private void findAgent()
@@ -78,11 +72,6 @@ namespace BehaviorDesigner.Runtime.Tasks.Movement.PolyNav
             {
                 agent.Stop();
             }
-        }
-
-        public override void OnEnd()
-        {
-            Stop();
         }
 
         public override void OnReset()

@@ -1,6 +1,6 @@
 // Stand-in for ProCamera2D (namespace Com.LuisPedroFonseca.ProCamera2D): the camera components hold
-// the values the game sets; no camera is moved. A cinematic has no targets here, so Play only
-// counts that it was started.
+// the values the game sets; no camera is moved. A cinematic has no targets here, so Play does
+// nothing.
 using UnityEngine;
 
 namespace Com.LuisPedroFonseca.ProCamera2D
@@ -15,11 +15,8 @@ namespace Com.LuisPedroFonseca.ProCamera2D
 
     public class ProCamera2DCinematics : MonoBehaviour
     {
-        public int timesPlayed { get; private set; }
-
         public void Play()
         {
-            timesPlayed++;
         }
     }
 

@@ -17,9 +17,6 @@ public static class TalkingDataGA
     /// <summary>Every call received, oldest first, e.g. "mission begin: 1_2".</summary>
     public static readonly List<string> events = new List<string>();
 
-    public static string appId;
-    public static string channelId;
-
     internal static void Record(string line)
     {
         events.Add(line);
@@ -28,8 +25,6 @@ public static class TalkingDataGA
 
     public static void OnStart(string appId, string channelId)
     {
-        TalkingDataGA.appId = appId;
-        TalkingDataGA.channelId = channelId;
         Record("start: " + appId + " / " + channelId);
     }
 
@@ -44,8 +39,6 @@ public static class TalkingDataGA
 public class TDGAAccount
 {
     public string accountId;
-    public AccountType accountType;
-    public int level;
 
     public static TDGAAccount SetAccount(string accountId)
     {
@@ -55,13 +48,11 @@ public class TDGAAccount
 
     public void SetAccountType(AccountType type)
     {
-        accountType = type;
         TalkingDataGA.Record("account type: " + accountId + " " + type);
     }
 
     public void SetLevel(int level)
     {
-        this.level = level;
         TalkingDataGA.Record("account level: " + accountId + " " + level);
     }
 }

@@ -1,8 +1,9 @@
 // Stand-in for UltimatePooling (namespace UltimatePooling): one PoolGroup per prefab keeps the
 // instances made from it. spawn reuses a despawned instance (or instantiates a new one), places it
 // as the prefab is placed (under the given parent if any), activates it and sends OnSpawned(group)
-// to the behaviours of its hierarchy; despawn deactivates the instance and keeps it under the pool's
-// root object for reuse. An object that did not come from the pool is destroyed on despawn.
+// to the behaviours of its hierarchy that have started (one that has not sets itself up in its Start);
+// despawn deactivates the instance and keeps it under the pool's root object for reuse. An object that
+// did not come from the pool is destroyed on despawn.
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -12,16 +13,8 @@ namespace UltimatePooling
 {
     public class PoolGroup
     {
-        public readonly GameObject prefab;
         internal readonly List<GameObject> spawned = new List<GameObject>();
         internal readonly List<GameObject> despawned = new List<GameObject>();
-
-        internal PoolGroup(GameObject prefab)
-        {
-            this.prefab = prefab;
-        }
-
-        public string name { get { return prefab != null ? prefab.name : null; } }
     }
 
     public static class UltimatePool
@@ -140,7 +133,7 @@ namespace UltimatePooling
                     foreach (GameObject go in groups[key].despawned) owners.Remove(go);
                     groups.Remove(key);
                 }
-                group = new PoolGroup(prefab);
+                group = new PoolGroup();
                 groups[prefab] = group;
             }
             return group;
@@ -176,6 +169,7 @@ namespace UltimatePooling
             object[] args = { group };
             foreach (MonoBehaviour mb in instance.GetComponentsInChildren<MonoBehaviour>())
             {
+                if (!mb.started) continue;
                 for (System.Type type = mb.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
                 {
                     MethodInfo m = type.GetMethod("OnSpawned",

@@ -123,23 +123,5 @@ namespace UnityEngine
             if (!go.isAsset && go.activeInHierarchy && !added.destroyed) World.AwakeAndEnable(added);
             return added;
         }
-
-        static readonly Dictionary<string, Type> byName = new Dictionary<string, Type>();
-
-        /// <summary>A component type by its class name, for GetComponent("Name").</summary>
-        internal static Type TypeByName(string name)
-        {
-            if (byName.TryGetValue(name, out Type found)) return found;
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type[] types;
-                try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = Array.FindAll(e.Types, x => x != null); }
-                foreach (Type t in types)
-                    if ((t.Name == name || t.FullName == name) && typeof(Component).IsAssignableFrom(t)) { found = t; break; }
-                if (found != null) break;
-            }
-            byName[name] = found;
-            return found;
-        }
     }
 }

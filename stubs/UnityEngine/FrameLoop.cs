@@ -86,14 +86,9 @@ namespace UnityEngine
         public static double timeAsDouble { get { return now; } }
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float unscaledTime { get { return (float)unscaledNow; } }
         public static float realtimeSinceStartup { get { return (float)unscaledNow; } }
-        public static float timeSinceLevelLoad { get { return (float)(now - levelLoadTime); } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get { return (float)now; } }
         public static float timeScale { get; set; } = 1f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static int frameCount { get; private set; }
         internal static double levelLoadTime;
 
@@ -123,33 +118,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public virtual void Reset() { }
-    }
-    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        float until;
-        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < until - 1e-5f; } }
-    }
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return !predicate(); } }
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
-    }
 
     /// <summary>A running coroutine: a stack of IEnumerators stepped by the frame loop.</summary>
     public sealed class Coroutine : YieldInstruction
@@ -240,14 +208,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine co in running.ToArray()) if (co.owner == (Object)owner && co.root == routine) Finish(co);
-        }
-        internal static void Stop(MonoBehaviour owner, Coroutine routine)
-        {
-            if (routine != null && routine.owner == (Object)owner) Finish(routine);
-        }
         internal static void Stop(MonoBehaviour owner, string methodName)
         {
             foreach (Coroutine co in running.ToArray()) if (co.owner == (Object)owner && co.methodName == methodName) Finish(co);
@@ -265,17 +225,9 @@ namespace UnityEngine
         sealed class Entry { public MonoBehaviour target; public string method; public double time; public float rate; }
         static readonly List<Entry> pending = new List<Entry>();
 
-        internal static void Add(MonoBehaviour target, string method, float delay, float rate)
-        {
-            pending.Add(new Entry { target = target, method = method, time = Time.timeAsDouble + delay, rate = rate });
-        }
         internal static void Cancel(MonoBehaviour target, string method)
         {
             pending.RemoveAll(e => ReferenceEquals(e.target, target) && (method == null || e.method == method));
-        }
-        internal static bool Has(MonoBehaviour target, string method)
-        {
-            return pending.Exists(e => ReferenceEquals(e.target, target) && (method == null || e.method == method));
         }
         internal static void Step()
         {

@@ -24,10 +24,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool asset)
         {
             this.name = name;
@@ -46,7 +42,6 @@ namespace UnityEngine
         {
             get { return active && !destroyed && (tr.parentTr == null || tr.parentTr.go.activeInHierarchy); }
         }
-        public Scene scene { get { return SceneManager.GetActiveScene(); } }
 
         public void SetActive(bool value)
         {
@@ -56,8 +51,6 @@ namespace UnityEngine
             bool after = activeInHierarchy;
             if (before != after) World.ActiveChanged(this, after);
         }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         // ---- components ----
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -91,7 +84,6 @@ namespace UnityEngine
             if (c == null && isBlank) c = Blank.AddFor(this, type);
             return c;
         }
-        public Component GetComponent(string type) { Type t = Blank.TypeByName(type); return t == null ? null : GetComponent(t); }
         public bool TryGetComponent<T>(out T component) { component = (T)(object)Find(typeof(T)); return component != null; }
 
         public T[] GetComponents<T>() { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c); }
@@ -103,9 +95,7 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             List<Component> list = new List<Component>();
@@ -119,17 +109,6 @@ namespace UnityEngine
             List<Component> list = new List<Component>();
             Collect(typeof(T), includeInactive, list, false);
             return list.ConvertAll(c => (T)(object)c).ToArray();
-        }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
-        {
-            result.Clear();
-            result.AddRange(GetComponentsInChildren<T>(includeInactive));
-        }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            List<Component> list = new List<Component>();
-            Collect(type, includeInactive, list, false);
-            return list.ToArray();
         }
         void Collect(Type type, bool includeInactive, List<Component> list, bool firstOnly)
         {
@@ -153,17 +132,8 @@ namespace UnityEngine
             }
             return null;
         }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            List<T> list = new List<T>();
-            for (Transform t = tr; t != null; t = t.parentTr)
-                foreach (Component c in t.go.components)
-                    if (!c.destroyed && c is T x) list.Add(x);
-            return list.ToArray();
-        }
 
         // ---- messages ----
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -175,58 +145,7 @@ namespace UnityEngine
             if (!any && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            for (Transform t = tr; t != null; t = t.parentTr) t.go.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-        }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            if (!activeInHierarchy) return;
-            SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            foreach (Transform child in tr.children.ToArray()) child.go.BroadcastMessage(methodName, value, options);
-        }
 
         // ---- lookups ----
-        /// <summary>Finds an active object by name, or by path "a/b" from a root object.</summary>
-        public static GameObject Find(string name)
-        {
-            if (name == null) return null;
-            if (name.IndexOf('/') >= 0)
-            {
-                string path = name.TrimStart('/');
-                int cut = path.IndexOf('/');
-                string rootName = cut < 0 ? path : path.Substring(0, cut);
-                foreach (GameObject go in World.Snapshot())
-                {
-                    if (go.tr.parentTr != null || go.name != rootName || !go.activeInHierarchy) continue;
-                    if (cut < 0) return go;
-                    Transform t = go.tr.Find(path.Substring(cut + 1));
-                    if (t != null && t.go.activeInHierarchy) return t.go;
-                }
-                return null;
-            }
-            List<GameObject> all = World.objects;
-            for (int i = 0; i < all.Count; i++)
-                if (all[i].name == name && all[i].activeInHierarchy) return all[i];
-            return null;
-        }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            List<GameObject> all = World.objects;
-            for (int i = 0; i < all.Count; i++)
-                if (all[i].tag == tag && all[i].activeInHierarchy) return all[i];
-            return null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in World.Snapshot())
-                if (go.tag == tag && go.activeInHierarchy) list.Add(go);
-            return list.ToArray();
-        }
-        public static GameObject CreatePrimitive(PrimitiveType type) { return new GameObject(type.ToString()); }
     }
-
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 }

@@ -7,26 +7,6 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode { Single = 0, Additive = 1 }
 
-    public struct Scene
-    {
-        internal string sceneName;
-        public string name { get { return sceneName; } }
-        public bool isLoaded { get { return sceneName != null && SceneManager.loaded.Contains(sceneName); } }
-        public bool IsValid() { return sceneName != null; }
-        public int buildIndex { get { return -1; } }
-        public string path { get { return sceneName == null ? "" : "Assets/Scenes/" + sceneName + ".unity"; } }
-        public GameObject[] GetRootGameObjects()
-        {
-            List<GameObject> roots = new List<GameObject>();
-            foreach (GameObject go in World.Snapshot()) if (go.transform.parent == null) roots.Add(go);
-            return roots.ToArray();
-        }
-        public static bool operator ==(Scene a, Scene b) { return a.sceneName == b.sceneName; }
-        public static bool operator !=(Scene a, Scene b) { return a.sceneName != b.sceneName; }
-        public override bool Equals(object o) { return o is Scene s && s.sceneName == sceneName; }
-        public override int GetHashCode() { return sceneName == null ? 0 : sceneName.GetHashCode(); }
-    }
-
     public static class SceneManager
     {
         internal static readonly List<string> loaded = new List<string>();
@@ -36,12 +16,6 @@ namespace UnityEngine.SceneManagement
         public static event Action<string, LoadSceneMode> onLoadScene;
         /// <summary>Stand-in only: a scene is to be unloaded.</summary>
         public static event Action<string> onUnloadScene;
-
-        public static int sceneCount { get { return loaded.Count; } }
-        public static Scene GetActiveScene() { return new Scene { sceneName = active ?? "" }; }
-        public static Scene GetSceneByName(string name) { return new Scene { sceneName = loaded.Contains(name) ? name : null }; }
-        public static Scene GetSceneAt(int index) { return new Scene { sceneName = loaded[index] }; }
-        public static bool SetActiveScene(Scene scene) { if (!scene.isLoaded) return false; active = scene.name; return true; }
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(string sceneName, LoadSceneMode mode)
@@ -57,8 +31,6 @@ namespace UnityEngine.SceneManagement
             if (active == null) active = sceneName;
             onLoadScene?.Invoke(sceneName, mode);
         }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { LoadScene(sceneName, mode); return new AsyncOperation(); }
         public static AsyncOperation UnloadSceneAsync(string sceneName)
         {
             loaded.Remove(sceneName);
@@ -66,7 +38,6 @@ namespace UnityEngine.SceneManagement
             onUnloadScene?.Invoke(sceneName);
             return new AsyncOperation();
         }
-        public static AsyncOperation UnloadSceneAsync(Scene scene) { return UnloadSceneAsync(scene.name); }
 
         internal static void Reset()
         {
