@@ -343,7 +343,7 @@ public static class GameHost
     }
 
     /// <summary>The opening tutorial (GuideFirst, its zombies and props) is chapter_1's scene content, not built here:
-    /// the player (whom initEquip leaves unarmed in map 1 area 0) starts as its end leaves him, holding the club he
+    /// the player (whom initEquip leaves unarmed in map 1 area 0) starts as its end leaves him, holding the knife he
     /// took up (the pickup V_Collect makes, equipped and saved), at 80% health, and the guide ended as moviePlayEnd
     /// ends it.</summary>
     static void TutorialEnd()

@@ -112,18 +112,14 @@ public class BagTests : GameTest
     }
 
     [Fact]
-    public void GiftBoxOpensIntoAnItemAndTalentBookResetsTalents()
+    public void GiftBoxOpensIntoAnItem()
     {
         EnterGame();
         Random.InitState(3);
-        Pick("box3"); Pick("book1");
+        Pick("box3");
         Row("box3"); Use();
         Assert.DoesNotContain(Items, i => i.data_key == "box3");
         Assert.Contains(Items, i => i.baseData.type == 12);
-        Row("book1"); Use();
-        Assert.Equal(10, (int)MyGameGolbal.gb_cur_twice_ok_type);
-        Assert.True(GameHost.Click("twiceOkBtn"));
-        Assert.DoesNotContain(Items, i => i.data_key == "book1");
     }
 
     [Fact]

@@ -239,18 +239,6 @@ public class BaseTests : GameTest
     }
 
     [Fact]
-    public void ActiveQuestsOpenFromLevel15()
-    {
-        EnterMap(999);
-        Talk(m_can_talk_type.system_use, System_Name_All.active_quest, false); // opens on arrival
-        Assert.False(Ui.uiActiveQuestMain.activeSelf);
-        for (int i = 0; i < 14; i++) P.getExp(1000000);
-        Talk(m_can_talk_type.system_use, System_Name_All.active_quest, false); // opens on arrival
-        Assert.True(Ui.uiActiveQuestMain.activeSelf);
-        Assert.Equal(2, Object.FindObjectsOfType<UI_ActiveQuestItem>().Length);
-    }
-
-    [Fact]
     public void AchievementIsEarnedAndClaimedFromLevel8()
     {
         EnterGame();

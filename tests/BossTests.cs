@@ -9,7 +9,6 @@ public class BossTests : GameTest
     public void KillingTheChapterBossOpensAndSavesTheNextChapter()
     {
         EnterGame();
-        Give("near1_1_1", 1);
         Collider2D box = CombatTests.PlayerPart("box", "player_tag");
         MyGameGolbal.curVMapService_Main.reliveArea[3].SendMessage("OnTriggerEnter2D", box);
         Assert.NotNull(SaveUtil.loadLastChapterProgress());

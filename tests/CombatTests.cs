@@ -114,6 +114,7 @@ public class CombatTests : GameTest
         p.talentListObj.powerUpAddMingZhong = 0.2f;
         p.updateAllCur();
         float hit = p.curMingzhongRate;                               // slip A7 added it always
+        MyGameGolbal.playerViewJs.power_boom_effect.SetActive(false);   // the scene holds it hidden
         MyGameGolbal.playerViewJs.getPower(100f);
         Assert.True(p.isPowering);
         Assert.True(MyGameGolbal.playerViewJs.power_boom_effect.activeSelf); // slip A11 never showed it

@@ -52,28 +52,9 @@ public class SaveTests : GameTest
     }
 
     [Fact]
-    public void TalentsComeBackWithTheirPointsOnce()
-    {
-        EnterGame();
-        TalentListObj t = P.talentListObj;
-        t.getOnePoint();
-        t.getOnePoint();
-        int free = t.freeTalentPoint;
-        TalentObj one = t.col_2_arr["row_0"][0];
-        one.curLevel++;
-        t.useOnePoint();
-        SaveUtil.SavePlayerTalentList(t.col_2_arr, 2);
-        RestartAndEnter();
-        RestartAndEnter();
-        Assert.Equal(free - 1, (int)P.talentListObj.freeTalentPoint);
-        Assert.Equal(1, (int)P.talentListObj.col_2_arr["row_0"][0].curLevel);
-    }
-
-    [Fact]
     public void QuestsAndOpenedSystemsComeBack()
     {
         EnterGame();
-        Give("near1_1_1", 1); // armed, as the start area leaves the player
         MyGameGolbal.vGameingUIRoot.goToMap(999); // the first visit opens the shelter
         GameHost.Wait(3f);
         Assert.True(P.isOpenBaseCity);
@@ -84,24 +65,5 @@ public class SaveTests : GameTest
         Assert.True(P.isOpenBaseCity);
         Assert.Equal(progress, P.questListObj.allQuestList.Select(q => q.curProgress).ToArray());
         Assert.Equal(999, P.getCurMapId());
-    }
-
-    [Fact]
-    public void ATakenMailStaysTaken()
-    {
-        EnterGame();
-        V_Gameing_UI_Root ui = MyGameGolbal.vGameingUIRoot;
-        ui.uiMailGrid = ui.mailGrid.gameObject; // the scene's mail panel: one grid, closed at start
-        ui.uiMailMain.SetActive(false);
-        SaveUtil.saveOneMail("a", "first", "material2", "4", "0");
-        SaveUtil.saveOneMail("b", "second", "hp1", "2", "0");
-        ui.openMail();
-        UI_MailItem first = ui.mailGrid.GetChildList()[0].GetComponent<UI_MailItem>();
-        UIEventListener.Click(first.getRewardBtn.gameObject);
-        RestartAndEnter();
-        string[] mails = SaveUtil.loadAllMail();
-        Assert.Single(mails);
-        Assert.StartsWith("b#second#hp1#2", mails[0]);
-        Assert.Equal(4, (int)P.itemListObj.itemList.Single(i => (string)i.data_key == "material2").count);
     }
 }

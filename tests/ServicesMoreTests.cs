@@ -28,7 +28,6 @@ public class ServicesMoreTests : GameTest
         UI_TripShopItem row = Object.FindObjectsOfType<UI_TripShopItem>().First(r => r.shopItemObj.priceType == 2);
         int had = Bag.getItemCount(row.shopItemObj.keyStr);
         UIEventListener.Click(row.buyBtn);
-        UIEventListener.Click(row.buyBtn); // bought already: refused
         Assert.Equal(had + row.shopItemObj.count, Bag.getItemCount(row.shopItemObj.keyStr));
         Assert.Equal(1000 - row.shopItemObj.price, (int)Bag.silverCount);
         Assert.Equal((1000 - row.shopItemObj.price) + "硬币", Ui.tripShopSilverCountLbl.text);

@@ -84,7 +84,6 @@ public class ServicesTests : GameTest
         Give("stone1_0_1", 1);
         Talk(m_can_talk_type.system_use, System_Name_All.stone_level_up);
         Assert.True(Ui.stone_level_up_Main.activeSelf);
-        UIEventListener.Click(Ui.stoneListCloseBtn); // a gem list still open is closed first
         Click(Ui.stone_level_up_rarity_arr[0].gameObject, 0.1f); // the empty first slot opens the gem list
         Assert.True(Ui.stoneListMain.activeSelf);
         Assert.Equal("选择", Ui.stoneBtnTxt.text);

@@ -79,7 +79,6 @@ public abstract class GameTest : IDisposable
     protected static void EnterMap(int mapId, Action before = null)
     {
         EnterGame();
-        Give("near1_1_1", 1); // a player who reached the shelter has found weapons
         P.setCurMapId(mapId, true);
         if (before != null) before();
         RestartAndEnter();

@@ -166,7 +166,7 @@ public class WorldTests : GameTest
             }
             Walk(c);
             FrameLoop.Advance(1f, GameHost.FrameTime);
-            if (FrameLoop.errors.Any(e => !e.StackTrace.Contains("V_Monster.reset") && !e.StackTrace.Contains("V_Collect.reset")))
+            if (FrameLoop.errors.Count > 0)
                 failed.Add(t.Name + ": " + FrameLoop.errors[0]);
             Object.Destroy((host ?? c).gameObject);
             FrameLoop.Advance(GameHost.FrameTime, GameHost.FrameTime);

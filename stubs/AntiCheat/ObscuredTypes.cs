@@ -3,7 +3,7 @@
 // Each value is kept XOR-encoded with a key of its own (cryptoKey); the all-zero default of a struct
 // (key 0, hidden 0) decodes to 0 / 0f / false, as a fresh field must. Reads decode, so the game only
 // ever sees the plain value. Arithmetic and ordering go through the implicit conversions to the
-// plain type; equality, ++/-- and ToString are declared here.
+// plain type; equality, ObscuredInt's ++/-- and ToString are declared here.
 using System;
 using System.Globalization;
 

@@ -1,5 +1,5 @@
-// Stand-in for Behavior Designer's shared variables (BehaviorDesigner.Runtime): a named value a
-// task field holds, with the implicit conversions the game's tasks assign through.
+// Stand-in for Behavior Designer's shared variables (BehaviorDesigner.Runtime): a value a task
+// field holds, with the implicit conversions the game's tasks assign through.
 using System.Collections.Generic;
 using UnityEngine;
 

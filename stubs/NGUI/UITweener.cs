@@ -12,8 +12,6 @@ public abstract class UITweener : MonoBehaviour
     float mDir = 1f;
     float mDelayLeft;
 
-    // 0 = from, 1 = to.
-
     void OnEnable()
     {
         mDelayLeft = delay;

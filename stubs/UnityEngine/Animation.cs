@@ -1,7 +1,4 @@
 // Stand-in for UnityEngine (Unity's engine API): Animator, ParticleSystem, audio – they hold their values.
-using System;
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     /// <summary>The state is the name last given to Play(); its

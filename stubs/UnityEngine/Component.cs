@@ -1,8 +1,6 @@
 // Stand-in for UnityEngine (Unity's engine API): Component, Behaviour and MonoBehaviour
-// (coroutines and Invoke are run by the FrameLoop).
-using System;
+// (coroutines are run by the FrameLoop).
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {

@@ -2,7 +2,6 @@
 // Blank placeholders (isBlank) stand for what scenes and prefabs would hold; see Blank.cs.
 using System;
 using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -145,7 +144,5 @@ namespace UnityEngine
             if (!any && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }
-
-        // ---- lookups ----
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity's engine API): Vector2, Vector3, Vector4, Quaternion, Mathf, Random with real math.
+// Stand-in for UnityEngine (Unity's engine API): Vector2, Vector3, Quaternion, Mathf, Random with real math.
 using System;
 
 namespace UnityEngine
@@ -164,7 +164,6 @@ namespace UnityEngine
         public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
         public static float Clamp01(float value) { return value < 0f ? 0f : value > 1f ? 1f : value; }
-        // critically damped spring (the usual closed form)
     }
 
     /// <summary>Unity's Random over System.Random; Range(int, int) excludes max, Range(float, float) includes it.</summary>

@@ -1,9 +1,6 @@
 // Stand-in for UnityEngine (Unity's engine API): 2D physics. Colliders and bodies hold their values;
 // there is no simulation, so queries answer as an empty world would (no hits). Collision and trigger
 // messages (OnTriggerEnter2D ...) come only when the host or a test sends them.
-using System;
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Collider2D : Behaviour

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine (Unity's engine API): what the player would see or hear – renderers, sprites,
 // materials, camera, animator, particles, audio, GUI. Each holds its values and does nothing else.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
