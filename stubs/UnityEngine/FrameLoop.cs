@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine (Unity's engine API): the player loop, which the host calls, plus Time,
-// coroutines (Coroutine, WaitForSeconds ...) and Invoke/InvokeRepeating.
+// coroutines (Coroutine, WaitForSeconds ...).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,12 +11,12 @@ namespace UnityEngine
     {
         /// <summary>Raised once a frame after Update; other stand-ins advance their own work by Time.deltaTime.</summary>
         public static event Action onFrame;
-        /// <summary>Exceptions thrown by the game's messages, coroutines and invokes (logged, as Unity does, and kept here).</summary>
+        /// <summary>Exceptions thrown by the game's messages and coroutines (logged, as Unity does, and kept here).</summary>
         public static readonly List<Exception> errors = new List<Exception>();
         internal static bool inFrame;
         static double fixedClock;
 
-        /// <summary>Runs one frame of dt seconds: Start, Update, onFrame, coroutines, Invoke, LateUpdate,
+        /// <summary>Runs one frame of dt seconds: Start, Update, onFrame, coroutines, LateUpdate,
         /// FixedUpdate (as many fixed steps of Time.fixedDeltaTime as fit, as Unity does), then the end of
         /// frame: WaitForEndOfFrame coroutines and the pending Destroy.</summary>
         public static void Step(float dt)
@@ -30,7 +30,6 @@ namespace UnityEngine
                 CallAll("Update");
                 onFrame?.Invoke();
                 Coroutines.Step(false);
-                Invokes.Step();
                 CallAll("LateUpdate");
                 float frameDelta = Time.deltaTime;
                 while (fixedClock + Time.fixedDeltaTime <= Time.timeAsDouble + 1e-6 && Time.fixedDeltaTime > 0)
@@ -69,7 +68,6 @@ namespace UnityEngine
         {
             World.Reset();
             Coroutines.Clear();
-            Invokes.Clear();
             onFrame = null;
             errors.Clear();
             fixedClock = 0;
@@ -85,16 +83,13 @@ namespace UnityEngine
         public static float time { get { return (float)now; } }
         public static double timeAsDouble { get { return now; } }
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get { return (float)unscaledNow; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-        internal static double levelLoadTime;
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
             unscaledNow += dt;
             deltaTime = dt * timeScale;
             now += deltaTime;
@@ -102,8 +97,8 @@ namespace UnityEngine
         }
         internal static void Reset()
         {
-            now = unscaledNow = levelLoadTime = 0;
-            deltaTime = unscaledDeltaTime = 0;
+            now = unscaledNow = 0;
+            deltaTime = 0;
             fixedDeltaTime = 0.02f;
             timeScale = 1f;
             frameCount = 0;
@@ -123,7 +118,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator root;
         internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
@@ -142,7 +136,7 @@ namespace UnityEngine
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
             if (routine == null) return null;
-            Coroutine co = new Coroutine { owner = owner, root = routine, methodName = methodName };
+            Coroutine co = new Coroutine { owner = owner, methodName = methodName };
             co.stack.Push(routine);
             if (owner == null || !owner.gameObject.activeInHierarchy)
             {
@@ -217,28 +211,5 @@ namespace UnityEngine
             foreach (Coroutine co in running.ToArray()) if (ReferenceEquals(co.owner, owner)) Finish(co);
         }
         internal static void Clear() { foreach (Coroutine co in running) co.done = true; running.Clear(); }
-    }
-
-    /// <summary>Invoke / InvokeRepeating by method name, on Time.time.</summary>
-    internal static class Invokes
-    {
-        sealed class Entry { public MonoBehaviour target; public string method; public double time; public float rate; }
-        static readonly List<Entry> pending = new List<Entry>();
-
-        internal static void Cancel(MonoBehaviour target, string method)
-        {
-            pending.RemoveAll(e => ReferenceEquals(e.target, target) && (method == null || e.method == method));
-        }
-        internal static void Step()
-        {
-            foreach (Entry e in pending.ToArray())
-            {
-                if (!pending.Contains(e) || Time.timeAsDouble < e.time - 1e-5) continue;
-                if (e.target == null) { pending.Remove(e); continue; }
-                if (e.rate > 0) e.time += e.rate; else pending.Remove(e);
-                Messages.Invoke(e.target, e.method, null, false);
-            }
-        }
-        internal static void Clear() { pending.Clear(); }
     }
 }

@@ -95,7 +95,7 @@ namespace UnityEngine
                 if (c.awoken) Messages.Call(c, "OnDestroy");
             }
             c.destroyed = true;
-            if (c is MonoBehaviour mb) { Coroutines.StopAll(mb); Invokes.Cancel(mb, null); behaviours.Remove(mb); }
+            if (c is MonoBehaviour mb) { Coroutines.StopAll(mb); behaviours.Remove(mb); }
             c.go.components.Remove(c);
         }
 
