@@ -262,14 +262,12 @@ public class BagTests : GameTest
         P.setCurMapId(999, true);
         RestartAndEnter();
         Talk(m_can_talk_type.system_use, System_Name_All.stone_level_up);
-        for (int round = 1; round <= 3; round++)   // no kind three times: the merge rolls any of its 16 kinds
-        {
-            foreach (string key in new[] { "stone1_0_1", "stone1_0_1", "stone2_0_1", "stone2_0_1", "stone3_0_1" }) Pick(key);
-            Assert.True(GameHost.Click("stone_level_up_one_key_btn"));
-            Assert.True(GameHost.Click("stone_level_up_btn"));
-            Assert.Equal(round, Stones.Count);
-        }
-        Assert.All(Stones, s => Assert.Equal(new[] { 2, 2 }, new[] { s.baseData.rarity, s.myStoneBase.level }));
+        Random.InitState(1); // the merge rolls one of its 16 kinds: here one beyond the first three
+        foreach (string key in new[] { "stone1_0_1", "stone1_0_1", "stone2_0_1", "stone2_0_1", "stone3_0_1" }) Pick(key);
+        Assert.True(GameHost.Click("stone_level_up_one_key_btn"));
+        Assert.True(GameHost.Click("stone_level_up_btn")); // no kind three times
+        Assert.Equal("stone8_0_2", Stones.Single().data_key);
+        Assert.Equal(new[] { 2, 2 }, new[] { Stones[0].baseData.rarity, Stones[0].myStoneBase.level });
         string[] merged = Stones.Select(s => (string)s.data_key + "/" + s.myStoneBase.Key).ToArray();
         RestartAndEnter();
         Assert.Equal(merged, Stones.Select(s => (string)s.data_key + "/" + s.myStoneBase.Key));

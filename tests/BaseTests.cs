@@ -108,22 +108,24 @@ public class BaseTests : GameTest
     }
 
     [Fact]
-    public void ScienceIsResearchedWithItsMaterialsAndSpedUpByATimer()
+    public void ScienceIsResearchedWithItsMaterialsSpedUpByATimerAndCountedOnce()
     {
         EnterMap(999);
         SaveUtil.SetOneSysIsOpen(System_Name_All.science, 1);
         Give("material1", 2); Give("material3", 1); Give("other8", 1);
         Talk(m_can_talk_type.system_use, System_Name_All.science);
         Assert.True(Ui.scienceMain.activeSelf);
+        Click(P.scienceListObj.col_arr["col2"][0].scienceItemJs.gameObject); // 高效实验: research time -0.02 a level
         Click(Ui.science_up_btn);
         Assert.True(Ui.is_science_working);
         Assert.Equal(0, Count("material1") + Count("material3"));
         SpeedUp(Ui.science_spped_up_btn); // an hour off a 5 minute research
         Assert.False(Ui.is_science_working);
-        Assert.Equal(1, (int)P.scienceListObj.col_arr["col0"][0].curLevel);
+        Assert.Equal(1, (int)P.scienceListObj.col_arr["col2"][0].curLevel);
+        Assert.Equal(0.02f, (float)P.curDownScienceWorkTimeRate, 4); // its bonus once
         Restart();
         EnterGame();
-        Assert.Equal(1, (int)P.scienceListObj.col_arr["col0"][0].curLevel);
+        Assert.Equal(1, (int)P.scienceListObj.col_arr["col2"][0].curLevel);
         Assert.Equal("", SaveUtil.getWorkScience());
     }
 
@@ -179,18 +181,23 @@ public class BaseTests : GameTest
     }
 
     [Fact]
-    public void SuppliesAreHandedInFromTheBag()
+    public void SuppliesAreHandedInFromTheBagAndTheLastItemIsTakenWhole()
     {
         EnterMap(999);
-        Give("food1", 3);
-        Talk(m_can_talk_type.system_use, System_Name_All.supply_group_1);
+        Give("hp2", 4); // 急救包, 45 points each; the medicine need is 150
+        Talk(m_can_talk_type.system_use, System_Name_All.supply_group_2);
         Assert.True(Ui.uiSupplyMain.activeSelf);
-        UI_SupplyItem food = Row<UI_SupplyItem>(r => r.itemBase.Key == "food1");
-        Click(food.supply_1_Btn);
-        Assert.Equal(2, Count("food1"));
-        Assert.Equal(25, SaveUtil.getSupplyGroupPro(1)[0]);
-        Click(Row<UI_SupplyItem>(r => r.itemBase.Key == "water1").supply_1_Btn); // none in the bag
-        Assert.Equal(0, SaveUtil.getSupplyGroupPro(1)[1]);
+        UI_SupplyItem kit = Row<UI_SupplyItem>(r => r.itemBase.Key == "hp2");
+        for (int i = 0; i < 3; i++) Click(kit.supply_1_Btn);
+        Assert.Equal(135, SaveUtil.getSupplyGroupPro(2)[0]);
+        Assert.Equal(1, Count("hp2"));
+        Click(kit.supply_1_Btn); // 15 points fill the need: the kit is used
+        Assert.Equal(150, SaveUtil.getSupplyGroupPro(2)[0]);
+        Assert.Equal(0, Count("hp2"));
+        Assert.Equal("拥有: 0", kit.item_count.text);
+        Click(Ui.SUPPLY_TAB_ARR[1], 0.1f);
+        Click(Row<UI_SupplyItem>(r => r.itemBase.Key == "material1").supply_1_Btn); // none in the bag
+        Assert.Equal(0, SaveUtil.getSupplyGroupPro(2)[1]);
     }
 
     [Fact]

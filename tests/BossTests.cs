@@ -28,12 +28,8 @@ public class BossTests : GameTest
         Assert.False(arena.GetComponent<PolygonCollider2D>().enabled);
         GameHost.Wait(22f);                                           // the intro, until the AI wakes at 21.7 s
         boss.monsterObj.curHp = 1;
-        MyGameGolbal.playerViewJs.EnableNearAttackBox();
-        Collider2D blade = Object.FindObjectsOfType<PolygonCollider2D>().First(c => c.enabled && c.transform.IsChildOf(MyGameGolbal.playerView.transform));
-        blade.tag = "player_near_tag";
-        boss.gameObject.SendMessage("OnTriggerEnter2D", blade);
+        Hit(boss.gameObject, () => boss.isDead); // a swing may miss
         GameHost.Wait(1f);
-        Assert.True(boss.isDead);
         Assert.Equal(2, P.getCurMapId());
         Assert.Equal(2, P.getChapterProcessId());
         Assert.Null(SaveUtil.loadLastChapterProgress());

@@ -104,6 +104,18 @@ public class MenuTests : GameTest
         GameHost.Wait(3f);
         Assert.Equal(1000, MyGameGolbal.playerObj.getCurMapId());
         Assert.True(GameHost.scenes.ContainsKey("chapter_1000"));
+
+        // the way down leads to the next floor: one of the floor's other areas
+        GameObject[] areas = MyGameGolbal.curVMapService_Main.reliveArea;
+        for (int i = 0; i < areas.Length; i++) areas[i].transform.Find("relivePoint").position = new Vector3(10f * (i + 1), 0f, 0f);
+        int floor = P.getCurDeepHole1000ProcessId();
+        GameObject down = GameHost.Make(MyGameGolbal.TMP_CUR_MAP_SCENE, "way_down", typeof(BoxCollider2D), typeof(M_goto_map_point));
+        down.GetComponent<M_goto_map_point>().goToType = 2;
+        GameHost.Open(down);
+        down.SendMessage("OnTriggerEnter2D", PlayerBox);
+        GameHost.Wait(4f);
+        Assert.Equal(floor + 1, P.getCurDeepHole1000ProcessId());
+        Assert.Contains(areas, a => a.transform.Find("relivePoint").position.x == MyGameGolbal.playerView.transform.position.x);
     }
 
     [Fact]

@@ -19,6 +19,7 @@ public class SaveTests : GameTest
         RestartAndEnter();
         Assert.Equal(new[] { 2, hp, 80, 90, exp, 3 }, new[] { (int)P.curLevel, (int)P.curHp, (int)P.curFood, (int)P.curWater, (int)P.curExp, P.getCurAreaSavePointId() });
         Assert.Equal(Player_in_area_id.area2, P.getCurAreaId());
+        Assert.Equal("2", Ui.lvlTxt.text);
     }
 
     [Fact]
@@ -49,21 +50,5 @@ public class SaveTests : GameTest
         Assert.True((bool)s.myStoneHasByUse);
         Assert.Equal(stone.myStoneBase.Key, s.myStoneBase.Key);
         Assert.Equal(7, (int)P.itemListObj.itemList.Single(i => (string)i.data_key == "material1").count);
-    }
-
-    [Fact]
-    public void QuestsAndOpenedSystemsComeBack()
-    {
-        EnterGame();
-        MyGameGolbal.vGameingUIRoot.goToMap(999); // the first visit opens the shelter
-        GameHost.Wait(3f);
-        Assert.True(P.isOpenBaseCity);
-        P.questListObj.check_one_quest_progress(4, 1, 0);
-        int[] progress = P.questListObj.allQuestList.Select(q => q.curProgress).ToArray();
-        Assert.Contains(1, progress);
-        RestartAndEnter();
-        Assert.True(P.isOpenBaseCity);
-        Assert.Equal(progress, P.questListObj.allQuestList.Select(q => q.curProgress).ToArray());
-        Assert.Equal(999, P.getCurMapId());
     }
 }

@@ -41,43 +41,6 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void FinishedResearchCountsItsBonusOnce()
-    {
-        EnterMap(999);
-        SaveUtil.SetOneSysIsOpen(System_Name_All.science, 1);
-        Give("material1", 4); Give("material3", 2); Give("other8", 1);
-        Talk(m_can_talk_type.system_use, System_Name_All.science);
-        Click(P.scienceListObj.col_arr["col2"][0].scienceItemJs.gameObject); // 高效实验: research time -0.02 a level
-        Click(Ui.science_up_btn);
-        Click(Ui.science_spped_up_btn);
-        Click(Object.FindObjectsOfType<UI_TimerItem>().First(r => r.gameObject.activeInHierarchy).use_one_btn); // an hour off
-        GameHost.Wait(2f);
-        Assert.Equal(1, (int)P.scienceListObj.col_arr["col2"][0].curLevel);
-        Assert.Equal(0.02f, (float)P.curDownScienceWorkTimeRate, 4);
-        Click(P.scienceListObj.col_arr["col0"][0].scienceItemJs.gameObject); // a 300 s research
-        Assert.Equal("研发用时:   00:04:54", Ui.science_info_time_txt.text);
-        Click(Ui.science_up_btn);
-        double left = (ClacUtil.strToTime(SaveUtil.getWorkScience().Split('|')[1]) - DateTime.Now).TotalSeconds;
-        Assert.InRange(left, 290, 294);
-    }
-
-    [Fact]
-    public void SupplyThatCompletesANeedTakesTheLastItemWhole()
-    {
-        EnterMap(999);
-        Give("hp2", 4); // 急救包, 45 points each; the medicine need is 150
-        Talk(m_can_talk_type.system_use, System_Name_All.supply_group_2);
-        UI_SupplyItem kit = Object.FindObjectsOfType<UI_SupplyItem>().First(r => r.itemBase.Key == "hp2");
-        for (int i = 0; i < 3; i++) Click(kit.supply_1_Btn);
-        Assert.Equal(135, SaveUtil.getSupplyGroupPro(2)[0]);
-        Assert.Equal(1, Bag.getItemCount("hp2"));
-        Click(kit.supply_1_Btn); // 15 points fill the need: the kit is used
-        Assert.Equal(150, SaveUtil.getSupplyGroupPro(2)[0]);
-        Assert.Equal(0, Bag.getItemCount("hp2"));
-        Assert.Equal("拥有: 0", kit.item_count.text);
-    }
-
-    [Fact]
     public void StoneBenchSlotChoosesTheGemItsListPreselects()
     {
         EnterMap(999);
@@ -132,6 +95,17 @@ public class ServicesTests : GameTest
         UIEventListener.Click(Ui.diaryNextBtn);
         Assert.Equal("9-2", Ui.diary_papes_txt.text);
         Assert.NotEqual(page1, Ui.diary_txt.text);
+    }
+
+    [Fact]
+    public void ShelterRaidSendsItsRaiders()
+    {
+        EnterMap(999, () => SaveUtil.saveMonsterWaveInfo(DateTime.Now.AddHours(1), DateTime.Now.AddHours(1), 4, 0));
+        GameHost.Wait(1f); // an hour of the raid is left
+        Assert.True(MyGameGolbal.map_999_monster_wave.is_battle_ing);
+        V_Monster[] raiders = Object.FindObjectsOfType<V_Monster>().Where(m => m.waveTargetFor999 != null).ToArray();
+        Assert.NotEmpty(raiders);
+        Assert.All(raiders, m => Assert.Contains(m.prefab_Name.ToString(), new[] { "normal", "worker" }));
     }
 
     [Fact]

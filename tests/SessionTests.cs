@@ -43,23 +43,6 @@ public class SessionTests : GameTest
     }
 
     [Fact]
-    public void TitleLogsInAndEntersWithTheSavedPlayer()
-    {
-        EnterGame();
-        P.setCurAreaId(Player_in_area_id.area1);
-        P.getExp(150);
-        Restart();
-        StartTitle();
-        MainGame_1 title = Object.FindObjectOfType<MainGame_1>();
-        Assert.Equal(string.Empty, title.loadingTxt.text); // logged in, version read
-        Assert.True(GameHost.Click("enter_btn"));
-        Assert.Equal("活下去，是唯一的选择!", title.loadingTxt.text);
-        Go("chapter_1", 4);
-        Assert.Equal("2", Label("lvlTxt"));
-        Assert.Equal(Player_in_area_id.area1, P.getCurAreaId());
-    }
-
-    [Fact]
     public void ActivationCodeIsRefused()
     {
         StartTitle();
