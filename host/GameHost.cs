@@ -1,11 +1,12 @@
 // The start: plays Unity's part, and no more. It builds the title scene and the base area from the
 // game's own classes (the scenes themselves are not here: what they would hold is blank placeholders),
 // runs the frame loop, prints what the game logs and each label whose text changed, and reads typed
-// lines: `click NAME` (NAME, NAME#i for the i-th of that name, or a path a/b), `wait SECONDS`,
-// `labels`, `buttons`, `quit`.
+// lines: `click NAME` (NAME, NAME#i for the i-th of that name, or a path a/b: whatever a tap reaches), `wait SECONDS`,
+// `labels`, `buttons` (what a tap reaches, same names told apart as NAME#i), `quit`.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Chronos;
 using Com.LuisPedroFonseca.ProCamera2D;
 using GameDataEditor;
@@ -73,7 +74,9 @@ public static class GameHost
                     Console.WriteLine("  [" + l.name + "] " + l.text);
                 break;
             case "buttons":
-                Console.WriteLine("  " + string.Join(" ", Buttons().Select(g => g.name).Distinct()));
+                List<string> names = Buttons().Select(g => g.name).ToList();
+                Console.WriteLine("  " + string.Join(" ", names.Distinct().SelectMany(n => names.Count(x => x == n) == 1 ? new[] { n }
+                    : Enumerable.Range(0, names.Count(x => x == n)).Select(i => n + "#" + i))));
                 break;
             case "quit":
                 quit = true;
@@ -94,12 +97,14 @@ public static class GameHost
         Flush();
     }
 
-    /// <summary>The active objects that take a click: a UIEventListener with a handler.</summary>
+    /// <summary>The active objects that a tap reaches: a UIEventListener with a handler, or a behaviour with an
+    /// OnClick method (NGUI sends the tap to the tapped object's behaviours).</summary>
     public static List<GameObject> Buttons()
     {
-        return Object.FindObjectsOfType<UIEventListener>()
-            .Where(l => l.onClick != null && l.gameObject.activeInHierarchy)
-            .Select(l => l.gameObject).ToList();
+        return Object.FindObjectsOfType<MonoBehaviour>()
+            .Where(b => b is UIEventListener l ? l.onClick != null
+                : b.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+            .Select(b => b.gameObject).Distinct().ToList();
     }
 
     /// <summary>Clicks the active button of that name (NAME#i picks the i-th, a/b matches the path's end).</summary>
@@ -207,10 +212,27 @@ public static class GameHost
         uiRoot.uiBagDelAllRarityTxt.text = "白"; // the dismantle-all filters as the scene sets them
         uiRoot.uiBagDelAllLevelTxt.text = "关";
         Array.Resize(ref uiRoot.player_equip_rarity_arr, 5);
+        // the quick keys stand in the UI_KEY panel, each with its UI_KEY: the weapon slots (hideKey) 1-3, the Q,
+        // food and drink slots
+        string[] keys = { "1", "2", "3", "Q", "O", "P" };
+        GameObject[] keyObjs = { uiRoot.weapon_0_OBJ, uiRoot.weapon_1_OBJ, uiRoot.weapon_2_OBJ, uiRoot.UI_Q, uiRoot.UI_FOOD_btn, uiRoot.UI_WATER_btn };
+        for (int i = 0; i < keys.Length; i++)
+        {
+            keyObjs[i].transform.parent.SetParent(uiRoot.UI_KEY.transform, false);
+            keyObjs[i].AddComponent<UI_KEY>().CUR_KEY = keys[i];
+        }
+        // the item panel's use buttons, each with the count its object stands for (UI_ItemInfoUseBtn)
+        int[] counts = { 1, 1, 10, -1, -2 };
+        GameObject[] uses = { uiRoot.itemInfoUseBtn, uiRoot.itemInfoUseBtn_1, uiRoot.itemInfoUseBtn_10, uiRoot.itemInfoUsePet, uiRoot.itemInfoSellPet };
+        for (int i = 0; i < uses.Length; i++) uses[i].AddComponent<UI_ItemInfoUseBtn>().use_count = counts[i];
         Blank.FillFields(uiRoot.achieveItemPb.AddComponent<UI_AchieveItem>()); // the achievement row prefab holds its chapter markers
         UI_ScienceItem scienceRow = uiRoot.scienceItemPb.AddComponent<UI_ScienceItem>(); // the science row prefab holds its working icon hidden
         Blank.FillFields(scienceRow);
         scienceRow.working_icon.SetActive(false);
+        // the rows' prefabs (the fields named *Pb) are assets, not objects of the scene
+        Transform prefabs = Resources.Load<GameObject>("UI Root prefabs").transform;
+        foreach (var f in typeof(V_Gameing_UI_Root).GetFields().Where(f => f.Name.EndsWith("Pb") && f.FieldType == typeof(GameObject)))
+            ((GameObject)f.GetValue(uiRoot)).transform.parent.SetParent(prefabs, false);
         // a list's UIGrid (mailGrid) is the one on its grid object (uiMailGrid), as the scene links them
         foreach (var f in typeof(V_Gameing_UI_Root).GetFields().Where(f => f.FieldType == typeof(UIGrid)))
         {

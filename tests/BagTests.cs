@@ -34,12 +34,10 @@ public class BagTests : GameTest
         return row;
     }
 
-    /// <summary>One of the item panel's buttons; the scene gives it its script with that use count.</summary>
-    static void Use(int count = 1, string btn = "itemInfoUseBtn")
+    /// <summary>One of the item panel's use buttons.</summary>
+    static void Use(string btn = "itemInfoUseBtn")
     {
-        GameObject go = (GameObject)typeof(V_Gameing_UI_Root).GetField(btn).GetValue(Ui);
-        go.GetComponent<UI_ItemInfoUseBtn>().use_count = count;
-        Click(go, 0.1f);
+        Assert.True(GameHost.Click(btn));
         GameHost.Wait(3f);
     }
 
@@ -133,8 +131,7 @@ public class BagTests : GameTest
         RestartAndEnter();
         Assert.Equal("hp1", (string)P.Q_item.data_key);
         P.changeHp(-30);
-        Ui.UI_Q.GetComponent<UI_KEY>().CUR_KEY = "Q";
-        Click(Ui.UI_Q, 0.1f);
+        Assert.True(GameHost.Click("UI_Q"));
         Assert.Equal(2, (int)P.Q_item.count);
         Assert.Equal(70, (int)P.curHp);
     }
@@ -283,14 +280,14 @@ public class BagTests : GameTest
         Assert.True(GameHost.Click("UI_PET_BTN"));
         UI_PetItem row = Object.FindObjectsOfType<UI_PetItem>().First(r => r.collectObj == dog);
         Click(row.gameObject, 0.1f);
-        Use(-1, "itemInfoUsePet");
+        Use("itemInfoUsePet");
         Assert.Same(dog, P.curPet);
         RestartAndEnter();
         Assert.Equal((string)dog.local_key, (string)P.curPet.local_key);
         Assert.True(GameHost.Click("UI_PET_BTN"));
         row = Object.FindObjectsOfType<UI_PetItem>().First(r => r.collectObj.local_key == dog2.local_key);
         Click(row.gameObject, 0.1f);
-        Use(-2, "itemInfoSellPet");
+        Use("itemInfoSellPet");
         Assert.True(GameHost.Click("twiceOkBtn"));
         Assert.DoesNotContain(Items, i => i.local_key == dog2.local_key);
         Assert.Equal(100, (int)P.itemListObj.silverCount);

@@ -91,7 +91,6 @@ public class BaseTests : GameTest
         Assert.True(GameHost.Click("UI_B"));
         GameHost.Wait(0.3f);
         Click(Row<UI_BagItem>(r => r.collectObj.data_key == "book1").gameObject);
-        Ui.itemInfoUseBtn.GetComponent<UI_ItemInfoUseBtn>().use_count = 1;
         Click(Ui.itemInfoUseBtn);
         Click(Ui.twiceOkBtn);
         Assert.Equal(7, (int)P.talentListObj.freeTalentPoint);

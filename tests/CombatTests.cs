@@ -73,9 +73,7 @@ public class CombatTests : GameTest
         PickUp("near1_1_1");                                          // the knife the guide hands over first
         PickUp("usp1_1_1");
         PickUp("bullet1", 30);
-        GameObject key = Blank.Create("UI_KEY_2", MyGameGolbal.vGameingUIRoot.transform);
-        key.AddComponent<UI_KEY>().CUR_KEY = "2";
-        UIEventListener.Click(key);                                   // switch to the pistol
+        Assert.True(GameHost.Click("weapon_1_OBJ"));                 // quick key 2: the pistol
         WeaponObj gun = MyGameGolbal.playerObj.weaponListObj.curWeaponObj;
         Assert.Equal(1, (int)MyGameGolbal.playerObj.weaponListObj.curNum);
         V_Monster m = Monster();
