@@ -74,9 +74,8 @@ public static class GameHost
                     Console.WriteLine("  [" + l.name + "] " + l.text);
                 break;
             case "buttons":
-                List<string> names = Buttons().Select(g => g.name).ToList();
-                Console.WriteLine("  " + string.Join(" ", names.Distinct().SelectMany(n => names.Count(x => x == n) == 1 ? new[] { n }
-                    : Enumerable.Range(0, names.Count(x => x == n)).Select(i => n + "#" + i))));
+                Console.WriteLine("  " + string.Join(" ", Buttons().GroupBy(g => g.name)
+                    .SelectMany(same => same.Count() == 1 ? new[] { same.Key } : same.Select((g, i) => g.name + "#" + i))));
                 break;
             case "quit":
                 quit = true;
