@@ -23,9 +23,10 @@ public class Aries_GameDataStatisticalAnalysis : MonoBehaviour {
         else if (_Instince != this)
         {
             Destroy(gameObject);
+            return;
         }
-        // Init runs even on a duplicate that is being destroyed, so the analytics start call can
-        // happen more than once.
+        // Init runs only on an instance that is not being destroyed, so the analytics start call
+        // happens once.
         Init();
     }
 
@@ -34,7 +35,7 @@ public class Aries_GameDataStatisticalAnalysis : MonoBehaviour {
     {
         //初始化统计分析数据后台实现，注意TalkingDataKey参数是由游戏开发者向TalkingData申请从得到的
 
-        TalkingDataGA.OnStart(TalkingDataKey, PlaceName[0]);
+        TalkingDataGA.OnStart(TalkingDataKey, PlaceName[PlaceIndex]);
     }
 
     //登入
