@@ -161,7 +161,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Movement.PolyNav
 							
 							
 							
-							string[] actionArr = actionStr.Split('|');
+							string[] actionArr = actionStr.Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
 							int[] timeArr = new int[actionArr.Length];
 							
 						  
