@@ -73,8 +73,8 @@ namespace BehaviorDesigner.Runtime.Tasks.Movement.PolyNav
                 // The agent has waited at the waypoint for the specified duration - it's time to move on.
                 if (waypointReachedTime + waypointPauseDuration.Value <= Time.time) {
                     if (randomPatrol.Value) {
-                        // There is only a single waypoint - set the index to 0.
-                        if (waypoints.Value.Count == 1) {
+                        // There is at most a single waypoint - set the index to 0.
+                        if (waypoints.Value.Count <= 1) {
                             waypointIndex = 0;
                         } else { // Don't recalculate the current waypoint.
                             var newWaypointIndex = waypointIndex;
@@ -87,7 +87,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Movement.PolyNav
                         }
                     } else {
                         // Example: with 3 waypoints, index 2 wraps to 0.
-                        waypointIndex = (waypointIndex + 1) % waypoints.Value.Count;
+                        waypointIndex = waypoints.Value.Count > 0 ? (waypointIndex + 1) % waypoints.Value.Count : 0;
                     }
                     SetDestination(Target(), false);
                     waypointReachedTime = -1;
