@@ -26,6 +26,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Movement.PolyNav
 
             box = transform.Find("box");
             tarBox = MyGameGolbal.playerViewJs.box.transform;
+            targetPosition = tarBox.position;
 
             speed = vWorm.moveSpeed;
             base.OnStart();
@@ -88,7 +89,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Movement.PolyNav
             targetPosition = tarBox.position;
 
             // The target's move since the last frame, scaled by look-ahead, predicts where the
-            // target will be. On the first call the last position is the zero vector.
+            // target will be. On the first call the last position is the one taken at task start.
             var futurePosition = targetPosition + (targetPosition - lastTargetPosition) * lookAhead;
 
             // The flee point is always 5 units from the worm, directly away from that predicted
