@@ -43,6 +43,7 @@ public class BuffListObj{
                 if(item.baseData.type_sub_level < obj.baseData.type_sub_level){ //替换
                     item.createTime = Time.time;
                     item.baseData = obj.baseData;
+                    item.refVal = obj.refVal;
                 }else if(item.baseData.max_floor > 1 && item.curFloor < item.baseData.max_floor){ //叠加
                     item.curFloor++;
                 }else if (item.baseData.type_sub_level == obj.baseData.type_sub_level){ //替换
