@@ -231,14 +231,18 @@ public class DropSerObj
 				int randomMin = baseCount - 1;
 				int randomMax = baseCount + 2;
 				int randDrop = UnityEngine.Random.Range (randomMin, randomMax);
-				dropOneSpeical (MyGameGolbal.playerObj.baseData.drop_for_big_boss_1, randDrop);
+				if (randDrop > 0) {
+					dropOneSpeical (MyGameGolbal.playerObj.baseData.drop_for_big_boss_1, randDrop);
+				}
 			}
 			if (MyGameGolbal.playerObj.baseData.drop_for_big_boss_2 != "0") {
 				int baseCount = int.Parse (MyGameGolbal.playerObj.baseData.drop_for_big_boss_2.Split ('|') [1]);
 				int randomMin = baseCount - 1;
 				int randomMax = baseCount + 2;
 				int randDrop = UnityEngine.Random.Range (randomMin, randomMax);
-				dropOneSpeical (MyGameGolbal.playerObj.baseData.drop_for_big_boss_2, randDrop);
+				if (randDrop > 0) {
+					dropOneSpeical (MyGameGolbal.playerObj.baseData.drop_for_big_boss_2, randDrop);
+				}
 			}
 		} else if (isLittleBoss) {
 			//超级boss slb_lm
@@ -466,18 +470,18 @@ public class DropSerObj
 					// groups 4, 6 and 7 as curMagicRate grows; e.g. curMagicRate 0.3 gives group 4
 					// about 71.7 + 6 = 77.7.
 					rateArr [0] = "0|wpGroup_" + 2;
-					rateArr [1] = ((23f - (float)MyGameGolbal.playerObj.curMagicRate / 5
-					- (float)MyGameGolbal.playerObj.curMagicRate / 20
-					- (float)MyGameGolbal.playerObj.curMagicRate / 60) * 100) + "|wpGroup_" + 3;
+					rateArr [1] = (23f - ((float)MyGameGolbal.playerObj.curMagicRate / 5
+					+ (float)MyGameGolbal.playerObj.curMagicRate / 20
+					+ (float)MyGameGolbal.playerObj.curMagicRate / 60) * 100) + "|wpGroup_" + 3;
 					rateArr [2] = (71.7 + (float)MyGameGolbal.playerObj.curMagicRate / 5 * 100) + "|wpGroup_" + 4;
 					rateArr [3] = (5 + (float)MyGameGolbal.playerObj.curMagicRate / 20 * 100) + "|wpGroup_" + 6;
 					rateArr [4] = (0.3 + (float)MyGameGolbal.playerObj.curMagicRate / 60 * 100) + "|wpGroup_" + 7;
 				} else {
 					// The group-2 weight shrinks by exactly what groups 4, 6 and 7 gain, so the
 					// total stays near 100 until it goes negative at high curMagicRate.
-					rateArr [0] = ((34.14 - (float)MyGameGolbal.playerObj.curMagicRate / 5
-					- (float)MyGameGolbal.playerObj.curMagicRate / 30
-					- (float)MyGameGolbal.playerObj.curMagicRate / 200) * 100) + "|wpGroup_" + 2;
+					rateArr [0] = (34.14 - ((float)MyGameGolbal.playerObj.curMagicRate / 5
+					+ (float)MyGameGolbal.playerObj.curMagicRate / 30
+					+ (float)MyGameGolbal.playerObj.curMagicRate / 200) * 100) + "|wpGroup_" + 2;
 					rateArr [1] = "60|wpGroup_" + 3;
 					rateArr [2] = (5 + (float)MyGameGolbal.playerObj.curMagicRate / 5 * 100) + "|wpGroup_" + 4;
 					rateArr [3] = (0.8 + (float)MyGameGolbal.playerObj.curMagicRate / 30 * 100) + "|wpGroup_" + 6;
@@ -496,16 +500,16 @@ public class DropSerObj
 				//装备
 				if (isBigBoss) {
 					rateArr [0] = "0|eqGroup_" + 2;
-					rateArr [1] = ((22f - (float)MyGameGolbal.playerObj.curMagicRate / 5
-					- (float)MyGameGolbal.playerObj.curMagicRate / 20
-					- (float)MyGameGolbal.playerObj.curMagicRate / 60) * 100) + "|eqGroup_" + 3;
+					rateArr [1] = (22f - ((float)MyGameGolbal.playerObj.curMagicRate / 5
+					+ (float)MyGameGolbal.playerObj.curMagicRate / 20
+					+ (float)MyGameGolbal.playerObj.curMagicRate / 60) * 100) + "|eqGroup_" + 3;
 					rateArr [2] = (73 + (float)MyGameGolbal.playerObj.curMagicRate / 5 * 100) + "|eqGroup_" + 4;
 					rateArr [3] = (4.4 + (float)MyGameGolbal.playerObj.curMagicRate / 20 * 100) + "|eqGroup_" + 6;
 					rateArr [4] = (0.6 + (float)MyGameGolbal.playerObj.curMagicRate / 60 * 100) + "|eqGroup_" + 7;
 				} else {
-					rateArr [0] = ((32f - (float)MyGameGolbal.playerObj.curMagicRate / 5
-					- (float)MyGameGolbal.playerObj.curMagicRate / 30
-					- (float)MyGameGolbal.playerObj.curMagicRate / 200) * 100) + "|eqGroup_" + 2;
+					rateArr [0] = (32f - ((float)MyGameGolbal.playerObj.curMagicRate / 5
+					+ (float)MyGameGolbal.playerObj.curMagicRate / 30
+					+ (float)MyGameGolbal.playerObj.curMagicRate / 200) * 100) + "|eqGroup_" + 2;
 					rateArr [1] = "60|eqGroup_" + 3;
 					rateArr [2] = (6.28 + (float)MyGameGolbal.playerObj.curMagicRate / 5 * 100) + "|eqGroup_" + 4;
 					rateArr [3] = (1.6 + (float)MyGameGolbal.playerObj.curMagicRate / 30 * 100) + "|eqGroup_" + 6;
