@@ -118,6 +118,7 @@ public class EnemyFly : MonoBehaviour
         moveDelayTip = 3;
 
         fireDelayTip = 9.5f;
+        isFireReadyStart = false;
         fireNowTip = 2f;
 
         sp.color = Color.white;
@@ -131,6 +132,7 @@ public class EnemyFly : MonoBehaviour
             curReadyPointArr.Add(Vector3.zero);
         }
 
+        transform.DOKill();
         transform.SetParent(initParent);
         transform.position = initPos;
 
