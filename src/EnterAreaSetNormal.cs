@@ -762,10 +762,10 @@ public class EnterAreaSetNormal : MonoBehaviour
             bool isReliveSave = true;
             if (lastNormal != null)
             {
-                // Only the single character at index 4 is read here. For a name like "xxxx12",
-                // both sides compare as 1.
-                int lastAreaIdx = int.Parse(lastNormal.myAreaId.ToString().Substring(4, 1));
-                int curAreaIdx = int.Parse(myAreaId.ToString().Substring(4, 1));
+                // Every character from index 4 onward is read here, as in Start. For a name like
+                // "xxxx12", the area number is 12.
+                int lastAreaIdx = int.Parse(lastNormal.myAreaId.ToString().Substring(4));
+                int curAreaIdx = int.Parse(myAreaId.ToString().Substring(4));
                 // Arriving from the area just before this one means normal forward progress. The
                 // stored save point is cleared and saved as 0, and the player stays where the
                 // trigger was hit.
