@@ -297,6 +297,10 @@ public class Gear_1_Group : MonoBehaviour
         {
             sleepTimeTip = sleepTime;
         }
+        else
+        {
+            sleepTimeTip = 0;
+        }
     }
     void OnTriggerEnter2D(Collider2D trig)
     {
