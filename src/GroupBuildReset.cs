@@ -170,6 +170,9 @@ public class GroupBuildReset : MonoBehaviour {
 		for (int i = 0; i < this.aroundBuildArr.Length; i++) {
 			var item = this.aroundBuildArr [i];
 			SortLiveUtil sl = item.GetComponent<SortLiveUtil> ();
+			if (sl == null) {
+				continue;
+			}
 			var sr = sl.sp;
 			sr.sortingLayerName = this.aroundBuildSpArr [i];
 			sl.isInAroundHide = false;
@@ -185,7 +188,7 @@ public class GroupBuildReset : MonoBehaviour {
 		for (int i = 0; i < this.aroundBuildArr.Length; i++) {
 			var item = this.aroundBuildArr [i];
 			SortLiveUtil sl = item.GetComponent<SortLiveUtil> ();
-			// Unlike showAroundBuild, this method skips entries without a SortLiveUtil.
+			// Like showAroundBuild, this method skips entries without a SortLiveUtil.
 			if (sl != null) {
 				var sr = sl.sp;
 				this.aroundBuildSpArr [i] = sr.sortingLayerName;
