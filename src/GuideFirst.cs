@@ -731,7 +731,9 @@ public class GuideFirst : MonoBehaviour {
 						// The first zombies are held idle until this point. Turning on their
 						// behaviour trees is what starts the fight, and isGuide is set to 2 so the
 						// all-dead check in Update begins.
-						firstMonsterArr[i].GetComponent<BehaviorTree>().enabled = true;
+						if(firstMonsterArr[i]!=null){
+							firstMonsterArr[i].GetComponent<BehaviorTree>().enabled = true;
+						}
 					}
 				});
 
