@@ -11,10 +11,12 @@ public static class JsonUtil {
 		string filePath = "/Game/Scripts/RootData/Json/" + file;
 		if(!File.Exists(Application.dataPath + filePath))
 			return null;
-		StreamReader r = new StreamReader(Application.dataPath + filePath);
-		if(r == null)
-			return null;
-		string temp = r.ReadToEnd();
+		string temp;
+		using (StreamReader r = new StreamReader(Application.dataPath + filePath)) {
+			if(r == null)
+				return null;
+			temp = r.ReadToEnd();
+		}
 		// JsonUtility cannot parse a bare array, so it is wrapped as the list field of an object.
 		string json = "{ \"list\": " + temp + "}";
 		Wrapper<T> wt = JsonUtility.FromJson<Wrapper<T>> (json);
