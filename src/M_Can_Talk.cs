@@ -96,6 +96,7 @@ public class M_Can_Talk:MonoBehaviour {
 			if(Time.time>canUse){
 				if (Input.GetKey(KeyCode.E) || MyGameGolbal.is_click_talk_key) {
 					startTalk ();
+					reset ();
 				}
 			}
 		}
