@@ -19,9 +19,9 @@ public class M_light_shine : MonoBehaviour
     }
     void Update()
     {
-        // The countdown subtracts the fixed timestep every rendered frame, so real flicker timing
-        // depends on frame rate.
-        lightShineTip -= Time.fixedDeltaTime;
+        // The countdown subtracts the elapsed frame time every rendered frame, so real flicker timing
+        // does not depend on frame rate.
+        lightShineTip -= Time.deltaTime;
         if (lightShineTip <= 0)
         {
             // The state of light1 alone decides the toggle, so all three lights must start in the
