@@ -73,7 +73,7 @@ public class M_little_1 : MonoBehaviour
             floorHeigth1 = 0.273f;
             AudioController.Play("fall_tuiche");
         }
-        else if ((this.name.IndexOf("chair_2") >= 0) || (this.name.IndexOf("chair_8") >= 0))
+        else if (((this.name.IndexOf("chair_2") >= 0) && (this.name.IndexOf("china_chair_2") < 0)) || (this.name.IndexOf("chair_8") >= 0))
         {
             // -999 marks a side the prop cannot fall to, or a floor height left unchanged.
             moveController_0 = -999;
@@ -140,8 +140,8 @@ public class M_little_1 : MonoBehaviour
         }
         else if (this.name.IndexOf("music_room_2") >= 0)
         {
-            moveController_0 = -118;
-            moveController_1 = -999;
+            moveController_0 = -999;
+            moveController_1 = -118;
             floorHeigth0 = -999;
             floorHeigth1 = 0.35f;
             AudioController.Play("fall_dizuo");
@@ -158,16 +158,16 @@ public class M_little_1 : MonoBehaviour
         {
             moveController_0 = 118;
             moveController_1 = -999;
-            floorHeigth0 = -999;
-            floorHeigth1 = 0.4f;
+            floorHeigth0 = 0.4f;
+            floorHeigth1 = -999;
             AudioController.Play("fall_dizuo");
         }
         else if (this.name.IndexOf("music_room_12") >= 0)
         {
             moveController_0 = 118;
             moveController_1 = -999;
-            floorHeigth0 = -999;
-            floorHeigth1 = 0.35f;
+            floorHeigth0 = 0.35f;
+            floorHeigth1 = -999;
             AudioController.Play("fall_dizuo");
         }
         else if (this.name.IndexOf("rubbish") >= 0)
