@@ -135,7 +135,7 @@ internal class MainGame_1 : MonoBehaviour
         enter_btn.SetActive(true);
         loadingTxt.text = string.Empty;//清空  12.8
         // Pushes the login timer out of reach so Update does not log in again.
-        delayLoadMainTip = 999f;//不执行
+        delayLoadMainTip = float.PositiveInfinity;//不执行
 
         //刷服务器值 2019.6.26
         if (data != null)
