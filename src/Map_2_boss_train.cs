@@ -40,6 +40,9 @@ public class Map_2_boss_train : MonoBehaviour
 
     public void reset()
     {
+        train_1.transform.DOKill();
+        train_2.transform.DOKill();
+        train_3.transform.DOKill();
         train_1.transform.position = train_1_start_pos.transform.position;
         train_2.transform.position = train_2_start_pos.transform.position;
         train_3.transform.position = train_3_start_pos.transform.position;
@@ -48,6 +51,8 @@ public class Map_2_boss_train : MonoBehaviour
     
     public void startEvent()
     {
+        tip = 10f;
+        idx = 1;
         isStart = true;
     }
 
