@@ -115,7 +115,7 @@ public class Map_5_subway_train_main : MonoBehaviour
                 trainRoomArr[i].SetActive(true);
             }
             // Only V_Destroy objects already marked dead are removed on reset.
-            V_Destroy[] tmpThrowArr = trainRoomArr[i].GetComponentsInChildren<V_Destroy>();
+            V_Destroy[] tmpThrowArr = trainRoomArr[i].GetComponentsInChildren<V_Destroy>(true);
             for (int j = 0; j < tmpThrowArr.Length; j++)
             {
                 if (tmpThrowArr[j].isDead == true)
@@ -126,6 +126,7 @@ public class Map_5_subway_train_main : MonoBehaviour
         }
 
         //移动底部的
+        defaultHole.DOKill(false);
         defaultHole.position = defaultHoleInitPos;
         for (int i = 0; i < curHoleArr.Count; i++)
         {
