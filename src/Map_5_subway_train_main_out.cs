@@ -55,6 +55,7 @@ public class Map_5_subway_train_main_out : MonoBehaviour
 
 	public void reset()
 	{
+		defaultHole.DOKill();
 		defaultHole.position = defaultHoleInitPos;
 		// Tweens are killed before Destroy so no tween keeps driving a destroyed transform.
 		for(int i=0; i<curHoleArr.Count; ++i)
