@@ -106,6 +106,7 @@ public class Map_998_trip_shop : MonoBehaviour
 			}
 		}
 		isSkipTwoHour = false;
+		isFirstIn = false;
 
 		SaveUtil.saveTripShopTime(nextRefreshTime, nextRefreshTimeServer, lastStepHasRefreah);
 	}
