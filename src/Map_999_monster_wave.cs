@@ -207,6 +207,8 @@ public class Map_999_monster_wave : MonoBehaviour {
 					Destroy(spawnMonsterTmpArr[i].gameObject);
 				}
 			}
+			is_battle_ing = false;
+			battleReset();
 
 			// Aligns the next wave to the original cycle. With a 100 s cycle, 250 + 100 = 350, 350
 			// % 100 = 50, so the next wave comes in 100 - 50 = 50 s.
