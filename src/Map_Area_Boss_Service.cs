@@ -427,7 +427,7 @@ public class Map_Area_Boss_Service: MonoBehaviour {
 				bossObj.transform.DOMove (bossMovePoint.transform.position, 0.917f);
 				MyGameGolbal.playerViewJs.game_shadow.transform.DOScale (MyGameGolbal.playerViewJs.game_shadow_init_scale, 0.917f).SetEase (Ease.Linear);
 			});
-			MyGameGolbal.globalTimeline.Plan (4.5f + 4.5f + 5.075f, delegate {
+			MyGameGolbal.globalTimeline.Plan (4.5f + 4.5f + 5.375f, delegate {
 				MyGameGolbal.vGameingUIRoot.showStroyTxt ("[87C3FF]并且吃掉你每一根骨头！[-]",4f);
 				enableBossAI ();
 
