@@ -341,6 +341,7 @@ public static class NumberUtil
             curNumberObj.transform.localPosition = new Vector3(unitPosX, 0, 0);
             var numberSp = curNumberObj.GetComponent<SpriteRenderer>();
             curNumberObj.transform.localScale = Vector3.one; 
+            numberSp.sortingLayerName = "sky_idx";
             if (damageObj.damageType == DamageType.HEAL)
             {
                 numberSp.color = Color.green;
