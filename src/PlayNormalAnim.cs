@@ -162,7 +162,7 @@ public class PlayNormalAnim : MonoBehaviour
                                 // raised.
                                 MyGameGolbal.gb_blood_Pb_Count -= 1;
                             }
-                            else if (sp != null)
+                            if (sp != null)
                             {
                                 // Colour is restored to opaque white so a reused sprite does not
                                 // come back faded.
