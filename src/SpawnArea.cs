@@ -147,7 +147,7 @@ public class SpawnArea : MonoBehaviour
         // away. No death checking is done in that case.
         if (delayTime == 0 || spawnParent != null)
         {                
-            for (int i = 0; i < firstWaveMax; i++)
+            for (int i = 0; i < curWaveMax; i++)
             {
                 spawnMonster();
             }
@@ -415,8 +415,8 @@ public class SpawnArea : MonoBehaviour
         {
             isLive = true;
             startSpawnMonster();
-            // Room zones spawn everything at once in startSpawnMonster and are never polled.
-            if (spawnParent == null)
+            // Room zones and zero-delay zones spawn everything at once in startSpawnMonster and are never polled.
+            if (spawnParent == null && delayTime != 0)
             {
                 startCheck(); 
             }
