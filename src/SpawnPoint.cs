@@ -57,14 +57,14 @@ public class SpawnPoint : MonoBehaviour
                     randomPBKey = pbKeyArr[randomPBIdx];
                 }
 
-                // At blood level 3, these human types are swapped for peopleA. The change is
-                // written back to monsterName, so it lasts for later spawns.
+                // At blood level 3, these human types are swapped for peopleA. The change
+                // applies to the key picked for this spawn.
                 if(Build_Set.blood_level == 3)
                 {
-                    if (monsterName == Monster_All_Pb.girl || monsterName == Monster_All_Pb.boy ||
-                        monsterName == Monster_All_Pb.normal || monsterName == Monster_All_Pb.police)
+                    if (randomPBKey == Monster_All_Pb.girl.ToString() || randomPBKey == Monster_All_Pb.boy.ToString() ||
+                        randomPBKey == Monster_All_Pb.normal.ToString() || randomPBKey == Monster_All_Pb.police.ToString())
                     {
-                        monsterName = Monster_All_Pb.peopleA;
+                        randomPBKey = "peopleA";
                     }
                 }
 
