@@ -99,7 +99,7 @@ public class SysObj {
 
     /// <summary>
     /// True on a random roll, or on every const_refresh_survivor_low_count-th chapter counted from
-    /// 4 (with 3: 4, 7, 10...). Under 4 the C# remainder is negative or 0.
+    /// 4 (with 3: 4, 7, 10...). Chapter counts under 4 never count.
     /// </summary>
     public bool isCanRefreshSurvior(){
 		bool isCan = false;
@@ -109,7 +109,7 @@ public class SysObj {
 			isCan = true;	
 		}
 
-		if (((MyGameGolbal.Achieve_cross_chapter_count - 4) % Consts.const_refresh_survivor_low_count ) == 0)
+		if (MyGameGolbal.Achieve_cross_chapter_count >= 4 && ((MyGameGolbal.Achieve_cross_chapter_count - 4) % Consts.const_refresh_survivor_low_count ) == 0)
 		{
 			isCan = true;
 		}
