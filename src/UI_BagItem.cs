@@ -26,8 +26,8 @@ public class UI_BagItem : UnityEngine.MonoBehaviour
 
     private void reset()
     {
-        // Cached here because useThisItem plays this tween; a slot used before Start has run would
-        // have no tween.
+        // Cached here because useThisItem plays this tween; a slot used before Start has run fetches
+        // it on first use.
         this.tween = this.item_icon.GetComponent<TweenScale>();
     }
 
@@ -235,6 +235,10 @@ public class UI_BagItem : UnityEngine.MonoBehaviour
             {
                 this.updateInfo();
                 MyGameGolbal.vGameingUIRoot.showItemInfo(this.collectObj, "NULL", this);
+                if (this.tween == null)
+                {
+                    this.reset();
+                }
                 this.tween.enabled = true;
                 this.tween.ResetToBeginning();
                 this.tween.PlayForward();
@@ -263,7 +267,7 @@ public class UI_BagItem : UnityEngine.MonoBehaviour
 
     public void checkShowNewIcon()
     {
-        // Only types 4 and 7 get the new-gear badge; for other types the badge is left as it was.
+        // Only types 4 and 7 get the new-gear badge; for other types the badge is hidden.
         if (this.collectObj.baseData.type == 4 || this.collectObj.baseData.type == 7)
         {
             GameDataEditor.GDEEquipRootData v7 = this.collectObj.hasEquipBase;
@@ -311,6 +315,10 @@ public class UI_BagItem : UnityEngine.MonoBehaviour
             {
                 this.hideNewIcon();
             }
+        }
+        else
+        {
+            this.hideNewIcon();
         }
     }
 }
