@@ -202,18 +202,20 @@ public class UI_ChapterItem : UnityEngine.MonoBehaviour
         {
             this.item_icon_3.GetComponent<BoxCollider2D>().enabled = false;
         }
-        // Rewards 4 and 5 only get an icon; no click handler is set for them here.
+        // Rewards 4 and 5 get an icon and a click handler; their colliders are left as they are.
         if (this.item_key_4 != "0")
         {
             GameDataEditor.GDEItemRootData v7 = new GameDataEditor.GDEItemRootData(this.item_key_4);
             Sprite v8 = Resources.Load("Res_Texture/item/item_" + v7.imgId + "_s", typeof(Sprite)) as Sprite;
             this.item_icon_4.nextSprite = v8;
+            UIEventListener.Get(this.item_icon_4.gameObject).onClick = new UIEventListener.VoidDelegate(this.clickShowItemBaseInfo4);
         }
         if (this.item_key_5 != "0")
         {
             GameDataEditor.GDEItemRootData v9 = new GameDataEditor.GDEItemRootData(this.item_key_5);
             Sprite v10 = Resources.Load("Res_Texture/item/item_" + v9.imgId + "_s", typeof(Sprite)) as Sprite;
             this.item_icon_5.nextSprite = v10;
+            UIEventListener.Get(this.item_icon_5.gameObject).onClick = new UIEventListener.VoidDelegate(this.clickShowItemBaseInfo5);
         }
     }
 
