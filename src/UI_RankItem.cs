@@ -91,6 +91,8 @@ public class UI_RankItem : MonoBehaviour
 		if (result.Data.Count < 1){
 
 			MyGameGolbal.vGameingUIRoot.showAlertTxt("暂时无法获得该玩家信息", 2f);
+
+			viewBtn.isEnabled = true;
 						
 			return;
 		}
