@@ -37,7 +37,8 @@ public class V_Bullet : MonoBehaviour
 		isHit = false;
 		if (bullet_type == Player_Bullet_All_Pb.bullet_ak_penzi)
 		{
-			// box is only set in init, so a spawn before the first shoot leaves it null.
+			// box may not be set yet if no shoot has run, so it is fetched here.
+			if (box == null) box = GetComponent<PolygonCollider2D>();
 			box.enabled = true;
 		}
 	}
@@ -86,7 +87,7 @@ public class V_Bullet : MonoBehaviour
 	private PolygonCollider2D box;
 	void OnTriggerEnter2D(Collider2D trig){
 		if ((trig.gameObject.tag == "monster_tag" || trig.gameObject.tag == "destroy_tag" || trig.gameObject.tag == "ob_build_hurt_front" || trig.gameObject.tag == "ob_build_hurt_back")) {
-			// isHit is never set to true here, so one bullet can trigger several times.
+			// isHit is set to true when the bullet is removed, so it triggers only once.
 			if (!isHit) {
 				if (trig.gameObject.tag == "destroy_tag") {
 
@@ -104,6 +105,7 @@ public class V_Bullet : MonoBehaviour
 					}
 					// This type is not removed on hit.
 					if (bullet_type != Player_Bullet_All_Pb.bullet_ak_penzi) {
+						isHit = true;
 						destroySelf ();
 					}
 
@@ -119,6 +121,7 @@ public class V_Bullet : MonoBehaviour
 						});
 					}
 					if (bullet_type != Player_Bullet_All_Pb.bullet_ak_penzi) {
+						isHit = true;
 						destroySelf ();
 					}
 
