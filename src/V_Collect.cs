@@ -91,6 +91,9 @@ public class V_Collect : MonoBehaviour {
 		box.enabled=false;
 		if (isBossDrop) {
 			PickUpThis ();
+			if (!isPicking) {
+				box.enabled=true;
+			}
 		}else{
 			// Items with "yuzhi" in the name are kept out of the floor list.
 			if(name.IndexOf ("yuzhi")<0){
@@ -144,8 +147,8 @@ public class V_Collect : MonoBehaviour {
 					}
 				}
 			});
-			// Unlike Awake, an empty key still gets recorded.
-			if (lifeCanPickOnceKey != "null") {
+			// As in Awake, an empty key is not recorded.
+			if (lifeCanPickOnceKey != "null" && lifeCanPickOnceKey != string.Empty) {
 				Util.getLifeOnceTip(lifeCanPickOnceKey,1,true);
 			}
 			MyGameGolbal.playerObj.achieveListObj.check_Achieve_pick_item_count ();
