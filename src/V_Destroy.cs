@@ -121,8 +121,8 @@ public class V_Destroy : MonoBehaviour {
         // 1destroyKey:暴击概率的获取索引（V_Destroy 组件的destroyKey 属性,否则就是prefab_Name 对应的默认值）
         // 2groupKey ：掉落组获取掉落物的key（按prefab_Name 取当前区域配置）
         // 3specialDropKey: 获取特殊物品掉落
-        if (this.destroyKey == null) {
-            // A null key falls back to the prefab name plus "_a". For example, car becomes
+        if (string.IsNullOrEmpty(this.destroyKey)) {
+            // A null or empty key falls back to the prefab name plus "_a". For example, car becomes
             // "car_a". This key picks the crit rate.
             this.destroyKey = prefab_Name.ToString() + "_a";
         }
@@ -164,7 +164,7 @@ public class V_Destroy : MonoBehaviour {
         this.isDead = false;
         if (this.anim != null) {
             if (Build_Set.blood_level > 1) {
-                if (this.name == "car_2" || this.name == "car_3" || this.name == "car_4") {
+                if (this.name.IndexOf("car_2") >= 0 || this.name.IndexOf("car_3") >= 0 || this.name.IndexOf("car_4") >= 0) {
                     this.anim.Play("idle_hexie");
                 } else {
                     this.anim.Play("idle");
