@@ -7,7 +7,9 @@ public class V_Destroy_Anim_Event : MonoBehaviour {
     void Start() {
         // Looks on the parent first and falls back to this object, so the event works whether it
         // sits on the "img" child or on the root.
-        this.vDestroy = this.transform.parent.GetComponent<V_Destroy>();
+        if (this.transform.parent != null) {
+            this.vDestroy = this.transform.parent.GetComponent<V_Destroy>();
+        }
         if (this.vDestroy == null) {
             this.vDestroy = this.GetComponent<V_Destroy>();
         }
