@@ -431,7 +431,7 @@ public class V_GameingMainService : MonoBehaviour
         {
             /** 0.12秒执行一次 */
             sortTimeTip = sortDelay;
-            if (MyGameGolbal.isGameOver && MyGameGolbal.isChangeMapIng && MyGameGolbal.vGameingUIRoot.isOpenAnyWindow)
+            if (MyGameGolbal.isGameOver || MyGameGolbal.isChangeMapIng || MyGameGolbal.vGameingUIRoot.isOpenAnyWindow)
             {
                 return;
             }
@@ -571,8 +571,14 @@ public class V_GameingMainService : MonoBehaviour
             SortLiveUtil itm = PoolUtil.allLiveList[i];
             if (itm == null || !itm.gameObject.activeSelf || !itm.gameObject.activeInHierarchy)
             {
-                itm.removeMyFromAllList();
-                i--;
+                if (itm == null)
+                {
+                    PoolUtil.allLiveList.RemoveAt(i);
+                }
+                else
+                {
+                    itm.removeMyFromAllList();
+                }
             }
             /** 不在任何遮挡物后面, 并且没有再某个房间升级中 和 不在远处墙体后面 */
             else if (itm.inBuildBackArr.Count == 0 && !itm.isInHideByRoomUpLevel && !itm.isInAroundHide)
