@@ -428,6 +428,8 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
                 {
                     science_time_ing_txt.text = ClacUtil.getTimeStrBySecond(Math.Abs(timeSkip));
                     int totalTime = Convert.ToInt32(curWorkScienceJs.scienceObj.nextScienceCostRoot.cd_time);
+                    if (MyGameGolbal.playerObj.curDownScienceWorkTimeRate > 0)
+                        totalTime -= Mathf.CeilToInt(totalTime * MyGameGolbal.playerObj.curDownScienceWorkTimeRate);
                     // Bar fill is elapsed time over total time. For example, with cd_time 600 and
                     // 150 seconds left, timeSkip is -150 and the bar shows 450 / 600 = 0.75.
                     science_time_ing_pro.value = (totalTime + (float)timeSkip) / totalTime;
