@@ -29,10 +29,11 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
             UI_WATER.leftAnchor.Set(0, 0); UI_WATER.rightAnchor.Set(0, 180);
             UI_WATER.bottomAnchor.Set(1, -70); UI_WATER.topAnchor.Set(1, -50);
         }
-        // Only UI_FOOD has its size set and its anchors refreshed here. UI_WATER keeps the size
-        // and layout it already had.
+        // Both bars have their size set and their anchors refreshed here.
         UI_FOOD.width = 180; UI_FOOD.height = 20;//设置宽高
         UI_FOOD.UpdateAnchors();
+        UI_WATER.width = 180; UI_WATER.height = 20;
+        UI_WATER.UpdateAnchors();
     }
 
     /// <summary>
