@@ -554,9 +554,9 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
         // running. The later timer checks are what refuse the use.
         int waitSecond = Mathf.Abs(Convert.ToInt32(ClacUtil.twoTimeSkipSecond(DateTime.Now, workCellTime)));
         curOneSpeedSecond = Convert.ToInt32(item.baseData.value2);
-        // Integer division runs before the ceiling, so CeilToInt has no effect and the count
-        // rounds down: 250 s left at 100 s per item gives 2, not 3. A zero value2 throws here.
-        curUseMoreMaxCount = Mathf.CeilToInt(waitSecond / curOneSpeedSecond);
+        // The division is done in floating point so the ceiling rounds the count up: 250 s left
+        // at 100 s per item gives 3.
+        curUseMoreMaxCount = Mathf.CeilToInt(waitSecond / (float)curOneSpeedSecond);
         if (curUseMoreMaxCount > (int)item.count)
         {
             curUseMoreMaxCount = (int)item.count;
@@ -564,7 +564,7 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
         use_more_item_count_txt.text = "使用数量: " + curUseMoreMaxCount + "/" + curUseMoreMaxCount;
         use_more_item_time_txt.text = "加速时间: " + ClacUtil.getTimeStrBySecond(curUseMoreMaxCount * curOneSpeedSecond);
         curUseMoreCount = curUseMoreMaxCount;
-        // A zero maximum means either the wait is shorter than one item's speed-up or the bag
+        // A zero maximum means either no wait remains or the bag
         // count is zero. No panel opens in that case, and the add and remove buttons ignore
         // clicks.
         if (curUseMoreMaxCount == 0)
