@@ -248,7 +248,7 @@ public partial class V_Gameing_UI_Root : MonoBehaviour {
         else {
 
             waterNum.color = Color.white;
-            if (foodNum.text == "0" && foodNum.text != "0")
+            if (waterNum.text != "0" && foodNum.text != "0")
             {
                 lostHpLabel.text = string.Empty;
             }
