@@ -470,7 +470,7 @@ public partial class V_Gameing_UI_Root : MonoBehaviour {
 				if (odr==awp || odr=="null") {
 					continue;
 				}
-				string[] otherPlayerInfoItemWeaponOdrSaveStr=getOtherPlayerItemSaveStr(otherWeaponTempArr[0],otherPlayerInfoItemArr);
+				string[] otherPlayerInfoItemWeaponOdrSaveStr=getOtherPlayerItemSaveStr(otherPlayerInfoWeaponArr[ii],otherPlayerInfoItemArr);
 				CollectObj tempODR=new CollectObj(odr,1,otherPlayerInfoItemWeaponOdrSaveStr);
 				WeaponObj odrObj=new WeaponObj(tempODR.baseData.link_key,tempODR);
 				if (odrObj!=null && odrObj!=awpObj) {
@@ -530,6 +530,12 @@ public partial class V_Gameing_UI_Root : MonoBehaviour {
 				}
 
 				if (edr=="null") {
+					other_player_five_equip_obj_arr[i]=null;
+					other_player_equip_rarity_arr[i].gameObject.SetActive(false);
+					other_player_equip_icon_arr[i].gameObject.SetActive(false);
+					other_player_equip_star_1_arr[i].SetActive(false);
+					other_player_equip_star_2_arr[i].SetActive(false);
+					other_player_equip_star_stone_arr[i].gameObject.SetActive(false);
 					continue;
 				}
 				string[] otherPlayerInfoItemEquipSaveStr=getOtherPlayerItemSaveStr(otherPlayerInfoEquipArr[i],otherPlayerInfoItemArr);
@@ -726,7 +732,8 @@ public partial class V_Gameing_UI_Root : MonoBehaviour {
 
 				if (temp==string.Empty) {
 					showAlertTxt("暂未获取任何日志",3f);
-					// Returns after the panel is made active but before openWindow is called.
+					// Hides the panel again and returns before openWindow is called.
+					uiDiaryMain.SetActive(false);
 					return;
 				}
 
