@@ -972,6 +972,8 @@ public partial class V_Gameing_UI_Root : MonoBehaviour {
 	private void openMusic(GameObject btn)
 	{
 		AudioController.Play("ui_click");
+		AudioController.EnableMusic(true);
+		AudioController.EnableAmbienceSound(true);
 		AudioController.MuteMusic(false);
 		this.isOpenMusic = true;
 		this.saveCurPauseSet();
