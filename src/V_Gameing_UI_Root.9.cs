@@ -118,14 +118,14 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
 				if (MyGameGolbal.isChangeMapIng || MyGameGolbal.isInMap1Machine || MyGameGolbal.isDrive) {
 					return;
 				}
-				AudioController.PauseAmbienceSound (0);
-				AudioController.PauseMusic (0);
 				AudioController.Play ("ui_click");
-				// Audio is paused before openWindow is checked, so a refused open leaves music and
-				// ambience paused.
+				// Audio is paused only after openWindow succeeds, so a refused open leaves music and
+				// ambience playing.
 				if (!openWindow (true)) {
 					return;
 				}
+				AudioController.PauseAmbienceSound (0);
+				AudioController.PauseMusic (0);
 
 				uiPauseMain.SetActive (true);
 				// timeScale 0 freezes the game while the menu is shown; closePauseBtnClick
@@ -609,7 +609,7 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
 	private void updateNpcMakerRightTimeTxt ()
 	{
 		if (is_npc_maker_working) {
-			if (uiNpcMakerMain.activeSelf) {
+			if (uiNpcMakerMain.activeSelf && curNpcMakerItemJs != null) {
 				// curNpcMakerItemJs is set whenever a saved job matches a listed rule in
 				// addNpcMakerPrefabToGrid; it stays null if no rule matches the saved key.
 				GDEMakeItemRootData nowWorkMakeItemData = curNpcMakerItemJs.makeItemBase;
