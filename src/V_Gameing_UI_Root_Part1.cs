@@ -933,6 +933,7 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
             }
             else
             {
+                itemInfoSetQuickQBtn.SetActive(false);
                 itemUseTipLabel.gameObject.SetActive(true);
                 itemInfoSetQuickQTip.gameObject.SetActive(true);
             }
