@@ -168,10 +168,10 @@ public class V_MapService_Main : MonoBehaviour {
                     && MyGameGolbal.playerObj.getCurAreaId() != Player_in_area_id.area5
                     && MyGameGolbal.playerObj.getCurAreaId() != Player_in_area_id.area4 && MyGameGolbal.playerObj.getCurAreaId() != Player_in_area_id.area3 && MyGameGolbal.sysObj.isCanRefreshSurvior()) {
                     // The upper bound is exclusive, so any index in the array can be picked; if
-                    // the chosen entry is null, SetActive throws.
+                    // the chosen entry is null, no survivor is shown.
                     int randomIndex = UnityEngine.Random.Range(0, survivor_arr.Length);
                     for (int j = 0; j < survivor_arr.Length; j++) {
-                        if (j == randomIndex) {
+                        if (j == randomIndex && survivor_arr[j] != null) {
                             survivor_arr[j].SetActive(true);
                         }
                     }
