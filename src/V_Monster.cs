@@ -517,7 +517,9 @@ public class V_Monster : MonoBehaviour
 			Debug.Log ("ex = " + e);
 		}
 		setSp ();
-		monsterObj.setSpecialPro (isHighHp, isLowHp, isHighDeCrtical, isHighMingZhong, isHighShanbi, isHighAtk, isLowAtk, isHighDef);
+		if (monsterObj != null) {
+			monsterObj.setSpecialPro (isHighHp, isLowHp, isHighDeCrtical, isHighMingZhong, isHighShanbi, isHighAtk, isLowAtk, isHighDef);
+		}
 		this.isOpenAi = isOpenAi;
 		if (!this.isOpenAi && GetComponent<BehaviorDesigner.Runtime.BehaviorTree> () != null) {
 			GetComponent<BehaviorDesigner.Runtime.BehaviorTree> ().enabled = false;
@@ -1495,7 +1497,7 @@ public class V_Monster : MonoBehaviour
 		} else if (bossOrderType == "skill17") {
 			playBossSkill_flyBall (17);
 		} else if (bossOrderType == "skill18") { //boss8
-			playBossSkill_113 ();
+			playBossSkill_113 (18);
 		} else if (bossOrderType == "skill101") {
 			playBossSkill_flyBall (101);
 		} else if (bossOrderType == "skill102") {
@@ -2843,10 +2845,10 @@ public class V_Monster : MonoBehaviour
 		if (tmpCurHp > 0.6) {
 			return;
 		} else {
-			if (tmpCurHp < 0.6 && tmpCurHp < 0.4) {
-				castCount = 2;
-			} else if (tmpCurHp < 0.3) {
+			if (tmpCurHp < 0.3) {
 				castCount = 3;
+			} else if (tmpCurHp < 0.6 && tmpCurHp < 0.4) {
+				castCount = 2;
 			} 
 		}
 
