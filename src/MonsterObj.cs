@@ -111,7 +111,7 @@ public class MonsterObj
 								float curHpRate = (float)this.curHp / (float)this.maxHp;
 								// Thresholds are parsed as floats on each call, so every entry in
 								// block_appear_str must parse.
-								if ((float)curHpRate <= float.Parse (blockStepArr [for_index])) {
+								if ((float)curHpRate <= float.Parse (blockStepArr [for_index], System.Globalization.CultureInfo.InvariantCulture)) {
 										blockStepArr [for_index] = "-9";
 										return for_index;
 								}

@@ -1296,7 +1296,7 @@ public class V_Monster : MonoBehaviour
 	{
 		bool is1 = false;
 		if (monsterSpRoot.attack_sp == "fen_lie_boss") {
-			float maxV = float.Parse (monsterSpRoot.attack_sp_value);
+			float maxV = float.Parse (monsterSpRoot.attack_sp_value, System.Globalization.CultureInfo.InvariantCulture);
 			// fenLieSkipRate is worked out once and then reused. It is only recomputed while it
 			// still reads 0.
 			if (fenLieSkipRate == 0f) {
@@ -1314,7 +1314,7 @@ public class V_Monster : MonoBehaviour
 		} else if (monsterSpRoot.attack_sp == "fen_lie_normal") {
 			// "fen_lie_normal" splits at most once (curFenLieIdx goes from 1 to 2). It triggers
 			// when the health share drops to the threshold stored in attack_sp_value.
-			if (curFenLieIdx < 2 && (float)(int)monsterObj.curHp / (float)(int)monsterObj.maxHp <= float.Parse (monsterSpRoot.attack_sp_value)) {
+			if (curFenLieIdx < 2 && (float)(int)monsterObj.curHp / (float)(int)monsterObj.maxHp <= float.Parse (monsterSpRoot.attack_sp_value, System.Globalization.CultureInfo.InvariantCulture)) {
 				is1 = true;
 				curFenLieIdx++;
 			}
@@ -1431,7 +1431,7 @@ public class V_Monster : MonoBehaviour
 				skill_129_use_skill_id = skill129_arr [0];
 				// A skill129 entry has the form "skill id#value". The value scales the damage and
 				// is used again by skill 130 as the heal share.
-				skill_129_val = float.Parse (skill129_arr [1]);
+				skill_129_val = float.Parse (skill129_arr [1], System.Globalization.CultureInfo.InvariantCulture);
 				curAtkActionDamageObj = DamageUtil.clacMonsterAtkPlayerBySkill (this, skill_129_val);
 
 			} else {
@@ -1581,11 +1581,11 @@ public class V_Monster : MonoBehaviour
 				//附加buff
 				if (sc.sendBuff != string.Empty && !isBoss ()) {
 					if (sc.sendBuff == "buff9105") { //眩晕
-						addBuff (new BuffObj ("buff9105", float.Parse (sc.sendStr), 0));
+						addBuff (new BuffObj ("buff9105", float.Parse (sc.sendStr, System.Globalization.CultureInfo.InvariantCulture), 0));
 					} else if (sc.sendBuff == "buff9108") { //流血掉血
-						addBuff (new BuffObj ("buff9108", float.Parse (sc.sendStr), (int)damageObj.damage));
+						addBuff (new BuffObj ("buff9108", float.Parse (sc.sendStr, System.Globalization.CultureInfo.InvariantCulture), (int)damageObj.damage));
 					} else if (sc.sendBuff == "buff9104") { //冰冻
-						addBuff (new BuffObj ("buff9104", float.Parse (sc.sendStr), 0));
+						addBuff (new BuffObj ("buff9104", float.Parse (sc.sendStr, System.Globalization.CultureInfo.InvariantCulture), 0));
 					}
 				}
 				if (atkObj.name.IndexOf ("light_ball_for_player") >= 0) { //boss6晕眩
@@ -2645,7 +2645,7 @@ public class V_Monster : MonoBehaviour
 
 	public float getCurAttackOrderStr_rate ()
 	{
-		return float.Parse (monsterObj.getCurAttackOrderStr_rate (curAttackOrderIdx));
+		return float.Parse (monsterObj.getCurAttackOrderStr_rate (curAttackOrderIdx), System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	public void playSkill_2 ()
@@ -4184,7 +4184,7 @@ public class V_Monster : MonoBehaviour
 		bulletObj.GetComponent<PlayNormalAnim> ().playAnim ();
 		AudioController.Play ("monster_heal");
 		// The heal share comes from attack_sp_value. A share of 0.1 on 500 max HP heals 50.
-		int heal_val = Mathf.CeilToInt ((int)monsterObj.maxHp * Convert.ToSingle (monsterSpRoot.attack_sp_value));
+		int heal_val = Mathf.CeilToInt ((int)monsterObj.maxHp * Convert.ToSingle (monsterSpRoot.attack_sp_value, System.Globalization.CultureInfo.InvariantCulture));
 		DamageObj damageObj = new DamageObj ((int)DamageType.cast, heal_val);
 		NumberUtil.showDamage (this.gameObject, box.transform.position, damageObj, blood.transform.position);
 		monsterObj.changeHp (heal_val);

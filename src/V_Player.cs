@@ -2245,7 +2245,7 @@ public class V_Player : MonoBehaviour
 		}
 		else if (sp == "down_power")
 		{
-			getPower(Convert.ToSingle(val));
+			getPower(Convert.ToSingle(val, System.Globalization.CultureInfo.InvariantCulture));
 			MyGameGolbal.vGameingUIRoot.showPowerChangeNum(val);
 		}
 	}
@@ -2271,7 +2271,7 @@ public class V_Player : MonoBehaviour
         if (damageObj_!=null)
         {
 			damageObj = damageObj_;
-			if (damageObj.damageType == 3)
+			if (damageObj.damageType == 3 && MyGameGolbal.isGuide == 2)
 			{
 				NumberUtil.showPlayerDamage(damageObj);
 			}
@@ -3204,7 +3204,7 @@ public class V_Player : MonoBehaviour
 			boss_skill_one_ball skillOneBall = trig.GetComponent<boss_skill_one_ball>();
 			// sendStr holds the damage as a fraction of max HP. For example, "0.05" with max HP
 			// 400 gives 20.
-			float data = Convert.ToSingle(skillOneBall.sendStr);
+			float data = Convert.ToSingle(skillOneBall.sendStr, System.Globalization.CultureInfo.InvariantCulture);
 			DamageObj damageObj = new DamageObj(1, Mathf.FloorToInt(MyGameGolbal.playerObj.maxHp * data));
 
 			GameObject boomPb=UltimatePool.spawn(posionDeBuffBoomPb);
@@ -3217,7 +3217,7 @@ public class V_Player : MonoBehaviour
 		{
 
 			boss_skill_one_ball skillOneBall = trig.GetComponent<boss_skill_one_ball>();
-			float data = Convert.ToSingle(skillOneBall.sendStr);
+			float data = Convert.ToSingle(skillOneBall.sendStr, System.Globalization.CultureInfo.InvariantCulture);
 			DamageObj damageObj = new DamageObj(1, Mathf.FloorToInt(MyGameGolbal.playerObj.maxHp * data));
 
 			this.hurt(null, 19, damageObj);
@@ -3380,7 +3380,7 @@ public class V_Player : MonoBehaviour
         {
 			string[] valueArr = value.Split(new char[] { ',' });
 			int timeNow = int.Parse(valueArr[0]);
-			float val = float.Parse(valueArr[1]);
+			float val = float.Parse(valueArr[1], System.Globalization.CultureInfo.InvariantCulture);
 
 			skill_4_Box_boss_skill_one_ball.damageObj = DamageUtil.clacPlayerSkill(val);
 
@@ -3691,7 +3691,7 @@ public class V_Player : MonoBehaviour
 		}
 
 
-		if (epicBase.type == 1001)
+		if (epicBase.type == 1001 && (vMonsterJs == null || vMonsterJs.isBoss()))
         {
 			playSkill_1(epicBase.value1_ps, pos);
 		}
@@ -3744,8 +3744,8 @@ public class V_Player : MonoBehaviour
 
 
 
-		// Monster-only effects need a target. Effect 1001 can run twice here: once above, and
-		// again when the target is not a boss.
+		// Monster-only effects need a target. Effect 1001 runs once: above when there is no
+		// normal monster target, or here when the target is not a boss.
 		if (vMonsterJs != null)
 		{
 			if (epicBase.type == 1001 && !vMonsterJs.isBoss())
