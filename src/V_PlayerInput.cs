@@ -723,13 +723,14 @@ public class V_PlayerInput : MonoBehaviour
 
 		checkHandAngel(animationNameHand);
 		checkSpeedAndFlip(true);
+		float bodyDirSign = anim.GetFloat("changeSpeed") < 0 ? -1f : 1f;
 
 		if (MyGameGolbal.playerObj.isPowering) {
-			anim.SetFloat ("changeSpeed", 1.7f);
+			anim.SetFloat ("changeSpeed", 1.7f * bodyDirSign);
 			MyGameGolbal.playerViewJs.handAnim_A.SetFloat("changeSpeed", 1.7f);
             MyGameGolbal.playerViewJs.handAnim_B.SetFloat("changeSpeed", 1.7f);
 		} else {
-			anim.SetFloat ("changeSpeed", 1f);
+			anim.SetFloat ("changeSpeed", 1f * bodyDirSign);
 			MyGameGolbal.playerViewJs.handAnim_A.SetFloat("changeSpeed", 1f);
             MyGameGolbal.playerViewJs.handAnim_B.SetFloat("changeSpeed", 1f);
         }

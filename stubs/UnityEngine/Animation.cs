@@ -10,7 +10,10 @@ namespace UnityEngine
         double stateStart;
         public float speed = 1f;
 
-        public void SetFloat(string name, float value) { }
+        readonly System.Collections.Generic.Dictionary<string, float> floats = new System.Collections.Generic.Dictionary<string, float>();
+
+        public void SetFloat(string name, float value) { floats[name] = value; }
+        public float GetFloat(string name) { float v; floats.TryGetValue(name, out v); return v; }
 
         public void Play(string stateName) { Play(stateName, -1, 0f); }
         public void Play(string stateName, int layer, float normalizedTime)
