@@ -252,10 +252,10 @@ public class V_Search : MonoBehaviour
     {
         // Set first, so exit and enter handlers treat the spot as done.
         isSearchEnd = true;
-        if (Build_Set.cur_device_type == device_type.MOBILE)
+        if (Build_Set.cur_device_type == device_type.MOBILE && isInSearchArea)
         {
-            // Clamped to zero because an auto-search fires without the earlier increment, which
-            // could push the counter negative.
+            // Only decremented when this spot's entry incremented it; an auto-search fires
+            // without that increment. Clamped to zero to keep the counter from going negative.
             MyGameGolbal.gb_is_in_any_search_area_ing -= 1;
             if (MyGameGolbal.gb_is_in_any_search_area_ing <= 0)
             {
