@@ -48,6 +48,10 @@ public class camp_one_food : MonoBehaviour
 
 	private void oprateNow(int op_type_)
 	{
+		if(op_type_ != show_btn_type)
+		{
+			return ;
+		}
 		// On mobile, the button branches consume an item, spawn monsters, or adjust the shared
 		// area counters; on other devices only the growth state changes.
 		if(Build_Set.cur_device_type == device_type.MOBILE)
@@ -298,10 +302,10 @@ public class camp_one_food : MonoBehaviour
 		if(MyGameGolbal.is_click_search_key == true) {
 			oprateNow(3);
 		}
-		else if(MyGameGolbal.is_click_grow_water_key == true) {
+		if(MyGameGolbal.is_click_grow_water_key == true) {
 			oprateNow(1);
 		}
-		else if(MyGameGolbal.is_click_grow_bug_key == true) {
+		if(MyGameGolbal.is_click_grow_bug_key == true) {
 			oprateNow(2);
 		}
 	}
