@@ -48,6 +48,10 @@ public class playerDriveCarBox : MonoBehaviour {
 				hideTip=-999;
 				
 				SpriteRenderer[] curSpArr=blood.GetComponentsInChildren<SpriteRenderer>();
+				float[] startAlpha=new float[curSpArr.Length];
+				for(int i=0;i<curSpArr.Length;i++){
+					startAlpha[i]=curSpArr[i].color.a;
+				}
 				foreach(SpriteRenderer curSp in curSpArr){
 					curSp.DOFade(0,3.0f);
 				}
@@ -59,6 +63,14 @@ public class playerDriveCarBox : MonoBehaviour {
 					blood_2.SetActive(false);
 					blood_3.SetActive(false);
 					blood_4.SetActive(false);
+					for(int i=0;i<curSpArr.Length;i++){
+						if(curSpArr[i]!=null){
+							curSpArr[i].DOKill();
+							Color c=curSpArr[i].color;
+							c.a=startAlpha[i];
+							curSpArr[i].color=c;
+						}
+					}
 					killCount=0;
 				}});
 			}
