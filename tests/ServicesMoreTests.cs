@@ -147,11 +147,11 @@ public class ServicesMoreTests : GameTest
         Random.InitState(4);
         EnterGame();
         TalkingDataGA.events.Clear();
-        V_Monster zombie = CombatTests.Monster();
+        V_Monster zombie = CombatTests.Monster(), early = CombatTests.Monster();
         // chapter_1's opening as its scene holds it; loadMainMap has begun the guide
         GameObject go = GameHost.Make("chapter_1", "guide_first", typeof(PolygonCollider2D), typeof(GuideFirst));
         GuideFirst guide = go.GetComponent<GuideFirst>();
-        guide.firstMonsterArr = new[] { zombie.gameObject };
+        guide.firstMonsterArr = new[] { early.gameObject, zombie.gameObject };
         guide.secondMonsterArr = new GameObject[0];
         MyGameGolbal.isGuide = 1;
         GameHost.Open(go);
@@ -163,6 +163,7 @@ public class ServicesMoreTests : GameTest
         GameHost.Wait(23f); // the scripted walk to the club
         CombatTests.PickUp("near1_1_1");
         Assert.Equal(2, (int)MyGameGolbal.isGuide);
+        Hit(early.gameObject, () => early.isDead);    // one zombie felled before the fight begins
         go.SendMessage("OnTriggerEnter2D", PlayerBox);
         Assert.Equal(1, (int)MyGameGolbal.isGuide);
         Assert.False(go.GetComponent<PolygonCollider2D>().enabled);

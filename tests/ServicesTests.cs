@@ -106,6 +106,11 @@ public class ServicesTests : GameTest
         V_Monster[] raiders = Object.FindObjectsOfType<V_Monster>().Where(m => m.waveTargetFor999 != null).ToArray();
         Assert.NotEmpty(raiders);
         Assert.All(raiders, m => Assert.Contains(m.prefab_Name.ToString(), new[] { "normal", "worker" }));
+        Map_999_monster_wave wave = MyGameGolbal.map_999_monster_wave;
+        wave.nextWaveTime = wave.nextWaveTimeServer = DateTime.Now.AddSeconds(-1); // the hour runs out, the raiders still up
+        GameHost.Wait(1f);
+        Assert.False(wave.is_battle_ing);
+        Assert.Equal(1, (int)wave.canGetRewardCount);
     }
 
     [Fact]

@@ -117,6 +117,16 @@ public class WorldTests : GameTest
         Walk(area);
         GameHost.Wait(area.delayTime + 1f);
         Assert.Single(Object.FindObjectsOfType<V_Monster>(), v => v.gameObject.activeInHierarchy);
+        SpawnArea room = Place<SpawnArea>("spawn_room", a =>               // a room's zone of two waves, 2 then 3
+        {
+            a.spawnParent = Blank.Create("room", a.transform);
+            a.waveMaxArr = new[] { 2, 3 };
+            Blank.Create("point", a.transform).AddComponent<SpawnPoint>().specialMonsterPb = GameHost.MonsterPrefab("normal");
+        });
+        GameHost.Wait(GameHost.FrameTime);
+        Walk(room);
+        GameHost.Wait(1f);
+        Assert.Equal(2, room.spawnParent.GetComponentsInChildren<V_Monster>().Length);  // the first wave at once
     }
 
     // a script that works through the object it sits under, and the partner the scene puts there
