@@ -1,4 +1,5 @@
-// Issue 4: the menus written this session (V_Gameing_UI_Root.16.cs), each opened from its button or
+// The menus of V_Gameing_UI_Root.ChapterShelterMenus.cs (chapters, quick explore, the deep hole, the shelter,
+// rename, mp3, charge, active quests), each opened from its button or
 // talk point and driven through its own buttons.
 using System;
 using System.Collections.Generic;
