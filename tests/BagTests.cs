@@ -1,4 +1,4 @@
-// Issue 9: the bag and its items, from the bag button to equipping, stones and pets. Items come in
+// The bag and its items, from the bag button to equipping, stones and pets. Items come in
 // the way a pickup brings them (PlayerItemListObj.pickItem); the bag's rows and the item panel's
 // buttons are clicked as the player would.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Issue 10 (first half): crafting, talents, science, the base city, quests, achievements, driven the
+// Crafting, talents, science, the base city, quests, achievements, driven the
 // way Unity would: the player's buttons, a talk point (M_Can_Talk) in the loaded map, time passing.
 using System.Linq;
 using UnityEngine;
@@ -82,10 +82,10 @@ public class BaseTests : GameTest
         for (int i = 0; i < 5; i++) { Click(Ui.talent_up_btn); Click(Ui.twiceOkBtn); }
         Click(Row<UI_TalentItem>(r => r.talentObj_b == null && r.talentObj_a.baseData.type == 12).gameObject);
         Click(Ui.talent_up_btn); Click(Ui.twiceOkBtn);
-        Assert.Equal(0.1f, (float)P.talentListObj.powerUpAddMingZhong, 4); // value1 x level (A8)
+        Assert.Equal(0.1f, (float)P.talentListObj.powerUpAddMingZhong, 4); // value1 x level
         Restart();
         EnterGame();
-        Assert.Equal(1, (int)P.talentListObj.freeTalentPoint); // 7 - 6, no extra point on load (A1)
+        Assert.Equal(1, (int)P.talentListObj.freeTalentPoint); // 7 - 6, no extra point on load
         Assert.Equal(5, (int)P.talentListObj.col_1_arr["row_0"][0].curLevel);
         Give("book1", 1);
         Assert.True(GameHost.Click("UI_B"));
@@ -219,7 +219,7 @@ public class BaseTests : GameTest
         Click(Ui.survior_quest_info_get_reward_btn);
         Assert.True(P.itemListObj.itemList.Count > before);
         Assert.Equal(SurviorQuestDoingType.HasGot, (int)row.surviorQuestObj.doing_type);
-        Assert.False(MyGameGolbal.Survior_Quest_has_new_over_one); // claimed: no reward waiting (A10)
+        Assert.False(MyGameGolbal.Survior_Quest_has_new_over_one); // claimed: no reward waiting
     }
 
     [Fact]
@@ -273,7 +273,7 @@ public class BaseTests : GameTest
         GameHost.Open(go);
         GameHost.Wait(0.1f);
         go.SendMessage("OnTriggerEnter2D", PlayerBox);
-        Assert.Equal("7", SaveUtil.loadCdDiaryAbout()); // A12: the diary list, not the pet list
+        Assert.Equal("7", SaveUtil.loadCdDiaryAbout()); // the diary list, not the pet list
         Assert.Equal("", SaveUtil.loadAchievePetAbout());
     }
 }

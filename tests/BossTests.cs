@@ -1,4 +1,4 @@
-// Issue 7, job 6: the boss arena of a chapter, its fight and the chapter clear it saves.
+// The boss arena of a chapter, its fight and the chapter clear it saves.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Combat (issue 8): pick up a weapon, hit a monster to death for exp and drops, shoot and reload,
+// Combat: pick up a weapon, hit a monster to death for exp and drops, shoot and reload,
 // hunger and thirst, the power bar.
 using System.Linq;
 using UltimatePooling;
@@ -59,7 +59,7 @@ public class CombatTests : GameTest
             if (i == 0) Assert.True(m.monsterObj.curHp < hp);
         }
         Assert.True(m.isDead);
-        // a level-1 normal gives one level's span / kill_count, stored once (slip A9 stored it three times)
+        // a level-1 normal gives one level's span / kill_count, stored once
         GameDataEditor.GDEPlayerRootData lv = new GameDataEditor.GDEPlayerRootData("level1");
         Assert.Equal((MyGameGolbal.playerObj.nextLevelExp - MyGameGolbal.playerObj.curLevelExp) / lv.kill_count, (int)MyGameGolbal.playerObj.curExp);
         GameHost.Wait(2f);
@@ -81,7 +81,7 @@ public class CombatTests : GameTest
         Fire.SendMessage("OnPress", true);
         MyGameGolbal.playerViewJs.ShootNow();                         // the shooting clip's event
         Fire.SendMessage("OnPress", false);
-        Assert.Equal(loaded - 1, (int)gun.danJiaCount);              // slip A3 added a round
+        Assert.Equal(loaded - 1, (int)gun.danJiaCount);              // one round a shot
         V_Bullet bullet = Object.FindObjectsOfType<V_Bullet>().First(b => !b.isHit);
         bullet.tag = "bullet_tag";
         m.gameObject.SendMessage("OnTriggerEnter2D", bullet.GetComponent<BoxCollider2D>());
@@ -111,11 +111,11 @@ public class CombatTests : GameTest
         PlayerObj p = MyGameGolbal.playerObj;
         p.talentListObj.powerUpAddMingZhong = 0.2f;
         p.updateAllCur();
-        float hit = p.curMingzhongRate;                               // slip A7 added it always
+        float hit = p.curMingzhongRate;                               // the rage-only bonus is off before the burst
         MyGameGolbal.playerViewJs.power_boom_effect.SetActive(false);   // the scene holds it hidden
         MyGameGolbal.playerViewJs.getPower(100f);
         Assert.True(p.isPowering);
-        Assert.True(MyGameGolbal.playerViewJs.power_boom_effect.activeSelf); // slip A11 never showed it
+        Assert.True(MyGameGolbal.playerViewJs.power_boom_effect.activeSelf); // the burst shows
         Assert.Equal(hit + 0.2f, (float)p.curMingzhongRate, 3);
         MyGameGolbal.playerViewJs.getPower(-100f);
         Assert.False(p.isPowering);

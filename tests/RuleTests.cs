@@ -1,4 +1,4 @@
-// Game rules (issue 2 point 8): DamageUtil's crit and defence rules, ClacUtil's time text.
+// Game rules: DamageUtil's crit and defence rules, ClacUtil's time text.
 using UnityEngine;
 using Xunit;
 
@@ -15,7 +15,7 @@ public class RuleTests : GameTest
         m.monsterObj.curShanbi = 0f;
         m.monsterObj.curDeCrtical = 0f;
         Assert.Equal((int)DamageType.critical, (int)DamageUtil.clacPlayerAtkMonster(m).damageType);
-        m.monsterObj.curDeCrtical = 1f;                               // slip A4 rolled without it
+        m.monsterObj.curDeCrtical = 1f;                               // the de-crit rate takes part in the roll
         for (int i = 0; i < 20; i++)
             Assert.NotEqual((int)DamageType.critical, (int)DamageUtil.clacPlayerAtkMonster(m).damageType);
     }
@@ -27,7 +27,7 @@ public class RuleTests : GameTest
         MyGameGolbal.playerObj.curLevel = 25;                         // difficulty 1 caps drops at level 8 (hard2's monsters)
         Random.InitState(3);
         for (int i = 0; i < 50; i++)
-            Assert.DoesNotContain("_20_", DropUtil.dropOneWeapon(1)); // slip A6 capped at twice the level
+            Assert.DoesNotContain("_20_", DropUtil.dropOneWeapon(1)); // level 20 would pass twice the cap
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-// Issue 3: what one PlayerObj saves is what a new PlayerObj loads after a restart, one test per area.
+// What one PlayerObj saves is what a new PlayerObj loads after a restart, one test per area.
 using System.Linq;
 using UnityEngine;
 using Xunit;

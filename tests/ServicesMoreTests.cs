@@ -1,4 +1,4 @@
-// Issue 10 (the rest of its services): the camp's trip shop and plots, the health timer, stories and
+// More services: the camp's trip shop and plots, the health timer, stories and
 // notes, the tutorial, analytics and notifications; driven as the host joins them.
 using System;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Issue 10 (second half): the services the player reaches in the shelter and the camp, driven the
+// The services the player reaches in the shelter and the camp, driven the
 // way Unity would: a talk point (M_Can_Talk) in the loaded map, the player walking in, the talk button.
 using System;
 using System.Linq;

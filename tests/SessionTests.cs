@@ -1,4 +1,4 @@
-// Issue 7: the session, saving and maps, driven as the host joins the game's classes.
+// The session, saving and maps, driven as the host joins the game's classes.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The world (issue 8): destroying and searching for drops, skills, driving, spawning, and the
+// The world: destroying and searching for drops, skills, driving, spawning, and the
 // chapters' scripted events joined to their host.
 using System;
 using System.Linq;
