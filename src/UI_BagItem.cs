@@ -64,13 +64,13 @@ public class UI_BagItem : UnityEngine.MonoBehaviour
             this.lastRarity = this.collectObj.baseData.rarity;
             // Frame and selection sprites are chosen per rarity by file name, e.g. rarity 3 loads
             // ui_mobile_bag_rarity_3.
-            Sprite v1 = Resources.Load("Res_Texture/ui/ui_mobile_bag_rarity_" + this.collectObj.baseData.rarity, typeof(Sprite)) as Sprite;
-            this.rairty_img.nextSprite = v1;
-            Sprite v2 = Resources.Load("Res_Texture/ui/ui_mobile_bag_choose_" + this.collectObj.baseData.rarity, typeof(Sprite)) as Sprite;
-            this.choose_img.nextSprite = v2;
+            Sprite raritySprite = Resources.Load("Res_Texture/ui/ui_mobile_bag_rarity_" + this.collectObj.baseData.rarity, typeof(Sprite)) as Sprite;
+            this.rairty_img.nextSprite = raritySprite;
+            Sprite chooseSprite = Resources.Load("Res_Texture/ui/ui_mobile_bag_choose_" + this.collectObj.baseData.rarity, typeof(Sprite)) as Sprite;
+            this.choose_img.nextSprite = chooseSprite;
         }
-        Sprite v0 = Resources.Load("Res_Texture/item/item_" + this.collectObj.baseData.imgId, typeof(Sprite)) as Sprite;
-        this.item_icon.nextSprite = v0;
+        Sprite iconSprite = Resources.Load("Res_Texture/item/item_" + this.collectObj.baseData.imgId, typeof(Sprite)) as Sprite;
+        this.item_icon.nextSprite = iconSprite;
         this.countLabel.text = "x" + this.collectObj.count.ToString();
         this.checkShowNewIcon();
         // Each star shows when its super-epic base is present; both are reset every call so a
@@ -93,8 +93,8 @@ public class UI_BagItem : UnityEngine.MonoBehaviour
         }
         if (this.collectObj.hasStone != null)
         {
-            Sprite v3 = Resources.Load("Res_Texture/ui/stone_tip_" + this.collectObj.hasStone.baseData.rarity, typeof(Sprite)) as Sprite;
-            this.star_stone.nextSprite = v3;
+            Sprite stoneSprite = Resources.Load("Res_Texture/ui/stone_tip_" + this.collectObj.hasStone.baseData.rarity, typeof(Sprite)) as Sprite;
+            this.star_stone.nextSprite = stoneSprite;
             this.star_stone.gameObject.SetActive(true);
         }
         else
@@ -107,8 +107,8 @@ public class UI_BagItem : UnityEngine.MonoBehaviour
     {
         if (this.collectObj.hasStone != null)
         {
-            Sprite v0 = Resources.Load("Res_Texture/ui/stone_tip_" + this.collectObj.hasStone.baseData.rarity, typeof(Sprite)) as Sprite;
-            this.star_stone.nextSprite = v0;
+            Sprite stoneSprite = Resources.Load("Res_Texture/ui/stone_tip_" + this.collectObj.hasStone.baseData.rarity, typeof(Sprite)) as Sprite;
+            this.star_stone.nextSprite = stoneSprite;
             this.star_stone.gameObject.SetActive(true);
         }
         else
@@ -270,44 +270,44 @@ public class UI_BagItem : UnityEngine.MonoBehaviour
         // Only types 4 and 7 get the new-gear badge; for other types the badge is hidden.
         if (this.collectObj.baseData.type == 4 || this.collectObj.baseData.type == 7)
         {
-            GameDataEditor.GDEEquipRootData v7 = this.collectObj.hasEquipBase;
-            GameDataEditor.GDEEquipRootData v3 = null;
-            int v2 = 0;
+            GameDataEditor.GDEEquipRootData newEquipBase = this.collectObj.hasEquipBase;
+            GameDataEditor.GDEEquipRootData wornEquipBase = null;
+            int wornRarity = 0;
             // Slot types below 11 index the weapon array directly; 11 and up index the equip array
             // from 0, e.g. type 13 reads equipArr[2].
-            if (v7.type < 11)
+            if (newEquipBase.type < 11)
             {
-                WeaponObj v0 = MyGameGolbal.playerObj.weaponListObj.weaponArr[v7.type];
-                if (v0 != null)
+                WeaponObj wornWeapon = MyGameGolbal.playerObj.weaponListObj.weaponArr[newEquipBase.type];
+                if (wornWeapon != null)
                 {
-                    v3 = v0.baseData;
-                    v2 = v0.itemObj.baseData.rarity;
+                    wornEquipBase = wornWeapon.baseData;
+                    wornRarity = wornWeapon.itemObj.baseData.rarity;
                 }
             }
             else
             {
-                EquipObj v1 = MyGameGolbal.playerObj.equipListObj.equipArr[v7.type - 11];
-                if (v1 != null)
+                EquipObj wornEquip = MyGameGolbal.playerObj.equipListObj.equipArr[newEquipBase.type - 11];
+                if (wornEquip != null)
                 {
-                    v3 = v1.baseData;
-                    v2 = v1.itemObj.baseData.rarity;
+                    wornEquipBase = wornEquip.baseData;
+                    wornRarity = wornEquip.itemObj.baseData.rarity;
                 }
             }
-            bool v4 = false;
-            if (v3 != null)
+            bool isBetter = false;
+            if (wornEquipBase != null)
             {
                 // Better means a higher level, or the same level with higher rarity; an empty slot
                 // always counts as better.
-                if (v3.level < v7.level || (v3.level == v7.level && v2 < this.collectObj.baseData.rarity))
+                if (wornEquipBase.level < newEquipBase.level || (wornEquipBase.level == newEquipBase.level && wornRarity < this.collectObj.baseData.rarity))
                 {
-                    v4 = true;
+                    isBetter = true;
                 }
             }
             else
             {
-                v4 = true;
+                isBetter = true;
             }
-            if (v4)
+            if (isBetter)
             {
                 this.showNewIcon();
             }

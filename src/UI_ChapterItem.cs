@@ -168,22 +168,22 @@ public class UI_ChapterItem : UnityEngine.MonoBehaviour
         {
             this.chapter_name.color = new Color32(0xFD, 0, 0, 0xFF);
         }
-        Sprite v0 = Resources.Load("Res_Texture/chapter/icon_s/" + this.chapterBase.img_id, typeof(Sprite)) as Sprite;
-        this.chapter_icon.nextSprite = v0;
+        Sprite chapterSprite = Resources.Load("Res_Texture/chapter/icon_s/" + this.chapterBase.img_id, typeof(Sprite)) as Sprite;
+        this.chapter_icon.nextSprite = chapterSprite;
         // Reward 1 is shown whenever its key is not "0"; an empty key still builds an item lookup
         // with that empty key.
         if (this.item_key_1 != "0")
         {
-            GameDataEditor.GDEItemRootData v1 = new GameDataEditor.GDEItemRootData(this.item_key_1);
-            Sprite v2 = Resources.Load("Res_Texture/item/item_" + v1.imgId + "_s", typeof(Sprite)) as Sprite;
-            this.item_icon_1.nextSprite = v2;
+            GameDataEditor.GDEItemRootData reward1Base = new GameDataEditor.GDEItemRootData(this.item_key_1);
+            Sprite reward1Sprite = Resources.Load("Res_Texture/item/item_" + reward1Base.imgId + "_s", typeof(Sprite)) as Sprite;
+            this.item_icon_1.nextSprite = reward1Sprite;
             UIEventListener.Get(this.item_icon_1.gameObject).onClick = new UIEventListener.VoidDelegate(this.clickShowItemBaseInfo1);
         }
         if (this.item_key_2 != "0")
         {
-            GameDataEditor.GDEItemRootData v3 = new GameDataEditor.GDEItemRootData(this.item_key_2);
-            Sprite v4 = Resources.Load("Res_Texture/item/item_" + v3.imgId + "_s", typeof(Sprite)) as Sprite;
-            this.item_icon_2.nextSprite = v4;
+            GameDataEditor.GDEItemRootData reward2Base = new GameDataEditor.GDEItemRootData(this.item_key_2);
+            Sprite reward2Sprite = Resources.Load("Res_Texture/item/item_" + reward2Base.imgId + "_s", typeof(Sprite)) as Sprite;
+            this.item_icon_2.nextSprite = reward2Sprite;
             UIEventListener.Get(this.item_icon_2.gameObject).onClick = new UIEventListener.VoidDelegate(this.clickShowItemBaseInfo2);
         }
         else
@@ -193,9 +193,9 @@ public class UI_ChapterItem : UnityEngine.MonoBehaviour
         }
         if (this.item_key_3 != "0")
         {
-            GameDataEditor.GDEItemRootData v5 = new GameDataEditor.GDEItemRootData(this.item_key_3);
-            Sprite v6 = Resources.Load("Res_Texture/item/item_" + v5.imgId + "_s", typeof(Sprite)) as Sprite;
-            this.item_icon_3.nextSprite = v6;
+            GameDataEditor.GDEItemRootData reward3Base = new GameDataEditor.GDEItemRootData(this.item_key_3);
+            Sprite reward3Sprite = Resources.Load("Res_Texture/item/item_" + reward3Base.imgId + "_s", typeof(Sprite)) as Sprite;
+            this.item_icon_3.nextSprite = reward3Sprite;
             UIEventListener.Get(this.item_icon_3.gameObject).onClick = new UIEventListener.VoidDelegate(this.clickShowItemBaseInfo3);
         }
         else
@@ -205,16 +205,16 @@ public class UI_ChapterItem : UnityEngine.MonoBehaviour
         // Rewards 4 and 5 get an icon and a click handler; their colliders are left as they are.
         if (this.item_key_4 != "0")
         {
-            GameDataEditor.GDEItemRootData v7 = new GameDataEditor.GDEItemRootData(this.item_key_4);
-            Sprite v8 = Resources.Load("Res_Texture/item/item_" + v7.imgId + "_s", typeof(Sprite)) as Sprite;
-            this.item_icon_4.nextSprite = v8;
+            GameDataEditor.GDEItemRootData reward4Base = new GameDataEditor.GDEItemRootData(this.item_key_4);
+            Sprite reward4Sprite = Resources.Load("Res_Texture/item/item_" + reward4Base.imgId + "_s", typeof(Sprite)) as Sprite;
+            this.item_icon_4.nextSprite = reward4Sprite;
             UIEventListener.Get(this.item_icon_4.gameObject).onClick = new UIEventListener.VoidDelegate(this.clickShowItemBaseInfo4);
         }
         if (this.item_key_5 != "0")
         {
-            GameDataEditor.GDEItemRootData v9 = new GameDataEditor.GDEItemRootData(this.item_key_5);
-            Sprite v10 = Resources.Load("Res_Texture/item/item_" + v9.imgId + "_s", typeof(Sprite)) as Sprite;
-            this.item_icon_5.nextSprite = v10;
+            GameDataEditor.GDEItemRootData reward5Base = new GameDataEditor.GDEItemRootData(this.item_key_5);
+            Sprite reward5Sprite = Resources.Load("Res_Texture/item/item_" + reward5Base.imgId + "_s", typeof(Sprite)) as Sprite;
+            this.item_icon_5.nextSprite = reward5Sprite;
             UIEventListener.Get(this.item_icon_5.gameObject).onClick = new UIEventListener.VoidDelegate(this.clickShowItemBaseInfo5);
         }
     }

@@ -58,20 +58,20 @@ public class UI_ChargeItem : UnityEngine.MonoBehaviour
         // The price is shown with a yuan suffix from the price_cn field.
         this.price_txt.text = this.chargeBase.price_cn + "元";
         // Reward 1 is always drawn; only rewards 2 and 3 may be "0" and then hidden.
-        GameDataEditor.GDEItemRootData v2 = new GameDataEditor.GDEItemRootData(this.chargeBase.reward_1);
-        Sprite v0 = Resources.Load("Res_Texture/item/item_" + v2.imgId + "_s", typeof(Sprite)) as Sprite;
-        this.item_icon_1.nextSprite = v0;
-        Sprite v1 = Resources.Load("Res_Texture/ui/ui_mobile_bag_rarity_" + v2.rarity, typeof(Sprite)) as Sprite;
-        this.item_rarity_1.nextSprite = v1;
+        GameDataEditor.GDEItemRootData reward1Base = new GameDataEditor.GDEItemRootData(this.chargeBase.reward_1);
+        Sprite reward1Sprite = Resources.Load("Res_Texture/item/item_" + reward1Base.imgId + "_s", typeof(Sprite)) as Sprite;
+        this.item_icon_1.nextSprite = reward1Sprite;
+        Sprite reward1RaritySprite = Resources.Load("Res_Texture/ui/ui_mobile_bag_rarity_" + reward1Base.rarity, typeof(Sprite)) as Sprite;
+        this.item_rarity_1.nextSprite = reward1RaritySprite;
         this.item_count_1.text = "x" + this.chargeBase.reward_count_1;
         UIEventListener.Get(this.item_icon_1.gameObject).onClick = new UIEventListener.VoidDelegate(this.clickShowItemBaseInfo1);
         if (this.chargeBase.reward_2 != "0")
         {
-            GameDataEditor.GDEItemRootData v3 = new GameDataEditor.GDEItemRootData(this.chargeBase.reward_2);
-            Sprite v4 = Resources.Load("Res_Texture/item/item_" + v3.imgId + "_s", typeof(Sprite)) as Sprite;
-            this.item_icon_2.nextSprite = v4;
-            Sprite v5 = Resources.Load("Res_Texture/ui/ui_mobile_bag_rarity_" + v3.rarity, typeof(Sprite)) as Sprite;
-            this.item_rarity_2.nextSprite = v5;
+            GameDataEditor.GDEItemRootData reward2Base = new GameDataEditor.GDEItemRootData(this.chargeBase.reward_2);
+            Sprite reward2Sprite = Resources.Load("Res_Texture/item/item_" + reward2Base.imgId + "_s", typeof(Sprite)) as Sprite;
+            this.item_icon_2.nextSprite = reward2Sprite;
+            Sprite reward2RaritySprite = Resources.Load("Res_Texture/ui/ui_mobile_bag_rarity_" + reward2Base.rarity, typeof(Sprite)) as Sprite;
+            this.item_rarity_2.nextSprite = reward2RaritySprite;
             this.item_count_2.text = "x" + this.chargeBase.reward_count_2;
             UIEventListener.Get(this.item_icon_2.gameObject).onClick = new UIEventListener.VoidDelegate(this.clickShowItemBaseInfo2);
             // Only the rarity frame is toggled; hiding it is what hides the empty slot, as the
@@ -84,11 +84,11 @@ public class UI_ChargeItem : UnityEngine.MonoBehaviour
         }
         if (this.chargeBase.reward_3 != "0")
         {
-            GameDataEditor.GDEItemRootData v6 = new GameDataEditor.GDEItemRootData(this.chargeBase.reward_3);
-            Sprite v7 = Resources.Load("Res_Texture/item/item_" + v6.imgId + "_s", typeof(Sprite)) as Sprite;
-            this.item_icon_3.nextSprite = v7;
-            Sprite v8 = Resources.Load("Res_Texture/ui/ui_mobile_bag_rarity_" + v6.rarity, typeof(Sprite)) as Sprite;
-            this.item_rarity_3.nextSprite = v8;
+            GameDataEditor.GDEItemRootData reward3Base = new GameDataEditor.GDEItemRootData(this.chargeBase.reward_3);
+            Sprite reward3Sprite = Resources.Load("Res_Texture/item/item_" + reward3Base.imgId + "_s", typeof(Sprite)) as Sprite;
+            this.item_icon_3.nextSprite = reward3Sprite;
+            Sprite reward3RaritySprite = Resources.Load("Res_Texture/ui/ui_mobile_bag_rarity_" + reward3Base.rarity, typeof(Sprite)) as Sprite;
+            this.item_rarity_3.nextSprite = reward3RaritySprite;
             this.item_count_3.text = "x" + this.chargeBase.reward_count_3;
             UIEventListener.Get(this.item_icon_3.gameObject).onClick = new UIEventListener.VoidDelegate(this.clickShowItemBaseInfo3);
             this.item_rarity_3.gameObject.SetActive(true);

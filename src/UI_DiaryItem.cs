@@ -35,11 +35,11 @@ public class UI_DiaryItem : UnityEngine.MonoBehaviour
         this.arr_idx = idx;
         // The background cycles through three sprites by index: 0→1, 1→2, 2→3, 3→1. Adding 3 has
         // no effect for indices of 0 and up.
-        int v0 = ((idx + 3) % 3) + 1;
-        Sprite v1 = Resources.Load("Res_Texture/ui/diary_" + v0, typeof(Sprite)) as Sprite;
-        this.tab_bg.nextSprite = v1;
-        Sprite v2 = Resources.Load("Res_Texture/ui/diary_" + v0 + "_light", typeof(Sprite)) as Sprite;
-        this.tab_choose_bg.nextSprite = v2;
+        int bgIdx = ((idx + 3) % 3) + 1;
+        Sprite tabSprite = Resources.Load("Res_Texture/ui/diary_" + bgIdx, typeof(Sprite)) as Sprite;
+        this.tab_bg.nextSprite = tabSprite;
+        Sprite tabLightSprite = Resources.Load("Res_Texture/ui/diary_" + bgIdx + "_light", typeof(Sprite)) as Sprite;
+        this.tab_choose_bg.nextSprite = tabLightSprite;
         this.diary_id = diary_id_;
         this.tab_name.text = LangUtil.getDiaryName(this.diary_id);
         this.tab_choose_name.text = LangUtil.getDiaryName(this.diary_id);

@@ -25,7 +25,7 @@ public class UI_ItemInfoUseBtn : UnityEngine.MonoBehaviour
                 // the normal path.
                 if (this.use_count > 1)
                 {
-                    for (int v1 = 0; v1 < this.use_count; v1++)
+                    for (int i = 0; i < this.use_count; i++)
                     {
                         MyGameGolbal.last_click_bag_item_js.useThisItem(true);
                     }

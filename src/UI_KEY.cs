@@ -22,11 +22,11 @@ public class UI_KEY : UnityEngine.MonoBehaviour
     {
         if (this.isShowSkillInfo)
         {
-            GameDataEditor.GDETalentRootData v0 = new GameDataEditor.GDETalentRootData(this.CUR_KEY);
-            string v1 = LangUtil.getTrue(v0, 2);
+            GameDataEditor.GDETalentRootData talentBase = new GameDataEditor.GDETalentRootData(this.CUR_KEY);
+            string info = LangUtil.getTrue(talentBase, 2);
             // '@' in the talent text marks a line break.
-            v1 = v1.Replace('@', '\n');
-            this.infoTxt.transform.Find("txt").GetComponent<UILabel>().text = v1;
+            info = info.Replace('@', '\n');
+            this.infoTxt.transform.Find("txt").GetComponent<UILabel>().text = info;
         }
     }
 
