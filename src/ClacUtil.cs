@@ -411,15 +411,15 @@ public static class ClacUtil {
 		// Values are redrawn until they are unique. This never ends if Number is larger than
 		// maxNum - minNum + 1.
 		for (j = 0; j < Number; j++) {
-			int num = UnityEngine.Random.Range (minNum, maxNum + 1);
-			int num2 = 0;
+			int value = UnityEngine.Random.Range (minNum, maxNum + 1);
+			int repeats = 0;
 			for (int i = 0; i < j; i++) {
-				if (b [i] == num) {
-					num2++;
+				if (b [i] == value) {
+					repeats++;
 				}
 			}
-			if (num2 == 0) {
-				b.Add (num);
+			if (repeats == 0) {
+				b.Add (value);
 			} else {
 				j--;
 			}

@@ -413,10 +413,10 @@ public static class DamageUtil{
         }
         else
         {
-            int num10 = Mathf.CeilToInt(curDamage * 0.03f);//随机浮动3%
+            int jitter = Mathf.CeilToInt(curDamage * 0.03f);//随机浮动3%
             // The exclusive upper bound means a ceil of 1 always gives +0, e.g. at 100 damage.
-            num10 = Random.Range(0, num10);
-            curDamage += num10;
+            jitter = Random.Range(0, jitter);
+            curDamage += jitter;
         }
         return curDamage;
 	}

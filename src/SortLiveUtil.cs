@@ -23,8 +23,8 @@ public static class ShakeUtil
         // Each step lasts 0.04 s. A duration of 0.2 gives 5 steps: random offsets at 0.04 to 0.16
         // s, then a return to initPos at 0.2 s. Below 0.08 s no offset is planned, and below 0.04
         // s the reset is planned at time 0.
-        int num = Mathf.FloorToInt(duration_Shake / 0.04f);
-        for (int i = 1; i < num; i++)
+        int steps = Mathf.FloorToInt(duration_Shake / 0.04f);
+        for (int i = 1; i < steps; i++)
         {
             // Each offset is drawn now, and every planned delegate keeps its own copy of tmp.
             Vector2 tmp = getCurPos(duration_Shake, magnitude_Shake);
@@ -39,7 +39,7 @@ public static class ShakeUtil
                 });
         }
         // This last step puts the object back exactly at initPos, whatever offsets came before.
-        MyGameGolbal.globalTimeline.Plan((float)(0.04f * (float)num), delegate
+        MyGameGolbal.globalTimeline.Plan((float)(0.04f * (float)steps), delegate
             {
                 if (objectToShake != null)
                 {
@@ -50,19 +50,19 @@ public static class ShakeUtil
 
     private static Vector2 getCurPos(float duration_Shake, float magnitude_Shake)
     {
-        float num = 0f;
-        float num2;
-        float num3;
-        float value = num / duration_Shake;
-        num2 = 1f - Mathf.Clamp(2f * value - 1f, 0f, 1f);
-        num3 = UnityEngine.Random.value * 2f - 1f;
-        float num4 = UnityEngine.Random.value * 2f - 1f;
+        float elapsed = 0f;
+        float fade;
+        float x;
+        float value = elapsed / duration_Shake;
+        fade = 1f - Mathf.Clamp(2f * value - 1f, 0f, 1f);
+        x = UnityEngine.Random.value * 2f - 1f;
+        float y = UnityEngine.Random.value * 2f - 1f;
         // With elapsed time fixed at 0, the fade factor above is always 1. MapFloat(10, ...) is
         // 1.5, so it cancels the division and the amplitude is magnitude * 0.15. For example, a
         // magnitude of 10 gives offsets within ±1.5 on each axis.
-        num3 *= MapFloat(magnitude_Shake, 0f, 10f, 0f, 1.5f) * MapFloat(10f, 0f, 10f, 0f, 1.5f) / 1.5f * num2;
-        num4 *= MapFloat(magnitude_Shake, 0f, 10f, 0f, 1.5f) * MapFloat(10f, 0f, 10f, 0f, 1.5f) / 1.5f * num2;
-        return new Vector2(num3, num4);
+        x *= MapFloat(magnitude_Shake, 0f, 10f, 0f, 1.5f) * MapFloat(10f, 0f, 10f, 0f, 1.5f) / 1.5f * fade;
+        y *= MapFloat(magnitude_Shake, 0f, 10f, 0f, 1.5f) * MapFloat(10f, 0f, 10f, 0f, 1.5f) / 1.5f * fade;
+        return new Vector2(x, y);
     }
 
     private static float MapFloat(float value, float inMin, float inMax, float outMin, float outMax)

@@ -58,18 +58,18 @@ public class UI_KEY : UnityEngine.MonoBehaviour
         {
             // Stays -1 for any key other than those handled here, so an unknown key still calls
             // changeCurUseWeapon with -1.
-            int num = -1;
+            int weaponIdx = -1;
             if (this.CUR_KEY == "1")
             {
-                num = 0;
+                weaponIdx = 0;
             }
             else if (this.CUR_KEY == "2")
             {
-                num = 1;
+                weaponIdx = 1;
             }
             else if (this.CUR_KEY == "3")
             {
-                num = 2;
+                weaponIdx = 2;
             }
             else
             {
@@ -89,7 +89,7 @@ public class UI_KEY : UnityEngine.MonoBehaviour
                     return;
                 }
             }
-            MyGameGolbal.playerViewJs.v_playerInput.changeCurUseWeapon(num);
+            MyGameGolbal.playerViewJs.v_playerInput.changeCurUseWeapon(weaponIdx);
         }
     }
 

@@ -295,51 +295,51 @@ public partial class V_Gameing_UI_Root : MonoBehaviour {
 		// rifle for group 1; medicine, m1, m2, m3 for group 2) must match the order in which the
 		// progress was saved.
 		int[] supplyGroupPro = SaveUtil.getSupplyGroupPro(groupType);
-		int num = 0;
+		int barIdx = 0;
 		if (groupType == 1)
 		{
 			if (baseCity.need_food != 0)
 			{
-				this.fillOneBar(num, "食物:", supplyGroupPro[num], baseCity.need_food);
-				num++;
+				this.fillOneBar(barIdx, "食物:", supplyGroupPro[barIdx], baseCity.need_food);
+				barIdx++;
 			}
 			if (baseCity.need_water != 0)
 			{
-				this.fillOneBar(num, "水资源:", supplyGroupPro[num], baseCity.need_water);
-				num++;
+				this.fillOneBar(barIdx, "水资源:", supplyGroupPro[barIdx], baseCity.need_water);
+				barIdx++;
 			}
 			if (baseCity.need_bullet1 != 0)
 			{
-				this.fillOneBar(num, "手枪子弹:", supplyGroupPro[num], baseCity.need_bullet1);
-				num++;
+				this.fillOneBar(barIdx, "手枪子弹:", supplyGroupPro[barIdx], baseCity.need_bullet1);
+				barIdx++;
 			}
 			if (baseCity.need_bullet2 != 0)
 			{
-				this.fillOneBar(num, "步枪子弹:", supplyGroupPro[num], baseCity.need_bullet2);
-				num++;
+				this.fillOneBar(barIdx, "步枪子弹:", supplyGroupPro[barIdx], baseCity.need_bullet2);
+				barIdx++;
 			}
 		}
 		else if (groupType == 2)
 		{
 			if (baseCity.need_hp != 0)
 			{
-				this.fillOneBar(num, "药品:", supplyGroupPro[num], baseCity.need_hp);
-				num++;
+				this.fillOneBar(barIdx, "药品:", supplyGroupPro[barIdx], baseCity.need_hp);
+				barIdx++;
 			}
 			if (baseCity.need_m1 != 0)
 			{
-				this.fillOneBar(num, LangUtil.getTrue(new GDEItemRootData(baseCity.m1_key), 1) + ":", supplyGroupPro[num], baseCity.need_m1);
-				num++;
+				this.fillOneBar(barIdx, LangUtil.getTrue(new GDEItemRootData(baseCity.m1_key), 1) + ":", supplyGroupPro[barIdx], baseCity.need_m1);
+				barIdx++;
 			}
 			if (baseCity.need_m2 != 0)
 			{
-				this.fillOneBar(num, LangUtil.getTrue(new GDEItemRootData(baseCity.m2_key), 1) + ":", supplyGroupPro[num], baseCity.need_m2);
-				num++;
+				this.fillOneBar(barIdx, LangUtil.getTrue(new GDEItemRootData(baseCity.m2_key), 1) + ":", supplyGroupPro[barIdx], baseCity.need_m2);
+				barIdx++;
 			}
 			if (baseCity.need_m3 != 0)
 			{
-				this.fillOneBar(num, LangUtil.getTrue(new GDEItemRootData(baseCity.m3_key), 1) + ":", supplyGroupPro[num], baseCity.need_m3);
-				num++;
+				this.fillOneBar(barIdx, LangUtil.getTrue(new GDEItemRootData(baseCity.m3_key), 1) + ":", supplyGroupPro[barIdx], baseCity.need_m3);
+				barIdx++;
 			}
 		}
 	}
@@ -436,22 +436,22 @@ public partial class V_Gameing_UI_Root : MonoBehaviour {
 				// Each saved mail is split on '#' into name, info, item id, count and key, in that
 				// order. An entry that has too few fields or a count that is not a number is
 				// logged and skipped, while the remaining entries still load.
-				string[] array = SaveUtil.loadAllMail();
-				if (array != null && array.Length > 0)
+				string[] mails = SaveUtil.loadAllMail();
+				if (mails != null && mails.Length > 0)
 				{
-					for (int i = 0; i < array.Length; i++)
+					for (int i = 0; i < mails.Length; i++)
 					{
-						string text = array[i];
-						string[] array2 = text.Split(new char[]
+						string mail = mails[i];
+						string[] fields = mail.Split(new char[]
 						{
 							'#'
 						});
 						try
 						{
-							CollectObj collectObj = new CollectObj(array2[2], int.Parse(array2[3]), null);
+							CollectObj collectObj = new CollectObj(fields[2], int.Parse(fields[3]), null);
 							// The row gets the loop index i even when earlier entries were
 							// skipped, so getOneRewardOver renumbers the rows after each claim.
-							this.addMailItemPrefabToGrid(collectObj, array2[0], array2[1], i, array2[4]);
+							this.addMailItemPrefabToGrid(collectObj, fields[0], fields[1], i, fields[4]);
 						}
 						catch (System.Exception ex)
 						{
@@ -561,15 +561,15 @@ public partial class V_Gameing_UI_Root : MonoBehaviour {
 		UIEventListener.Get(this.uiPauseHelpBtn).onClick = new UIEventListener.VoidDelegate(this.helpBtnClick);
 		UIEventListener.Get(this.uiPauseHelpCloseBtn).onClick = new UIEventListener.VoidDelegate(this.closeHelp);
 		UIEventListener.Get(this.uiPauseExitGameBtn).onClick = new UIEventListener.VoidDelegate(this.exitGameBtnClick);
-		string[] array = SaveUtil.loadGameSet();
-		this.isOpenMusic = (array[0] == "1");
-		this.isOpenSoundEffect = (array[1] == "1");
-		this.curHeXieSet = int.Parse(array[2]);
-		this.curLangSet = int.Parse(array[3]);
-		this.curArrowSet = (array[4] == "1");
-		this.curFpsSet = int.Parse(array[5]);
-		this.curTenBtnSet = (array[6] == "1");
-		this.curLocalPushSet = (array[7]  == "1");
+		string[] gameSet = SaveUtil.loadGameSet();
+		this.isOpenMusic = (gameSet[0] == "1");
+		this.isOpenSoundEffect = (gameSet[1] == "1");
+		this.curHeXieSet = int.Parse(gameSet[2]);
+		this.curLangSet = int.Parse(gameSet[3]);
+		this.curArrowSet = (gameSet[4] == "1");
+		this.curFpsSet = int.Parse(gameSet[5]);
+		this.curTenBtnSet = (gameSet[6] == "1");
+		this.curLocalPushSet = (gameSet[7]  == "1");
 		// The close button is shown while a feature is on and the open button while it is off.
 		// Only the off states need an audio call at start, because audio runs unmuted by default.
 		if (this.isOpenMusic)
