@@ -682,8 +682,8 @@ public class PlayerObj
     }
 
     /// <summary>
-    /// Death removes hp equal to maxHp, clears every buff and drains power. Power is capped at 0,
-    /// so it ends empty.
+    /// Called at the respawn after a death: hp is filled up by maxHp, every buff is cleared and
+    /// power drained. Power is capped at 0, so it ends empty.
     /// </summary>
     public void playDead()
     {
