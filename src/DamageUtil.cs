@@ -408,7 +408,7 @@ public static class DamageUtil{
         {
             if (Random.Range(0, 100) > 80)
             {
-                curDamage = curDamage + (int)Random.Range(0, 4);
+                curDamage = curDamage + Random.Range(0, 4);
             }
         }
         else

@@ -28,7 +28,7 @@ public static class ShakeUtil
         {
             // Each offset is drawn now, and every planned delegate keeps its own copy of tmp.
             Vector2 tmp = getCurPos(duration_Shake, magnitude_Shake);
-            MyGameGolbal.globalTimeline.Plan((float)(0.04f * (float)i), delegate
+            MyGameGolbal.globalTimeline.Plan(0.04f * i, delegate
                 {
                     // The object may be destroyed before a planned step runs, so each step checks
                     // it first.
@@ -39,7 +39,7 @@ public static class ShakeUtil
                 });
         }
         // This last step puts the object back exactly at initPos, whatever offsets came before.
-        MyGameGolbal.globalTimeline.Plan((float)(0.04f * (float)steps), delegate
+        MyGameGolbal.globalTimeline.Plan(0.04f * steps, delegate
             {
                 if (objectToShake != null)
                 {
