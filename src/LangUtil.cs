@@ -13,7 +13,7 @@ public static class LangUtil
     /// Filled only by initLang, and only when the language is EN at the moment it runs. Keys are
     /// the exact Chinese strings passed to getStr, and values are their English text. If the
     /// language is switched to EN after initLang has run, this table stays empty and every getStr
-    /// lookup returns null.
+    /// lookup returns the Chinese text.
     /// </summary>
     private static Hashtable Lang_All_EN = new Hashtable();
     /// <summary>
@@ -89,8 +89,8 @@ public static class LangUtil
         {
 
             // The Hashtable indexer returns null for a missing key, so in EN any string not added
-            // by initLang comes back as null. It does not fall back to the Chinese text.
-            return (string)Lang_All_EN[zhStr];
+            // by initLang falls back to the Chinese text.
+            return (string)Lang_All_EN[zhStr] ?? zhStr;
         }
 
         
@@ -101,8 +101,8 @@ public static class LangUtil
 
     /// <summary>
     /// Must run after Build_Set.cur_language is set and before the first getStr call in EN.
-    /// Hashtable.Add throws on a duplicate key, so calling this twice in an EN session throws
-    /// ArgumentException on the first entry.
+    /// The title and the game scene both call it; the entries are set by key, so a second call
+    /// writes the same text again.
     /// </summary>
     public static void initLang()
     {
@@ -110,8 +110,8 @@ public static class LangUtil
 
         if (Build_Set.cur_language == LANGUAGE_CHOOSE.EN)
         {
-            Lang_All_EN.Add("获得:", "Get:");
-            Lang_All_EN.Add("背包", "Package");
+            Lang_All_EN["获得:"] = "Get:";
+            Lang_All_EN["背包"] = "Package";
         }
         else if (Build_Set.cur_language == LANGUAGE_CHOOSE.CN)
         {

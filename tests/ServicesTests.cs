@@ -189,6 +189,12 @@ public class ServicesTests : GameTest
         UIEventListener.Click(Ui.uiPauseLangBtn); // 德文 -> 中文
         Assert.Equal("已切换至中文版", Alert);
         Assert.Equal(LANGUAGE_CHOOSE.CN, Build_Set.cur_language);
+
+        Restart();
+        Build_Set.cur_language = LANGUAGE_CHOOSE.EN; // a build made in English: the title and the game both load the words
+        EnterGame();
+        Assert.Equal("Package", LangUtil.getStr("背包"));
+        Assert.Equal("大运动量", LangUtil.getStr("大运动量")); // no English entry: the Chinese text
     }
 
     [Fact]
