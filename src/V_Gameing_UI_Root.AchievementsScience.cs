@@ -147,14 +147,16 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
 
     void updateAchieveOneReward(int idx, string key, int count)
     {
-        // A count of 0 marks an empty reward slot. Only the quality background is reset to tier 1,
-        // and the icon and count text keep what they last showed.
+        // A count of 0 marks an empty reward slot. The quality background is reset to tier 1, and
+        // the icon and count text of the last shown achievement are cleared.
         if (count == 0)
         {
             Sprite rarity_img = Resources.Load(
                 "Res_Texture/ui/ui_mobile_bag_rarity_1",
                 typeof(Sprite)) as Sprite;
             achieveRewardRarityArr[idx].nextSprite = rarity_img;
+            achieveRewardIconArr[idx].nextSprite = null;
+            achieveRewardCountArr[idx].text = string.Empty;
         }
         else
         {

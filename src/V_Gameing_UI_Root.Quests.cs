@@ -124,7 +124,7 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
             }
             else if (temKey.IndexOf("equip") >= 0 || temKey.IndexOf("weapon") >= 0)
             {
-                imgId = surviorQuestObj.baseData.reward_count_1;
+                imgId = idx == 0 ? surviorQuestObj.baseData.reward_count_1 : idx == 1 ? surviorQuestObj.baseData.reward_count_2 : surviorQuestObj.baseData.reward_count_3;
                 rarity = 6;
             }
             else
@@ -581,12 +581,14 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
 
     private void updateQuestOneReward(int idx, string key,int count)
     {
-        // A zero count means the slot has no reward. Only the background is reset to rarity 1, and
-        // the icon and count text from the previously shown quest are left as they were.
+        // A zero count means the slot has no reward. The background is reset to rarity 1, and the
+        // icon and count text of the previously shown quest are cleared.
         if (count == 0)
         {//无奖励,置为白色
             Sprite s2 = Resources.Load("Res_Texture/ui/ui_mobile_bag_rarity_1", typeof(Sprite)) as Sprite;
             this.questRewardRarityArr[idx].nextSprite = s2;
+            this.questRewardIconArr[idx].nextSprite = null;
+            this.questRewardCountArr[idx].text = string.Empty;
         }
         else
         {

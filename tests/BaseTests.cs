@@ -210,6 +210,11 @@ public class BaseTests : GameTest
         Talk(m_can_talk_type.system_use, System_Name_All.survior_quest);
         Assert.True(Ui.surviorQuestMain.activeSelf);
         UI_SurviorQuestItem row = Row<UI_SurviorQuestItem>(r => r.surviorQuestObj.doing_type == SurviorQuestDoingType.NewStart);
+        UI_SurviorQuestItem other = Row<UI_SurviorQuestItem>(r => r != row && r.surviorQuestObj.doing_type == SurviorQuestDoingType.NewStart);
+        other.surviorQuestObj.baseData.reward_2 = "equip"; // an equipment reward shows the image its count names
+        other.surviorQuestObj.baseData.reward_count_2 = 7;
+        Click(other.gameObject);
+        Assert.Equal("item_7", Ui.surviorQuestRewardIconArr[1].nextSprite.name);
         Click(row.goBtn);
         Assert.Equal(SurviorQuestDoingType.IsDoing, (int)row.surviorQuestObj.doing_type);
         SpeedUp(row.speedUpBtn, (int)row.surviorQuestObj.baseData.value2);
@@ -239,6 +244,9 @@ public class BaseTests : GameTest
         Click(Row<UI_QuestItem>(r => r.questObj != null && r.questObj.baseData.Key == "quest_2").gameObject);
         Click(Ui.quest_info_get_reward_btn);
         Assert.Equal(2, Count("material3"));
+        Click(Row<UI_QuestItem>(r => r.questObj != null && r.questObj.baseData.Key == "quest_1").gameObject);
+        Assert.Equal("", Ui.questRewardCountArr[1].text); // one reward: quest_2's second is not left shown
+        Assert.Null(Ui.questRewardIconArr[1].nextSprite);
         Restart();
         EnterGame();
         Assert.False(P.questListObj.allQuestList.First(q => q.baseData.Key == "quest_2").canGetReward());
