@@ -127,13 +127,22 @@ public class TalentListObj {
 
         freeTalentPoint = freeTalentPoint + getBack_point;
         SaveUtil.saveTalentFreePoint();
+        updateTalentSkill();
     }
 
 	/// <summary>
-	/// Only assigns, never clears. After resetAllTalent the old bonuses stay until the object is
-	/// rebuilt.
+	/// Clears every bonus, then sets it again from the talents that have a level.
 	/// </summary>
 	public void updateTalentSkill(){
+		bulletKillRate = killHealRate = crticalStop2sRate = crticalHeal_hpRate = crticalHeal_adRate = 0;
+		powerUpAddMingZhong = powerUpAddShanBi = crticalGetOtherPowerRate = getPowerSpeedRate = getOtherAttackRate = 0;
+		noDeadRate = addCrticalDamageRate = addCrticalDamageValue = addReloadSppedRate = 0;
+		lowHpAddCrtical_hpRate = lowHpAddCrtical_crRate = mustCrticalRate = 0;
+		skill1_dianqiu_count = 0;
+		skill1_bingdong_times = skill2_xuanyun_times = skill2_liuxue_count = skill3_mingzhong_times = skill3_shanbi_times = 0;
+		skill4_wudi_level = 0;
+		skill4_fanshang_count = string.Empty;
+		skill1_up_rate = skill2_up_rate = skill3_cd_down_rate = skill4_cd_down_rate = 0;
 
 		for (int i = 0; i < this.col_1_arr.Count; i++)
 		{

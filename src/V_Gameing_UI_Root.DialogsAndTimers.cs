@@ -310,6 +310,7 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
         else if (MyGameGolbal.gb_cur_twice_ok_type == 10)
         {
             MyGameGolbal.playerObj.talentListObj.resetAllTalent();
+            MyGameGolbal.playerObj.updateAllCur();
             updateTalentListView();
             // The reset consumes the currently selected bag item, one at a time.
             MyGameGolbal.last_click_bag_item_js.collectObj.count--;

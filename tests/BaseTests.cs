@@ -76,6 +76,7 @@ public class BaseTests : GameTest
         EnterGame();
         for (int i = 0; i < 10; i++) P.getExp(1000000); // level 11: a point for each level from 5
         Assert.Equal(7, (int)P.talentListObj.freeTalentPoint);
+        int atk = P.curAtk;
         Click(Ui.UI_TALENT_BTN_N);
         UI_TalentItem first = Row<UI_TalentItem>(r => r.talentObj_a.baseData.Key == "talent_1_1_1");
         Click(first.gameObject);
@@ -94,6 +95,8 @@ public class BaseTests : GameTest
         Click(Ui.itemInfoUseBtn);
         Click(Ui.twiceOkBtn);
         Assert.Equal(7, (int)P.talentListObj.freeTalentPoint);
+        Assert.Equal(0f, (float)P.talentListObj.powerUpAddMingZhong); // the bonuses go with the levels
+        Assert.Equal(atk, (int)P.curAtk);
         Assert.Equal(0, Count("book1"));
         Assert.Equal("7", SaveUtil.getTalentFreePoint().ToString());
     }
