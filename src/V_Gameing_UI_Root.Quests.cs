@@ -98,6 +98,7 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
         int rarity = 0;
         int count = 0;
         string temKey = string.Empty;
+        int temCount = 0;
         // Before the reward is claimed, possible rewards are shown from the table with a question
         // mark and no count. Afterwards the actual drop_list is shown.
         if (surviorQuestObj.doing_type == SurviorQuestDoingType.NewStart ||
@@ -106,14 +107,17 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
             if (idx == 0)
             {
                 temKey = surviorQuestObj.baseData.reward_1;
+                temCount = surviorQuestObj.baseData.reward_count_1;
             }
             else if (idx == 1)
             {
                 temKey = surviorQuestObj.baseData.reward_2;
+                temCount = surviorQuestObj.baseData.reward_count_2;
             }
             else if (idx == 2)
             {
                 temKey = surviorQuestObj.baseData.reward_3;
+                temCount = surviorQuestObj.baseData.reward_count_3;
             }
 
             // The key "0" marks an unused reward slot, and that slot is hidden.
@@ -124,7 +128,7 @@ public partial class V_Gameing_UI_Root : MonoBehaviour
             }
             else if (temKey.IndexOf("equip") >= 0 || temKey.IndexOf("weapon") >= 0)
             {
-                imgId = idx == 0 ? surviorQuestObj.baseData.reward_count_1 : idx == 1 ? surviorQuestObj.baseData.reward_count_2 : surviorQuestObj.baseData.reward_count_3;
+                imgId = temCount;
                 rarity = 6;
             }
             else
